@@ -1,0 +1,8 @@
+/// <summary>
+/// Boss sits after Normal, so its underlying value is one.
+/// </summary>
+public enum MonsterType
+{
+	Normal,
+	Boss
+}

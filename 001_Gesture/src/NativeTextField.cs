@@ -1,0 +1,72 @@
+using UnityEngine;
+
+public class NativeTextField : MonoBehaviour
+{
+	public Transform rightBottom;
+	
+	// for android
+	string m_Text = string.Empty;
+	Rect m_Rect;
+	bool m_Created = false;
+	int m_FontSize = 0;
+	int m_Name = 0;
+	static int m_IntGenerator = 0;
+	
+	UnityEngine.AndroidJavaClass EditTextClass = null;
+
+	// Use this for initialization
+	// 0,0 screen left top; camera 0,0 left bottom
+	void Start () 
+	{
+		// The two corner transforms give the rect. Screen y is flipped, so the top-left origin
+		// matches the native view.
+		Vector3 leftTop = Camera.main.WorldToScreenPoint(transform.position);
+		Vector3 rightBottom_ = Camera.main.WorldToScreenPoint(rightBottom.position);
+		m_Rect.x = leftTop.x;
+		m_Rect.y = Screen.height - leftTop.y;
+		m_Rect.width = rightBottom_.x - leftTop.x;
+		m_Rect.height = leftTop.y - rightBottom_.y;
+		
+		m_Created = false;
+		CreateControl();
+	}
+	
+	void OnDisable()
+	{
+		if(m_Created) {
+			DestroyControl();
+		}
+	}
+	
+	UnityEngine.AndroidJavaClass editTextClass {
+		get {
+			if(EditTextClass == null) {
+				EditTextClass = new UnityEngine.AndroidJavaClass("com.quatanex.wow.AndroidEditText");
+			}
+			return EditTextClass;
+		}
+	}
+
+    void CreateControl() 
+	{
+		// Each control gets a unique id from a shared static counter. The native side addresses
+		// the control by that id.
+		m_Name = m_IntGenerator = m_IntGenerator + 1;
+		// The computed m_Rect is not passed on; the size sent is fixed.
+		editTextClass.CallStatic("createEditText", m_Name, 0, 0, 200, 50);
+		m_Created = true;
+	}
+	
+	public void DestroyControl() 
+	{
+		editTextClass.CallStatic("destroyEditText", m_Name);
+		m_Created = false;
+	}
+	
+	public string text {
+		get {
+			// Calls the native control even after it has been destroyed.
+			return editTextClass.CallStatic<string>("textOfEditText", m_Name);
+		}
+	}
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using HutongGames.PlayMaker;
+
+[ActionCategory("Wizard World")]
+public class PlayAudioClip : FsmStateAction {
+
+	[ObjectType(typeof(AudioClip)), Title("Audio Clip"), RequiredField]
+	public FsmObject clip;
+	[HasFloatSlider(0, 1)]
+	public FsmFloat volume = 1f;
+	public FsmFloat pitch = 1f;
+
+	public override void Reset() {
+		clip = null;
+		volume = 1;
+		pitch = 1;
+	}
+
+	public override void OnEnter() {
+		AudioClip clip = this.clip.Value as AudioClip;
+
+		GameObject go = new GameObject("PlayAudioClip(Clone)");
+		var AS = go.AddComponent<AudioSource>();
+
+		AS.volume = volume.Value;
+		AS.pitch = pitch.Value;
+		AS.PlayOneShot(clip);
+
+		// Each entry makes its own temporary AudioSource, removed after clip.length seconds, so
+		// overlapping plays never share one.
+		Object.Destroy(go, clip.length);
+
+		Finish();
+	}
+}

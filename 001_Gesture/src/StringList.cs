@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class StringList : ScriptableObject
+{
+    public List<string> content;
+}
