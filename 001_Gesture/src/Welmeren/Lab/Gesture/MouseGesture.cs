@@ -7,7 +7,7 @@ namespace Welmeren.Lab.Gesture
 	/// Turns a stroke of screen points (y down) into directions '0' (right) to '7', clockwise by 45
 	/// degrees, and reports the registered move nearest to it. The cost of a move is its edit distance
 	/// to the stroke, where a stroke direction costs its angle to the move's direction and a skipped
-	/// move direction costs a whole turn; it is scaled so that 0 is a perfect match.
+	/// move direction costs a half turn; it is scaled so that 0 is a perfect match.
 	/// </summary>
 	public class MouseGesture
 	{
@@ -51,9 +51,6 @@ namespace Welmeren.Lab.Gesture
 
 		public void Capturing(int x, int y)
 		{
-			if(m_Rect == null) {
-				return;
-			}
 			Point last = m_Points[m_Points.Count - 1];
 			int dx = x - last.X;
 			int dy = y - last.Y;
@@ -114,9 +111,9 @@ namespace Welmeren.Lab.Gesture
 		}
 
 		/// <summary>
-		/// Edit distance of the stroke to the move: every stroke direction is taken by the move direction
-		/// it continues or starts, at its angle to it, weighted by the move's length; a move direction
-		/// left out costs a half turn for its share of the stroke. Scaled by the stroke's length.
+		/// Edit distance of the stroke to the move: each stroke direction starts or continues a move
+		/// direction at the cost of the angle between them; a move direction left out costs a half turn
+		/// for each stroke direction of its share. The mean angle in sectors times kWorstFiability.
 		/// </summary>
 		static int Cost(int[] stroke, int[] move)
 		{
