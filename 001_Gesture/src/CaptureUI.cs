@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using WW.Game;
 
 public class CaptureUI : MonoBehaviour {
     public UIButton normalCaptureBtn;   // 普通抓捕
@@ -48,7 +47,7 @@ public class CaptureUI : MonoBehaviour {
         MonsterBehaviour monster = BattleManager.enemy as MonsterBehaviour;
         // The capture roll uses the same CatchPercent that was shown, so the shown chance matches
         // the roll.
-        if (WW.Game.Utility.ProbabilityTest(PetMgr.CatchPercent(monster))) {
+        if (Utility.ProbabilityTest(PetMgr.CatchPercent(monster))) {
             PetMgr.AddPet(monster.id);
             // captureCallback must be set before the button is pressed, or this call throws.
             captureCallback(true);

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using WW.Net;
-using WW.Game;
 
 /// <summary>
 /// Data for one friend slot; it is shown by FriendsSlotUI.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using WW.UI;
 
 /// <summary>
 /// Fills non-button slots in order; infos added before Awake are kept in m_Infos and shown in

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using WW.UI;
 
 [AddComponentMenu("Wizard World/Friends Slot UI")]
 public class FriendsSlotUI : MonoBehaviour {

@@ -39,12 +39,12 @@ public class GameDebug : MonoBehaviour
 		    GUILayout.Label("Gender:");
 		    if (GUILayout.Button("Male"))
 		    {
-				m_PlayerMgr.localPlayer.gender = WWData.PlayerGender.MALE;
+				m_PlayerMgr.localPlayer.gender = WWData.PlayerGender.Male;
 				m_PlayerMgr.localPlayer.CreateRenderer();
 		    }
 		    if (GUILayout.Button("Female"))
 		    {
-				m_PlayerMgr.localPlayer.gender = WWData.PlayerGender.FEMALE;
+				m_PlayerMgr.localPlayer.gender = WWData.PlayerGender.Female;
 				m_PlayerMgr.localPlayer.CreateRenderer();
 		    }
 		GUILayout.EndHorizontal();

@@ -40,7 +40,7 @@ public class GameUpdate
         MObject jsonParams = new MObject();       
         jsonParams.PutString("mc", me.magicCode);
         jsonParams.PutInt("level", me.level);
-        jsonParams.PutInt("gender", me.gender == PlayerGender.kMale ? 0 : 1);
+        jsonParams.PutInt("gender", me.gender == PlayerGender.Male ? 0 : 1);
         jsonParams.PutInt("show_hat", me.showHat ? 1 : 0);
         jsonParams.PutInt("wizard_point", me.wizardPoint);
         jsonParams.PutInt("current_pet", me.pet.id);
@@ -107,7 +107,7 @@ public class GameUpdate
         MObject jsonParams = new MObject();
         jsonParams.PutString("name", m_Name);
         jsonParams.PutInt("level", me.level);
-        jsonParams.PutInt("gender", me.gender == PlayerGender.kMale ? 0 : 1);
+        jsonParams.PutInt("gender", me.gender == PlayerGender.Male ? 0 : 1);
         jsonParams.PutInt("gold", me.gold);
         jsonParams.PutInt("crystal", me.crystal);
         jsonParams.PutInt("show_hat", me.showHat ? 1 : 0);

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using WWTools;
 
 public class ItemListUI : MonoBehaviour
 {

@@ -7,10 +7,12 @@ public class Logger
     public static bool saveToFile = false;
     public static void Log(string log)
     {
+        LogInternal(log, LogLevel.MESSAGE);
     }
 
     public static void Log(string log, LogLevel level)
     {
+        LogInternal(log, level);
     }
 
 

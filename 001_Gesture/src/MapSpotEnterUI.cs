@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Game.Scene;
 using UnityEngine;
 using WWData;
 

@@ -67,7 +67,7 @@ public class PlayerCard : MonoBehaviour
 	/// </summary>
 	public void ReloadCards(Creature player)
 	{
-		var cards = player.type == CreatureType.Player ? playerCards : aiCards;
+		var cards = player.type == CreatureType.PLAYER ? playerCards : aiCards;
 
 		int totalNum = GetTotalCardsCount(player);
 
@@ -81,7 +81,7 @@ public class PlayerCard : MonoBehaviour
 				Card card = new Card(spell);
 				cards.Add(card);
 
-				if (player.type == CreatureType.Player)
+				if (player.type == CreatureType.PLAYER)
 				{
 					card.icon = (GameObject)GameObject.Instantiate((Object)spell.spell.icon);
 					// If every slot is taken, the card is still held but its icon is not placed in
@@ -100,7 +100,7 @@ public class PlayerCard : MonoBehaviour
 	/// <param name="spell">Spell.</param>
 	public bool HaveSpellCard(CreatureType playerType, Spell spell)
 	{
-		var cards = playerType == CreatureType.Player ? playerCards : aiCards;
+		var cards = playerType == CreatureType.PLAYER ? playerCards : aiCards;
 
 		return cards.FindAll(c => c.spell.spell == spell).Count > 0;
 	}
@@ -127,7 +127,7 @@ public class PlayerCard : MonoBehaviour
 	/// <param name="spell">Spell.</param>
 	public float ConsumeCard(CreatureType playerType, Spell spell)
 	{
-		var cards = playerType == CreatureType.Player ? playerCards : aiCards;
+		var cards = playerType == CreatureType.PLAYER ? playerCards : aiCards;
 
 		// FindAll returns a separate list, so removing from the hand inside the loop below does
 		// not disturb the iteration.
@@ -140,7 +140,7 @@ public class PlayerCard : MonoBehaviour
 
 		foreach (var card in findCards)
 		{
-			if (playerType == CreatureType.Player)
+			if (playerType == CreatureType.PLAYER)
 			{
 				Destroy(card.icon);
 				PopCardFromSlot(card);

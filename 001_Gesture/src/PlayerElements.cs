@@ -193,7 +193,7 @@ public class PlayerElements : MonoBehaviour
             var chain = FindLongstChain(spell);
             if (chain.Count > 1) {
                 foreach(var e in chain) {
-                    e.icon.FireAllTweenEvent(true);
+                    Utility.FireAllTweenEvent(e.icon, true);
                 }
             }
         }

@@ -198,7 +198,7 @@ public class PlayerManager : MonoBehaviour
 
         Dbg.Assert(monster != null, "Can't find monster by id " + id);
 
-        GameObject instance = (GameObject)Instantiate(monster.race == Monster.Race.human ? HumanMonsterObject : MonsterObject);
+        GameObject instance = (GameObject)Instantiate(monster.race == MonsterRace.Human ? HumanMonsterObject : MonsterObject);
         MonsterBehaviour mb = instance.GetComponent<MonsterBehaviour>();
         mb.type = CreatureType.MONSTER;
 

@@ -183,13 +183,13 @@ namespace WWData
 	}
 
 	/// <summary>
-	/// Stored as its integer value, so MALE is 0 and FEMALE is 1. Reordering or inserting members
+	/// Stored as its integer value, so Male is 0 and Female is 1. Reordering or inserting members
 	/// changes what existing saves decode to.
 	/// </summary>
 	public enum PlayerGender
 	{
-		MALE,
-		FEMALE
+		Male,
+		Female
 	}
 
 	/// <summary>

@@ -49,12 +49,12 @@ public sealed class WWDataSerializer : TypeModel
 			// Fields 1 to 15 with Varint wire type fit in a one-byte header, here (1 << 3) | 0 =
 			// 8. WriteInt32(300) adds 0xAC 0x02. A negative int32 is sign-extended and takes 10
 			// bytes.
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.second) != 0) {
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
@@ -120,17 +120,17 @@ public sealed class WWDataSerializer : TypeModel
 		int num;	
 		// write fields
 		if((num = obj.id) != 0) {
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.count) != 0) {
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.boostLevel) != 0) {
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
@@ -273,7 +273,7 @@ public sealed class WWDataSerializer : TypeModel
 	private static void Write(WWData.PlayerGender obj, ProtoWriter dest)
 	{	
 		// write fields
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 		if(obj == WWData.PlayerGender.Male) {
 			ProtoWriter.WriteInt32(0, dest);
 		} else if(obj == WWData.PlayerGender.Female) {
@@ -363,24 +363,24 @@ public sealed class WWDataSerializer : TypeModel
 		} else { // pass
 		}
 		if((num = obj.level) != 0) {
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.currentPet) != 0) {
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.petBoostLevel) != 0) {
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		List<int> list0;
 		if((list0 = obj.equippedItems) != null) {
 		foreach(int list0_iter in list0) {
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(list0_iter, dest);
 		}
 		} else { // pass
@@ -388,40 +388,40 @@ public sealed class WWDataSerializer : TypeModel
 		List<int> list1;
 		if((list1 = obj.spells) != null) {
 		foreach(int list1_iter in list1) {
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(list1_iter, dest);
 		}
 		} else { // pass
 		}
 		if((num = obj.wizardPoint) != 0) {
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((val_13 = obj.showHat) != false) {
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
 			ProtoWriter.WriteBoolean(val_13, dest);
 		} else { // pass
 		}
 		if((num = obj.victoryBattleCount) != 0) {
-			ProtoWriter.WriteFieldHeader(10, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.totalBattleCount) != 0) {
-			ProtoWriter.WriteFieldHeader(11, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(11, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.wpRank) != 0) {
-			ProtoWriter.WriteFieldHeader(12, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(12, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		// Male is the default and is omitted. Reading an absent field 13 leaves gender as the
 		// instance already had it.
 		if((val_19 = obj.gender) != WWData.PlayerGender.Male) {
-			ProtoWriter.WriteFieldHeader(13, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(13, WireType.Variant, dest);
 			if(val_19 == WWData.PlayerGender.Male) {
 				ProtoWriter.WriteInt32(0, dest);
 			} else if(val_19 == WWData.PlayerGender.Female) {
@@ -519,7 +519,7 @@ public sealed class WWDataSerializer : TypeModel
 					SubItemToken token0 = ProtoReader.StartSubItem(source);
 					// Reads varints until the packed block's length is used up. An empty block
 					// adds nothing but still marks the list as present.
-					while(ProtoReader.HasSubValue(WireType.Varint, source)) {
+					while(ProtoReader.HasSubValue(WireType.Variant, source)) {
 						val_7.Add(source.ReadInt32());
 					}
 					
@@ -554,7 +554,7 @@ public sealed class WWDataSerializer : TypeModel
 					} while(source.TryReadFieldHeader(tag1));
 				} else {
 					SubItemToken token1 = ProtoReader.StartSubItem(source);
-					while(ProtoReader.HasSubValue(WireType.Varint, source)) {
+					while(ProtoReader.HasSubValue(WireType.Variant, source)) {
 						val_11.Add(source.ReadInt32());
 					}
 					
@@ -674,50 +674,50 @@ public sealed class WWDataSerializer : TypeModel
 		string str;	
 		// write fields
 		if((num = obj.gold) != 0) {
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.crystal) != 0) {
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.health) != 0) {
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.exp) != 0) {
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.energy) != 0) {
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.stamina) != 0) {
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.huntChance) != 0) {
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((list = obj.ownedItems) != null) {
 		foreach(int list_iter in list) {
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(list_iter, dest);
 		}
 		} else { // pass
 		}
 		if((list = obj.specialItemCounts) != null) {
 		foreach(int list_iter0 in list) {
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(list_iter0, dest);
 		}
 		} else { // pass
@@ -819,7 +819,7 @@ public sealed class WWDataSerializer : TypeModel
 					} while(source.TryReadFieldHeader(tag0));
 				} else {
 					SubItemToken token0 = ProtoReader.StartSubItem(source);
-					while(ProtoReader.HasSubValue(WireType.Varint, source)) {
+					while(ProtoReader.HasSubValue(WireType.Variant, source)) {
 						val_8.Add(source.ReadInt32());
 					}
 					
@@ -852,7 +852,7 @@ public sealed class WWDataSerializer : TypeModel
 					} while(source.TryReadFieldHeader(tag1));
 				} else {
 					SubItemToken token1 = ProtoReader.StartSubItem(source);
-					while(ProtoReader.HasSubValue(WireType.Varint, source)) {
+					while(ProtoReader.HasSubValue(WireType.Variant, source)) {
 						val_12.Add(source.ReadInt32());
 					}
 					
@@ -946,7 +946,7 @@ public sealed class WWDataSerializer : TypeModel
 		List<WWData.GemData> list4;	
 		// write fields
 		if((num = obj.version) != 0) {
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
@@ -956,7 +956,7 @@ public sealed class WWDataSerializer : TypeModel
 		} else { // pass
 		}
 		if((val_12 = obj.gender) != WWData.PlayerGender.Male) {
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			if(val_12 == WWData.PlayerGender.Male) {
 				ProtoWriter.WriteInt32(0, dest);
 			} else if(val_12 == WWData.PlayerGender.Female) {
@@ -972,92 +972,92 @@ public sealed class WWDataSerializer : TypeModel
 		} else { // pass
 		}
 		if((num = obj.level) != 0) {
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.currentPet) != 0) {
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.petBoostLevel) != 0) {
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((list = obj.spells) != null) {
 		foreach(int list_iter in list) {
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(list_iter, dest);
 		}
 		} else { // pass
 		}
 		if((num = obj.wizardPoint) != 0) {
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((val_27 = obj.showHat) != false) {
-			ProtoWriter.WriteFieldHeader(10, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
 			ProtoWriter.WriteBoolean(val_27, dest);
 		} else { // pass
 		}
 		if((num = obj.victoryBattleCount) != 0) {
-			ProtoWriter.WriteFieldHeader(11, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(11, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.totalBattleCount) != 0) {
-			ProtoWriter.WriteFieldHeader(12, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(12, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.wpRank) != 0) {
-			ProtoWriter.WriteFieldHeader(13, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(13, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.gold) != 0) {
-			ProtoWriter.WriteFieldHeader(14, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(14, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.crystal) != 0) {
-			ProtoWriter.WriteFieldHeader(15, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(15, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		// Field numbers from 16 up need a two-byte header. Field 16 as Varint is (16 << 3) = 128,
 		// written 0x80 0x01.
 		if((num = obj.health) != 0) {
-			ProtoWriter.WriteFieldHeader(16, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(16, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.exp) != 0) {
-			ProtoWriter.WriteFieldHeader(17, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(17, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.energy) != 0) {
-			ProtoWriter.WriteFieldHeader(18, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(18, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.stamina) != 0) {
-			ProtoWriter.WriteFieldHeader(19, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(19, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.huntChance) != 0) {
-			ProtoWriter.WriteFieldHeader(20, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(20, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((list = obj.specialItemCounts) != null) {
 		foreach(int list_iter0 in list) {
-			ProtoWriter.WriteFieldHeader(21, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(21, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(list_iter0, dest);
 		}
 		} else { // pass
@@ -1202,7 +1202,7 @@ public sealed class WWDataSerializer : TypeModel
 					} while(source.TryReadFieldHeader(tag0));
 				} else {
 					SubItemToken token0 = ProtoReader.StartSubItem(source);
-					while(ProtoReader.HasSubValue(WireType.Varint, source)) {
+					while(ProtoReader.HasSubValue(WireType.Variant, source)) {
 						val_23.Add(source.ReadInt32());
 					}
 					
@@ -1331,7 +1331,7 @@ public sealed class WWDataSerializer : TypeModel
 					} while(source.TryReadFieldHeader(tag1));
 				} else {
 					SubItemToken token1 = ProtoReader.StartSubItem(source);
-					while(ProtoReader.HasSubValue(WireType.Varint, source)) {
+					while(ProtoReader.HasSubValue(WireType.Variant, source)) {
 						val_57.Add(source.ReadInt32());
 					}
 					
@@ -1478,23 +1478,23 @@ public sealed class WWDataSerializer : TypeModel
 		// write fields
 		if((list = obj.unlockedSpots) != null) {
 		foreach(int list_iter in list) {
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(list_iter, dest);
 		}
 		} else { // pass
 		}
 		if((num = obj.lastUnlockMapArea) != 0) {
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.lastEnterMapArea) != 0) {
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((val_12 = obj.allAreaClear) != false) {
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteBoolean(val_12, dest);
 		} else { // pass
 		}
@@ -1534,7 +1534,7 @@ public sealed class WWDataSerializer : TypeModel
 					} while(source.TryReadFieldHeader(tag0));
 				} else {
 					SubItemToken token0 = ProtoReader.StartSubItem(source);
-					while(ProtoReader.HasSubValue(WireType.Varint, source)) {
+					while(ProtoReader.HasSubValue(WireType.Variant, source)) {
 						val_1.Add(source.ReadInt32());
 					}
 					
@@ -1635,12 +1635,12 @@ public sealed class WWDataSerializer : TypeModel
 		// The long timestamp is stored as a plain varint via WriteInt64. Zero is omitted, and a
 		// negative value takes 10 bytes.
 		if((num = obj.lastSpawnTime) != 0) {
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(num, dest);
 		} else { // pass
 		}
 		if((num0 = obj.gameId) != 0) {
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num0, dest);
 		} else { // pass
 		}
@@ -1789,87 +1789,87 @@ public sealed class WWDataSerializer : TypeModel
 		long num4;	
 		// write fields
 		if((num = obj.clientVersion) != 0) {
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num1 = obj.lastRegenEnergyTime) != 0) {
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(num1, dest);
 		} else { // pass
 		}
 		if((num1 = obj.lastRegenStaminaTime) != 0) {
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(num1, dest);
 		} else { // pass
 		}
 		if((num = obj.continuousDays) != 0) {
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num1 = obj.lastDailyRewardTime) != 0) {
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(num1, dest);
 		} else { // pass
 		}
 		if((num1 = obj.lastUpdateTime) != 0) {
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(num1, dest);
 		} else { // pass
 		}
 		if((val_6 = obj.soundOff) != false) {
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
 			ProtoWriter.WriteBoolean(val_6, dest);
 		} else { // pass
 		}
 		if((val_6 = obj.tutorialShow) != false) {
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
 			ProtoWriter.WriteBoolean(val_6, dest);
 		} else { // pass
 		}
 		if((val_6 = obj.firstLevelClearRewarded) != false) {
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
 			ProtoWriter.WriteBoolean(val_6, dest);
 		} else { // pass
 		}
 		if((val_6 = obj.removeAds) != false) {
-			ProtoWriter.WriteFieldHeader(10, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
 			ProtoWriter.WriteBoolean(val_6, dest);
 		} else { // pass
 		}
 		if((num4 = obj.chartBoostLastShowTime) != 0) {
-			ProtoWriter.WriteFieldHeader(11, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(11, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(num4, dest);
 		} else { // pass
 		}
 		if((num2 = obj.xmasPresentRewardCount) != 0) {
-			ProtoWriter.WriteFieldHeader(12, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(12, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num2, dest);
 		} else { // pass
 		}
 		if((val_6 = obj.xmasPresentPackage) != false) {
-			ProtoWriter.WriteFieldHeader(13, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(13, WireType.Variant, dest);
 			ProtoWriter.WriteBoolean(val_6, dest);
 		} else { // pass
 		}
 		if((val_6 = obj.quickClearEnabled) != false) {
-			ProtoWriter.WriteFieldHeader(14, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(14, WireType.Variant, dest);
 			ProtoWriter.WriteBoolean(val_6, dest);
 		} else { // pass
 		}
 		if((num4 = obj.lastPVPBattleTime) != 0) {
-			ProtoWriter.WriteFieldHeader(15, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(15, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(num4, dest);
 		} else { // pass
 		}
 		if((num1 = obj.buyStaminaTime) != 0) {
-			ProtoWriter.WriteFieldHeader(16, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(16, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(num1, dest);
 		} else { // pass
 		}
 		if((num2 = obj.buyStaminaCount) != 0) {
-			ProtoWriter.WriteFieldHeader(17, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(17, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num2, dest);
 		} else { // pass
 		}
@@ -2057,13 +2057,13 @@ public sealed class WWDataSerializer : TypeModel
 		// takes space and list positions are kept.
 		if((list2 = obj.playerBattleResults) != null) {
 		foreach(bool list2_iter in list2) {
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteBoolean(list2_iter, dest);
 		}
 		} else { // pass
 		}
 		if((num = obj.nextRefreshTime) != 0) {
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(num, dest);
 		} else { // pass
 		}
@@ -2126,7 +2126,7 @@ public sealed class WWDataSerializer : TypeModel
 					} while(source.TryReadFieldHeader(tag0));
 				} else {
 					SubItemToken token0 = ProtoReader.StartSubItem(source);
-					while(ProtoReader.HasSubValue(WireType.Varint, source)) {
+					while(ProtoReader.HasSubValue(WireType.Variant, source)) {
 						val_4.Add(source.ReadBoolean());
 					}
 					
@@ -2174,12 +2174,12 @@ public sealed class WWDataSerializer : TypeModel
 		int num;	
 		// write fields
 		if((num = obj.gemId) != 0) {
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num = obj.count) != 0) {
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
@@ -2235,20 +2235,20 @@ public sealed class WWDataSerializer : TypeModel
 		List<int> list;	
 		// write fields
 		if((num = obj.itemId) != 0) {
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		// The bool is written only when true. Reading sets it with ReadBoolean, so any nonzero
 		// stored varint reads as true.
 		if((val_2 = obj.weared) != false) {
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteBoolean(val_2, dest);
 		} else { // pass
 		}
 		if((list = obj.gems) != null) {
 		foreach(int list_iter in list) {
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(list_iter, dest);
 		}
 		} else { // pass
@@ -2296,7 +2296,7 @@ public sealed class WWDataSerializer : TypeModel
 					} while(source.TryReadFieldHeader(tag0));
 				} else {
 					SubItemToken token0 = ProtoReader.StartSubItem(source);
-					while(ProtoReader.HasSubValue(WireType.Varint, source)) {
+					while(ProtoReader.HasSubValue(WireType.Variant, source)) {
 						val_5.Add(source.ReadInt32());
 					}
 					
@@ -2338,12 +2338,12 @@ public sealed class WWDataSerializer : TypeModel
 		List<WWData.IntValuePair> list;	
 		// write fields
 		if((num = obj.mapArea) != 0) {
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		} else { // pass
 		}
 		if((num0 = obj.lastSpawnTime) != 0) {
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(num0, dest);
 		} else { // pass
 		}
