@@ -1,0 +1,1 @@
+public delegate void CreatePlayerDelegate(string magicCode, int errCode);

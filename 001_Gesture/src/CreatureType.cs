@@ -1,0 +1,6 @@
+public enum CreatureType
+{
+    PLAYER,
+    MONSTER,
+    AIPLAYER
+}

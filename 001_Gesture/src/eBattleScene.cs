@@ -1,0 +1,4 @@
+public enum eBattleScene
+{
+    HANG_DO
+}
