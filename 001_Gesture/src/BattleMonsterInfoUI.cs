@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BattleMonsterInfoUI : MonoBehaviour
+{
+    public MapMonster monster;
+    public MessageBoxCallback callback;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CommonMsgBox : MonoBehaviour
+{
+    public LocalLabel messageLabel;
+    public MessageBoxCallback callback;
+
+    public void Show(string msgText, string okText, MessageBoxCallback cb)
+    {
+    }
+}

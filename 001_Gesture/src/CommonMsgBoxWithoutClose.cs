@@ -1,0 +1,4 @@
+public class CommonMsgBoxWithoutClose : CommonMsgBox
+{
+    public bool destroyWhenClose;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class DailyRewardUI : MonoBehaviour
+{
+    public const int kMinDay = 1;
+    public const int kMaxDay = 7;
+}

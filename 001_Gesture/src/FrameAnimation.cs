@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class FrameAnimation : MonoBehaviour
+{
+    public void Stop()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FriendsRequestUI : MonoBehaviour
+{
+    public static FriendInfo[] requestList;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ItemUI : MonoBehaviour
+{
+    public Item item;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ItemUIManager : MonoBehaviour
+{
+    public ItemUI selectedItemUI;
+}

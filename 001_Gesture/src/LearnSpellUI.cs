@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class LearnSpellUI : MonoBehaviour
+{
+    public void Show(Spell spell)
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LotteryUI : MonoBehaviour
+{
+    public MapSpot spot;
+    public VoidDelegate completeDelegate;
+}

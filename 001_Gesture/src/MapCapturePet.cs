@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MapCapturePet : MonoBehaviour
+{
+    public MapSpot spot;
+    public VoidDelegate completeDelegate;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MapMagnifierUI : MonoBehaviour
+{
+    public bool founded;
+    public VoidDelegate completeDelegate;
+}

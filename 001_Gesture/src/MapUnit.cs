@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class MapUnit : ProbObject
+{
+    public bool used;
+}

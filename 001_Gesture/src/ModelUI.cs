@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ModelUI : MonoBehaviour
+{
+    public void LockInput()
+    {
+    }
+
+    public void UnlockInput()
+    {
+    }
+}

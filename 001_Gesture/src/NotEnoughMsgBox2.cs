@@ -1,0 +1,5 @@
+public class NotEnoughMsgBox2 : CommonMsgBox2
+{
+    public string iconType;
+    public int count;
+}

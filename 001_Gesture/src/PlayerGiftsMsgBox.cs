@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerGiftsMsgBox : MonoBehaviour
+{
+    public PlayerGift[] gifts;
+}

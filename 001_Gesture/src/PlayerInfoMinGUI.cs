@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PlayerInfoMinGUI : MonoBehaviour
+{
+    public void UpdateUI()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ProgressBar : MonoBehaviour
+{
+    public void SetValue(float value, bool animate)
+    {
+    }
+}

@@ -1,0 +1,5 @@
+public class PurchaseConfirmMsgBox : CommonMsgBox
+{
+    public Item.Currency currency;
+    public int count;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class RewardMsgBox : CommonMsgBox
+{
+    public List<RewardItem> rewards;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TreasureBoxUI : MonoBehaviour
+{
+    public TreasureType type;
+    public string amountText;
+}
