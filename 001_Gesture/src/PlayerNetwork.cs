@@ -148,9 +148,9 @@ public class PlayerNetwork : MonoBehaviour
 
     private static IEnumerator Deliver(string call, Task<string> request, Action<JsonElement, int> done)
     {
-        while (!request.IsCompleted) {
+        do {
             yield return null;
-        }
+        } while (!request.IsCompleted);
         if (request.IsCompletedSuccessfully) {
             JsonElement answer = JsonDocument.Parse(request.Result).RootElement;
             done(answer, Int(answer, "err"));
