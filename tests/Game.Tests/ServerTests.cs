@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using WWData;
+using Xunit;
+
+public class ServerTests : IDisposable
+{
+    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-server-" + Guid.NewGuid().ToString("N"));
+    readonly Player m_Me;
+
+    public ServerTests()
+    {
+        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
+        EnginePlayer.Reset();
+        PersonalInfoMgr.Load();
+        PlayerManager pm = TestScene.Build();
+        pm.CreateLocalPlayer(new PlayerUnitedData { level = 4, currentPet = 1, wizardPoint = 20 });
+        m_Me = pm.localPlayer;
+    }
+
+    public void Dispose()
+    {
+        EnginePlayer.Reset();
+        Environment.SetEnvironmentVariable("WW_SERVER", null);
+        Directory.Delete(m_SaveDir, true);
+    }
+
+    static int PointAtFreePort()
+    {
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        Environment.SetEnvironmentVariable("WW_SERVER", "127.0.0.1:" + port);
+        return port;
+    }
+
+    // Runs frames, giving the request real time, until the reply has reached its callback.
+    static void FramesUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 1000 && !done(); i++) {
+            Thread.Sleep(5);
+            EnginePlayer.Step();
+        }
+        Assert.True(done());
+    }
+
+    [Fact]
+    public void RegistrationSavesTheMagicCodeAndSyncStoresTheRank()
+    {
+        GameServer server = GameServer.Start(PointAtFreePort(), GameInfo.kClientVersion);
+        try {
+            string code = null;
+            GameUpdate.CreatePlayerToServer("Ann", (mc, err) => code = mc);
+            Assert.Null(code);
+            FramesUntil(() => code != null);
+            PlayerUnitedData saved = SaveGame.LoadPlayerData();
+            Assert.Equal(new[] { code, code, "Ann" }, new[] { m_Me.magicCode, saved.magicCode, saved.nickName });
+
+            MObject other = new MObject();
+            other.PutString("name", "Bob");
+            other.PutInt("wizard_point", 30);
+            string otherCode = null;
+            PlayerNetwork.CreatePlayer(other, (mc, err) => otherCode = mc);
+            FramesUntil(() => otherCode != null);
+            Assert.NotEqual(code, otherCode);
+
+            int rank = 0;
+            GameUpdate.UpateToServer((ok, wpRank, err) => rank = wpRank);
+            FramesUntil(() => rank != 0);
+            Assert.Equal(2, m_Me.wpRank);
+            m_Me.wizardPoint = 40;
+            rank = 0;
+            GameUpdate.UpateToServer((ok, wpRank, err) => rank = wpRank);
+            FramesUntil(() => rank != 0);
+            Assert.Equal(1, SaveGame.LoadPlayerData().wpRank);
+        } finally {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void UnreachableServerGivesConnectError()
+    {
+        PointAtFreePort();
+        string code = null;
+        int error = 0;
+        GameUpdate.CreatePlayerToServer("Ann", (mc, err) => { code = mc; error = err; });
+        FramesUntil(() => error != 0);
+        Assert.Equal(PlayerNetwork.ERR_CONNECT_ERROR, error);
+        Assert.True(string.IsNullOrEmpty(code) && string.IsNullOrEmpty(m_Me.magicCode));
+    }
+}
