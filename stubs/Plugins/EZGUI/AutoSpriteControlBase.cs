@@ -13,12 +13,6 @@ public class AutoSpriteControlBase : SpriteRoot, IUIObject
     public bool IsDraggable { get; set; }
     public bool DropHandled { get; set; }
 
-    public virtual bool controlIsEnabled
-    {
-        get { return m_controlIsEnabled; }
-        set { m_controlIsEnabled = value; }
-    }
-
     public void SetInputDelegate(EZInputDelegate del)
     {
         inputDelegate = del;

@@ -25,12 +25,6 @@ public class UIButton : AutoSpriteControlBase
         get { return m_ctrlState; }
     }
 
-    public override bool controlIsEnabled
-    {
-        get { return m_controlIsEnabled; }
-        set { SetControlState(value ? CONTROL_STATE.NORMAL : CONTROL_STATE.DISABLED); }
-    }
-
     public void SetControlState(CONTROL_STATE s)
     {
         m_ctrlState = s;

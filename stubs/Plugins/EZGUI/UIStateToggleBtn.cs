@@ -7,11 +7,6 @@ public class UIStateToggleBtn : AutoSpriteControlBase
 
     int m_curStateIndex;
 
-    public int StateNum
-    {
-        get { return m_curStateIndex; }
-    }
-
     public string StateName
     {
         get { return m_curStateIndex < states.Length ? states[m_curStateIndex] : string.Empty; }
