@@ -85,7 +85,7 @@ public class Player : Creature
     /// <summary>
     /// first is a SpecialItem.Type, second the spot visits it still lasts.
     /// </summary>
-    public List<IntValuePair> battleBoostItems { get; set; }
+    public List<IntValuePair> battleBoostItems = new List<IntValuePair>();
     public PlayerRenderer playerRenderer { get; private set; }
 
     #region Attributes

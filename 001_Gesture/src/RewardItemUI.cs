@@ -2,4 +2,6 @@ using UnityEngine;
 
 public class RewardItemUI : MonoBehaviour
 {
+    public UIStateToggleBtn icon;
+    public SpriteText countLabel;
 }

@@ -17,4 +17,20 @@ public class Rewards
         }
         pm.SavePlayerData();
     }
+
+    /// <summary>
+    /// Shows the rewards in the slots in order, the type as the icon's state; spare slots are hidden.
+    /// </summary>
+    public static void Present(List<RewardItemUI> slots, List<RewardItem> rewards)
+    {
+        for (int i = 0; i < slots.Count; i++) {
+            bool used = i < rewards.Count;
+            slots[i].icon.Hide(!used);
+            slots[i].countLabel.Hide(!used);
+            if (used) {
+                slots[i].icon.SetToggleState(rewards[i].type.ToString());
+                slots[i].countLabel.Text = rewards[i].count.ToString();
+            }
+        }
+    }
 }

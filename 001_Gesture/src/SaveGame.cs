@@ -19,7 +19,6 @@ public class SaveGame
 
     public static void SaveObject(object obj, string file)
     {
-        Directory.CreateDirectory(Path.GetDirectoryName(file));
         using (FileStream stream = File.Create(file)) {
             ms_Serializer.Serialize(stream, obj);
         }
