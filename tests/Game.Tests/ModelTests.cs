@@ -145,4 +145,34 @@ public class ModelTests : IDisposable
         Assert.True(me.PayEnergy(50));
         Assert.Equal(new[] { 500, 0, 0 }, new[] { me.gold, me.crystal, me.energy });
     }
+
+    [Fact]
+    public void AttributesAddItemsGemsPetBoostAndBattleBoosts()
+    {
+        PlayerManager pm = TestScene.Build();
+        pm.CreateLocalPlayer(new PlayerUnitedData { level = 1, currentPet = 1, petBoostLevel = 1,
+            battleBoostItems = new List<IntValuePair> { new IntValuePair { first = (int)SpecialItem.Type.MagicEnhance, second = 1 } } });
+        Player me = pm.localPlayer;
+        GemDatabase gems = GO.Get<GemDatabase>();
+        me.GetItem(2).slots[0].gem = gems.GetById(4001);
+        me.GetItem(3).slots[0].gem = gems.GetById(1001);
+
+        me.InitializeAttributes();
+
+        Assert.Equal(new[] { 150f, 150f, 5f, 5f }, new[] { me.healthTotal, me.health, me.armorTotal, me.fireDamage });
+        Assert.Equal(20 * 1.2f * 1.2f, me.damage, 4);
+        Assert.Equal(0.06f, me.critical, 4);
+        me.ConsumeBattleBoostItemOnce();
+        me.InitializeAttributes();
+        Assert.Equal(20 * 1.2f, me.damage, 4);
+        Assert.Empty(me.battleBoostItems);
+    }
+
+    [Fact]
+    public void AnUnreadableSaveLoadsAsNone()
+    {
+        File.WriteAllText(SaveGame.playerDataPath, "garbage");
+
+        Assert.Null(SaveGame.LoadPlayerData());
+    }
 }
