@@ -3,11 +3,7 @@ namespace UnityEngine
 {
     public sealed class Animation : Behaviour
     {
-        public bool isPlaying { get { return false; } }
-
         public bool Play() { return true; }
         public bool Play(string animation) { return true; }
-        public void Stop() { }
-        public bool IsPlaying(string name) { return false; }
     }
 }

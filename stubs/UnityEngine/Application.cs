@@ -13,7 +13,6 @@ namespace UnityEngine
         public static void LoadLevel(string name) { EnginePlayer.s_PendingLevel = name; }
 
         public static string loadedLevelName { get { return s_LoadedLevelName; } }
-        public static bool isLoadingLevel { get { return EnginePlayer.s_PendingLevel != null || EnginePlayer.s_Loading; } }
 
         public static RuntimePlatform platform { get { return RuntimePlatform.IPhonePlayer; } }
         public static string unityVersion { get { return "3.5.7f6"; } }

@@ -16,7 +16,7 @@ namespace UnityEngine
         public static Camera main {
             get {
                 foreach (GameObject go in EnginePlayer.s_GameObjects) {
-                    if (!Alive(go) || go.m_IsAsset || !go.activeInHierarchy || go.tag != "MainCamera") continue;
+                    if (!Alive(go) || go.isAsset || !go.activeInHierarchy || go.tag != "MainCamera") continue;
                     Camera c = go.GetComponent<Camera>();
                     if (c != null && c.enabled) return c;
                 }

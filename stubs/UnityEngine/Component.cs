@@ -13,9 +13,7 @@ namespace UnityEngine
 
         public Renderer renderer { get { return m_GameObject.renderer; } }
         public AudioSource audio { get { return m_GameObject.audio; } }
-        public Collider collider { get { return m_GameObject.collider; } }
         public Animation animation { get { return m_GameObject.animation; } }
-        public Camera camera { get { return m_GameObject.camera; } }
 
         internal override string GetName() { return m_GameObject != null ? m_GameObject.name : base.GetName(); }
         internal override void SetName(string value) { if (m_GameObject != null) m_GameObject.name = value; else base.SetName(value); }
@@ -29,8 +27,6 @@ namespace UnityEngine
         public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) { return m_GameObject.GetComponentsInChildren(t, includeInactive); }
         public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-
-        public bool CompareTag(string tag) { return m_GameObject.CompareTag(tag); }
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {

@@ -78,7 +78,7 @@ namespace UnityEngine
             for (bool any = true; any; ) {
                 any = false;
                 foreach (MonoBehaviour mb in s_Behaviours.ToArray()) {
-                    if (mb.m_Started || !mb.m_Live || mb.m_GameObject.m_IsAsset) continue;
+                    if (mb.m_Started || !mb.m_Live || mb.m_GameObject.isAsset) continue;
                     mb.m_Started = any = true;
                     Messages.Call(mb, "Start");
                 }
@@ -88,7 +88,7 @@ namespace UnityEngine
         static void Broadcast(string message, object arg = null)
         {
             foreach (MonoBehaviour mb in s_Behaviours.ToArray()) {
-                if (mb.m_Started && mb.m_Live && !mb.m_GameObject.m_IsAsset) Messages.Call(mb, message, arg);
+                if (mb.m_Started && mb.m_Live && !mb.m_GameObject.isAsset) Messages.Call(mb, message, arg);
             }
         }
 
@@ -97,7 +97,7 @@ namespace UnityEngine
             string level = s_PendingLevel;
             s_PendingLevel = null;
             foreach (GameObject go in s_GameObjects.ToArray()) {
-                if (Object.Alive(go) && !go.m_IsAsset && !go.m_DontDestroy && go.transform.parent == null) go.DestroyNow();
+                if (Object.Alive(go) && !go.isAsset && !go.m_DontDestroy && go.transform.parent == null) go.DestroyNow();
             }
             Application.s_LoadedLevelName = level;
             s_Loading = true;
@@ -108,7 +108,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour mb in s_Behaviours.ToArray()) mb.Activate();
             foreach (MonoBehaviour mb in s_Behaviours.ToArray()) {
-                if (mb.m_Live && !mb.m_GameObject.m_IsAsset) Messages.Call(mb, "OnLevelWasLoaded", 0);
+                if (mb.m_Live && !mb.m_GameObject.isAsset) Messages.Call(mb, "OnLevelWasLoaded", 0);
             }
         }
 
@@ -125,9 +125,7 @@ namespace UnityEngine
         {
             s_Resources[path] = obj;
             GameObject go = obj as GameObject ?? (obj is Component ? ((Component)obj).gameObject : null);
-            if (go != null) {
-                foreach (GameObject g in go.Hierarchy()) g.m_IsAsset = true;
-            }
+            if (go != null) go.m_IsAsset = true;
         }
 
         public static void SetTouches(params Touch[] touches) { Input.s_Touches = touches; }
@@ -155,6 +153,7 @@ namespace UnityEngine
             Time.s_DeltaTime = 0;
             Time.s_FrameCount = 0;
             Time.timeScale = 1;
+            AudioListener.volume = 1;
             Input.s_Touches = new Touch[0];
             Input.s_Mouse = Input.s_WasMouse = false;
             Application.s_LoadedLevelName = string.Empty;

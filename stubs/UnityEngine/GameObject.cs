@@ -31,9 +31,17 @@ namespace UnityEngine
 
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
+
+        /// <summary>A registered resource or part of one: outside the scene.</summary>
+        internal bool isAsset {
+            get {
+                for (Transform t = m_Transform; t != null; t = t.m_Parent) {
+                    if (t.gameObject.m_IsAsset) return true;
+                }
+                return false;
+            }
+        }
 
         internal void Attach(Component c)
         {
@@ -134,23 +142,13 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string tag) { return m_Tag == tag; }
-
         public static GameObject Find(string name)
         {
             string[] path = name.TrimStart('/').Split(new char[] { '/' }, 2);
             foreach (GameObject go in EnginePlayer.s_GameObjects.ToArray()) {
-                if (!Alive(go) || go.m_IsAsset || go.name != path[0]) continue;
+                if (!Alive(go) || go.isAsset || go.name != path[0]) continue;
                 Transform t = path.Length > 1 ? go.transform.Find(path[1]) : go.transform;
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-            }
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject go in EnginePlayer.s_GameObjects) {
-                if (Alive(go) && !go.m_IsAsset && go.activeInHierarchy && go.m_Tag == tag) return go;
             }
             return null;
         }

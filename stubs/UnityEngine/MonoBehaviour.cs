@@ -11,7 +11,7 @@ namespace UnityEngine
 
         internal void Activate()
         {
-            if (EnginePlayer.s_Loading || m_Destroyed || m_GameObject.m_IsAsset || !m_GameObject.activeInHierarchy) return;
+            if (EnginePlayer.s_Loading || m_Destroyed || m_GameObject.isAsset || !m_GameObject.activeInHierarchy) return;
             if (!m_Awoken) {
                 m_Awoken = true;
                 Messages.Call(this, "Awake");
@@ -109,7 +109,5 @@ namespace UnityEngine
                 if (c.m_Owner == this && match(c)) c.m_Done = true;
             }
         }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

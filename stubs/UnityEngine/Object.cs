@@ -66,7 +66,7 @@ namespace UnityEngine
         {
             List<Object> found = new List<Object>();
             foreach (GameObject go in EnginePlayer.s_GameObjects) {
-                if (!Alive(go) || go.m_IsAsset || !go.activeInHierarchy) continue;
+                if (!Alive(go) || go.isAsset || !go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) found.Add(go);
                 foreach (Component c in go.m_Components) {
                     if (type.IsInstanceOfType(c)) found.Add(c);

@@ -4,8 +4,6 @@ namespace UnityEngine
 {
     public class Collider : Component
     {
-        public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
     }
 
     public struct Ray
@@ -16,15 +14,11 @@ namespace UnityEngine
 
         public Vector3 origin { get; set; }
         public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
-        public Vector3 GetPoint(float distance) { return origin + m_Direction * distance; }
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; set; }
-        public Vector3 point { get; set; }
-        public float distance { get; set; }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public struct LayerMask

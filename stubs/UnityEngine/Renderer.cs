@@ -12,8 +12,6 @@ namespace UnityEngine
             get { return m_Material ?? (m_Material = new Material()); }
             set { m_Material = value; }
         }
-
-        public Material sharedMaterial { get { return material; } set { m_Material = value; } }
     }
 
     public class MeshRenderer : Renderer { }
@@ -22,7 +20,6 @@ namespace UnityEngine
     {
         internal Material() { }
         public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; }
 
         public Shader shader { get; set; }
         public Color color { get; set; } = Color.white;
@@ -46,8 +43,7 @@ namespace UnityEngine
     public sealed class Texture2D : Texture
     {
         internal Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap) { this.width = width; this.height = height; }
     }
 
     public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
