@@ -76,10 +76,14 @@ public class GameServer
                 ctx.Response.StatusCode = 400;
                 answer = new JsonObject();
             }
-            byte[] body = Encoding.UTF8.GetBytes(answer.ToJsonString());
-            ctx.Response.ContentType = "application/json";
-            ctx.Response.OutputStream.Write(body, 0, body.Length);
-            ctx.Response.Close();
+            try {
+                byte[] body = Encoding.UTF8.GetBytes(answer.ToJsonString());
+                ctx.Response.ContentType = "application/json";
+                ctx.Response.OutputStream.Write(body, 0, body.Length);
+                ctx.Response.Close();
+            } catch (Exception e) {
+                Console.Error.WriteLine(e.Message);
+            }
         }
     }
 
