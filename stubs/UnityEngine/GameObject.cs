@@ -11,7 +11,6 @@ namespace UnityEngine
         internal bool m_IsAsset;
         internal bool m_DontDestroy;
         readonly Transform m_Transform;
-        string m_Tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
 
@@ -25,8 +24,7 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return m_Transform; } }
-        public GameObject gameObject { get { return this; } }
-        public string tag { get { return m_Tag; } set { m_Tag = value; } }
+        public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
 
         public Renderer renderer { get { return GetComponent<Renderer>(); } }

@@ -17,24 +17,22 @@ namespace UnityEngine
                 if (systemTypeInstance.IsInstanceOfType(found)) return found;
                 if (found is GameObject && typeof(Component).IsAssignableFrom(systemTypeInstance)) return ((GameObject)found).GetComponent(systemTypeInstance);
             }
-            string key = path + "|" + systemTypeInstance.FullName;
+            bool component = typeof(Component).IsAssignableFrom(systemTypeInstance);
+            bool gameObject = component || systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject);
+            string key = gameObject ? path : path + "|" + systemTypeInstance.FullName;
             if (!s_Placeholders.TryGetValue(key, out found) || !Object.Alive(found)) {
-                found = Placeholder(path.Substring(path.LastIndexOf('/') + 1), systemTypeInstance);
+                string name = path.Substring(path.LastIndexOf('/') + 1);
+                if (gameObject) {
+                    found = new GameObject(name) { m_IsAsset = true };
+                } else {
+                    found = (Object)Activator.CreateInstance(systemTypeInstance, true);
+                    found.name = name;
+                }
                 s_Placeholders[key] = found;
             }
-            return found;
-        }
-
-        static Object Placeholder(string name, Type type)
-        {
-            if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) {
-                GameObject go = new GameObject(name);
-                go.m_IsAsset = true;
-                return type == typeof(Object) || type == typeof(GameObject) ? (Object)go : go.AddComponent(type);
-            }
-            Object o = (Object)Activator.CreateInstance(type, true);
-            o.name = name;
-            return o;
+            if (!component) return found;
+            GameObject go = (GameObject)found;
+            return go.GetComponent(systemTypeInstance) ?? go.AddComponent(systemTypeInstance);
         }
 
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
