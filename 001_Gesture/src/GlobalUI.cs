@@ -90,7 +90,7 @@ public class GlobalUI : MonoBehaviour {
         msgbox.Show(msgText, btn1Txt, btn2Txt, cb);
     }
 
-    public void ShowRewardMsgBox(string msgText, List<RewardItem> rewards, bool delayAnim, MessageBoxCallback cb = null) {
+    public void ShowRewardMsgBox(string msgText, List<RewardItem> rewards, bool delayAnim = false, MessageBoxCallback cb = null) {
         GameObject go = Instantiate(rewardMsgBox) as GameObject;
         RewardMsgBox msgbox = go.GetComponent<RewardMsgBox>();
         msgbox.rewards = rewards;
