@@ -26,6 +26,11 @@ public class PlayerNetwork : MonoBehaviour
     private static readonly JsonSerializerOptions kOptions = new JsonSerializerOptions() { IncludeFields = true };
     private static PlayerNetwork m_Runner;
 
+    /// <summary>
+    /// Requests whose answer has not reached its callback yet.
+    /// </summary>
+    public static int pending;
+
     public static bool CheckNetworkReachable()
     {
         return Application.internetReachability != NetworkReachability.NotReachable;
@@ -136,6 +141,7 @@ public class PlayerNetwork : MonoBehaviour
             DontDestroyOnLoad(go);
             m_Runner = go.AddComponent<PlayerNetwork>();
         }
+        pending++;
         m_Runner.StartCoroutine(Deliver(call, request, done));
     }
 
@@ -151,6 +157,7 @@ public class PlayerNetwork : MonoBehaviour
         do {
             yield return null;
         } while (!request.IsCompleted);
+        pending--;
         if (request.IsCompletedSuccessfully) {
             JsonElement answer = JsonDocument.Parse(request.Result).RootElement;
             done(answer, Int(answer, "err"));
