@@ -1,9 +1,10 @@
-// Stand-in for EZ GUI's SpriteText: a text label that can be hidden.
+// Stand-in for EZ GUI's SpriteText: a text label that can be hidden and coloured.
 using UnityEngine;
 
 public class SpriteText : MonoBehaviour
 {
     public string text = string.Empty;
+    public Color color = Color.white;
 
     bool m_hidden;
 
@@ -11,6 +12,11 @@ public class SpriteText : MonoBehaviour
     {
         get { return text; }
         set { text = value ?? string.Empty; }
+    }
+
+    public void SetColor(Color c)
+    {
+        color = c;
     }
 
     public void Hide(bool tf)
