@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Registration with the game server: OK sends the local player under the typed name and closes
+/// once a magic code comes back, or shows the network error.
+/// </summary>
+public class RegisterPlayerUI : MonoBehaviour
+{
+    public UITextField nameField;
+    public UIButton okButton;
+
+    void Start()
+    {
+        okButton.SetValueChangedDelegate(OnTapOK);
+    }
+
+    void OnTapOK(IUIObject uo)
+    {
+        GO.Get<GlobalUI>().ShowIndicator();
+        GameUpdate.CreatePlayerToServer(nameField.Content, delegate(string magicCode, int errCode) {
+            GO.Get<GlobalUI>().HideIndicator();
+            if (string.IsNullOrEmpty(magicCode)) {
+                GlobalUI.ShowNetworkError(errCode);
+            } else {
+                Destroy(gameObject);
+            }
+        });
+    }
+}
