@@ -45,8 +45,8 @@ public class ArenaContest : MonoBehaviour
     public SpriteText runnerupRewardAmountLabel;
 
     /// <summary>
-    /// Set by the battle before this scene loads and reset to None at the end of Start, so a result
-    /// is handled at most once.
+    /// Set by the battle before this scene loads and reset to None once the contest info arrives, so
+    /// a result is handled at most once.
     /// </summary>
     public static BattleResult battleResult;
     public static ArenaContestInfo lastArenaContestInfo;
@@ -56,8 +56,6 @@ public class ArenaContest : MonoBehaviour
 	void Start ()
     {
         m_PlayerMgr = GO.Get<PlayerManager>();
-		// The callback may run after Start has already reset battleResult; the check inside then
-		// only sees Success if it ran synchronously.
 		PlayerNetwork.GetArenaContestInfo(
             m_PlayerMgr.localPlayer.magicCode,
             m_PlayerMgr.localPlayer.level, 
@@ -114,10 +112,9 @@ public class ArenaContest : MonoBehaviour
                 {
                     GO.Get<GlobalUI>().ShowMsgBox("LOC_MSG_ARENA_CONTEST_NOT_AVAILABLE", "LOC_MSG_OK", null);
                 }
+                battleResult = BattleResult.None;
             }
 		);	
-
-        battleResult = BattleResult.None;
 	}
 
     void PresentHolder(ArenaContestInfo.Holder holder, SysFontLabel nameLabel, SpriteText levelLabel, Transform pos, Transform petPos, UIStateToggleBtn rewardType, SpriteText rewardAmount)
