@@ -77,6 +77,9 @@ public static class Host
             case "state":
                 PrintState();
                 return true;
+            case "set":
+                Environment.SetEnvironmentVariable(words[1], words.Length > 2 ? words[2] : null);
+                break;
             default:
                 if (!Commands(words[0], words, rest)) {
                     Print("unknown command: " + words[0]);

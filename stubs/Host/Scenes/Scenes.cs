@@ -41,6 +41,16 @@ public static partial class Scenes
         return label;
     }
 
+    /// <summary>
+    /// A label whose text comes from the string table by key.
+    /// </summary>
+    public static LocalLabel LocalLabel(Transform parent, string name, string key = "")
+    {
+        LocalLabel label = Add<LocalLabel>(name, parent);
+        label.stringKey = key;
+        return label;
+    }
+
     public static UIButton Button(Transform parent, string name)
     {
         return Add<UIButton>(name, parent);
