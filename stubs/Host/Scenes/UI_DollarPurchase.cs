@@ -1,0 +1,30 @@
+// Host (engine player stand-in): the purchase scene: the balances, the balance button's place, the
+// back button and a row for each of the game's products (its exchange buttons send OnTapExchange1 to 4).
+using UnityEngine;
+
+public static partial class Scenes
+{
+    public static void UI_DollarPurchase()
+    {
+        GameObject cam = Obj("Main Camera");
+        cam.tag = "MainCamera";
+        cam.AddComponent<Camera>().orthographic = true;
+        cam.transform.position = new Vector3(0, 0, -10);
+
+        MobagePurchaseUI ui = Add<MobagePurchaseUI>("DollarPurchase");
+        ui.currentCrystal = Label(ui.transform, "Crystal");
+        ui.currentGold = Label(ui.transform, "Gold");
+        ui.backButton = Button(ui.transform, "Back");
+        ui.magicCoinRemainPos = Obj("MagicCoinRemain", ui.transform).transform;
+        ui.magicCoinRemainPos.position = new Vector3(5, 4, 0);
+
+        for (int i = 0; i < MobagePurchaseUI.kProducts.Length; i++) {
+            PurchaseRowUI row = Add<PurchaseRowUI>("Row" + (i + 1), ui.transform);
+            row.buyButton = Button(row.transform, "Buy");
+            row.typeIcon = Icon(row.transform, "Gold", "Crystal");
+            row.countLabel = Label(row.transform, "Count");
+            row.mcPriceLabel = Label(row.transform, "Price");
+            row.info = MobagePurchaseUI.kProducts[i];
+        }
+    }
+}
