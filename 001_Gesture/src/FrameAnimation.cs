@@ -4,5 +4,6 @@ public class FrameAnimation : MonoBehaviour
 {
     public void Stop()
     {
+        enabled = false;
     }
 }

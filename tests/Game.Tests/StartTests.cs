@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using UnityEngine;
+using WWData;
+using Xunit;
+
+public class StartTests : IDisposable
+{
+    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-start-" + Guid.NewGuid().ToString("N"));
+
+    public StartTests()
+    {
+        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
+        EnginePlayer.Reset();
+    }
+
+    public void Dispose()
+    {
+        EnginePlayer.Reset();
+        Directory.Delete(m_SaveDir, true);
+    }
+
+    [Fact]
+    public void FirstStartCreatesThePlayerAndGivesTheDailyReward()
+    {
+        Host.Boot();
+        Assert.False(GO.Get<TitleUI>().touchToPlayLabel.IsHidden());
+        Host.Execute("send GameMain OnTouchToPlay");
+        Assert.Equal("UI_CreatePlayer", Application.loadedLevelName);
+        Host.Execute("tap Female");
+
+        Player me = GO.Get<PlayerManager>().localPlayer;
+        Assert.Equal("Home", Application.loadedLevelName);
+        Assert.Equal(new object[] { PlayerGender.Female, 1, 100, PlayerDefault.kMaxEnergy }, new object[] { me.gender, me.level, me.gold, me.energy });
+        Assert.Equal(100, SaveGame.LoadPlayerData().gold);
+        Assert.Equal("1", Host.Find("DailyReward(Clone)/Day").GetComponent<SpriteText>().Text);
+    }
+
+    [Fact]
+    public void SecondStartGoesHomeWithTheSavedPlayer()
+    {
+        PersonalInfoMgr.Load();
+        PersonalInfoMgr.continuousDays = 1;
+        SaveGame.SaveObject(new PlayerUnitedData { nickName = "Ann", level = 3, currentPet = 2, gold = 40 }, SaveGame.playerDataPath);
+
+        Host.Boot();
+        Host.Execute("send GameMain OnTouchToPlay");
+
+        Player me = GO.Get<PlayerManager>().localPlayer;
+        Assert.Equal("Home", Application.loadedLevelName);
+        Assert.Equal(new object[] { "Ann", 3, 40, 2 }, new object[] { me.nickName, me.level, me.gold, me.pet.id });
+        Assert.Null(GO.Get<DailyRewardUI>());
+    }
+}
