@@ -24,13 +24,18 @@ public static class SceneData
     public static void Fill(object target, string fileName)
     {
         using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(Path.Combine(dataDir, fileName)))) {
-            foreach (JsonProperty p in doc.RootElement.EnumerateObject()) {
-                FieldInfo f = target.GetType().GetField(p.Name, BindingFlags.Public | BindingFlags.Instance);
-                if (f == null) {
-                    throw new InvalidDataException(fileName + ": no field " + p.Name);
-                }
-                f.SetValue(target, p.Value.Deserialize(f.FieldType, kOptions));
+            Fill(target, doc.RootElement, fileName);
+        }
+    }
+
+    public static void Fill(object target, JsonElement data, string fileName)
+    {
+        foreach (JsonProperty p in data.EnumerateObject()) {
+            FieldInfo f = target.GetType().GetField(p.Name, BindingFlags.Public | BindingFlags.Instance);
+            if (f == null) {
+                throw new InvalidDataException(fileName + ": no field " + p.Name);
             }
+            f.SetValue(target, p.Value.Deserialize(f.FieldType, kOptions));
         }
     }
 }
