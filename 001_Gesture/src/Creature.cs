@@ -20,6 +20,20 @@ public abstract class Creature : MonoBehaviour
     public abstract void InitializeAttributes();
 
     /// <summary>
+    /// A resistable spell may be resisted by this creature, or else by its pet.
+    /// </summary>
+    public TakeSpellResult TakeSpell(Spell spell)
+    {
+        if (spell.resistable && Utility.ProbabilityTest(resist)) {
+            return TakeSpellResult.RESIST_BY_PLAYER;
+        }
+        if (spell.resistable && pet != null && Utility.ProbabilityTest(pet.resist)) {
+            return TakeSpellResult.RESIST_BY_PET;
+        }
+        return TakeSpellResult.APPLYED;
+    }
+
+    /// <summary>
     /// Shows or hides this creature's models; the pet is shown on its own.
     /// </summary>
     public void SetVisible(bool visible)
