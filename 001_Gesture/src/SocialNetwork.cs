@@ -66,6 +66,11 @@ public class SocialNetwork : MonoBehaviour
 
     private void Start()
     {
+        TWLoginSuccess(name, "OnTWLoginSuccess");
+        TWLoginFailure(name, "OnTWLoginFailure");
+        TWLoginBegin(name, "OnTWLoginBegin");
+        WBLoginSuccess(name, "OnWBLoginSuccess");
+        WBLoginFailure(name, "OnWBLoginFailure");
     }
 
     public void Login(Type type)

@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using WWData;
+using Xunit;
+
+public class LevelUpTests : IDisposable
+{
+    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-levelup-" + Guid.NewGuid().ToString("N"));
+    readonly Action<string> m_Log = EnginePlayer.Log;
+
+    public LevelUpTests()
+    {
+        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
+        EnginePlayer.Reset();
+    }
+
+    public void Dispose()
+    {
+        EnginePlayer.Log = m_Log;
+        EnginePlayer.Reset();
+        Directory.Delete(m_SaveDir, true);
+    }
+
+    [Fact]
+    public void TwitterShareLogsInPostsAndRewards()
+    {
+        PersonalInfoMgr.Load();
+        PersonalInfoMgr.continuousDays = 1;
+        SaveGame.SaveObject(new PlayerUnitedData { nickName = "Ann", level = 1, currentPet = 1, gold = 40, energy = 3 }, SaveGame.playerDataPath);
+        Host.Boot();
+        Host.Execute("send GameMain OnTouchToPlay");
+        List<string> log = new List<string>();
+        EnginePlayer.Log = log.Add;
+
+        GO.Get<PlayerManager>().AddLocalPlayerExp(150);
+        GO.Get<GlobalUI>().CheckLevelUp();
+        Host.Settle();
+        Host.Execute("send LevelUp(Clone) OnTapTwitter");
+
+        PlayerUnitedData saved = SaveGame.LoadPlayerData();
+        Assert.Contains("[Twitter] tweet: " + GO.Get<SocialNetwork>().defaultMsgEn, log);
+        Assert.Equal(new[] { 2, 140, PlayerDefault.kMaxEnergy }, new[] { saved.level, saved.gold, saved.energy });
+        Assert.False(GO.Get<PlayerManager>().levelUpNotif);
+        Assert.Null(GO.Get<LevelUpUI>());
+        Assert.Equal("100", Host.Find("RewardMsgBox(Clone)/Reward1/Count").GetComponent<SpriteText>().Text);
+    }
+}
