@@ -64,7 +64,11 @@ public static partial class Scenes
     public static PlayerManager GameObjects(Transform parent)
     {
         GameObject root = Obj("GameObjects", parent);
-        SceneData.Fill(root.AddComponent<SpellDatabase>(), "spells.json");
+        SpellDatabase spells = root.AddComponent<SpellDatabase>();
+        SceneData.Fill(spells, "spells.json");
+        foreach (Spell spell in spells.items) {
+            spell.icon = Prefab("SpellIcon" + spell.id, go => Label(go.transform, "Id", spell.id.ToString()));
+        }
         SceneData.Fill(root.AddComponent<ItemDatabase>(), "items.json");
         SceneData.Fill(root.AddComponent<GemDatabase>(), "gems.json");
         SceneData.Fill(root.AddComponent<MonsterDatabase>(), "monsters.json");
