@@ -18,7 +18,7 @@ public class SpriteRoot : MonoBehaviour
 
     public ANCHOR_METHOD anchor = ANCHOR_METHOD.MIDDLE_CENTER;
 
-    protected bool m_hidden;
+    [SerializeField] protected bool m_hidden;
 
     public virtual void Hide(bool tf)
     {

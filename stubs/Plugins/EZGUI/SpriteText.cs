@@ -6,7 +6,7 @@ public class SpriteText : MonoBehaviour
     public string text = string.Empty;
     public Color color = Color.white;
 
-    bool m_hidden;
+    [SerializeField] bool m_hidden;
 
     public string Text
     {
