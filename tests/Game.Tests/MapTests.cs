@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using WWData;
+using Xunit;
+
+public class MapTests : IDisposable
+{
+    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-map-" + Guid.NewGuid().ToString("N"));
+    readonly Player m_Player;
+
+    public MapTests()
+    {
+        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
+        EnginePlayer.Reset();
+        Host.Boot();
+        GO.Get<PlayerManager>().CreateLocalPlayer(new PlayerUnitedData { nickName = "Ann", level = 1, currentPet = 1, gold = 500, crystal = 20, energy = 50 });
+        m_Player = GO.Get<PlayerManager>().localPlayer;
+        MapManager.currentArea = 0;
+    }
+
+    public void Dispose()
+    {
+        EnginePlayer.Reset();
+        Directory.Delete(m_SaveDir, true);
+    }
+
+    static void Run(params string[] lines)
+    {
+        foreach (string line in lines) {
+            Host.Execute(line);
+        }
+    }
+
+    [Fact]
+    public void QuickClearPaysTheUnlockAndEnergyAndGivesTheMonstersRewards()
+    {
+        MapArchive.unlockedSpots = new List<int> { 2 };
+        Run("load Map_Sub", "tap Spot1", "tap QuickClear/Button", "tap NotEnoughMsgBox(Clone)/OK");
+
+        Assert.Equal(new[] { 10, 45, 552, 98 }, new[] { m_Player.crystal, m_Player.energy, m_Player.gold, m_Player.exp });
+        Assert.Equal(552, SaveGame.LoadPlayerData().gold);
+        Assert.True(PersonalInfoMgr.quickClearEnabled);
+        Host.Find("RewardMsgBox(Clone)");
+    }
+
+    [Fact]
+    public void EnergyShortageOffersThePotionThatFillsEnergy()
+    {
+        m_Player.energy = 2;
+        Run("load Map_Sub", "tap Spot1", "tap Enter/Button", "tap CommonMsgBox2(Clone)/Button1");
+
+        Assert.Equal("Map_Sub", Application.loadedLevelName);
+        Assert.Equal(new[] { PlayerDefault.kMaxEnergy, 0 }, new[] { m_Player.energy, m_Player.GetSpecialItemCount(SpecialItem.Type.Energy) });
+        Assert.Equal(PlayerDefault.kMaxEnergy, SaveGame.LoadPlayerData().energy);
+    }
+
+    [Fact]
+    public void ClearingTheLastMonsterUnlocksTheNextSpotsAndSavesThem()
+    {
+        Run("load Map_Sub", "tap Spot1", "tap Enter/Button");
+        foreach (string slot in new[] { "Slot0", "Boss" }) {
+            Run("tap " + slot, "tap MonsterInfo(Clone)/Close", "wait 1.5");
+            BattleManager.lastBattleWin = true;
+            Run("send BattleManager MapBattleEnd");
+        }
+
+        MapArchive.LoadAll();
+        Assert.Equal(new List<int> { 2 }, MapArchive.unlockedSpots);
+        Assert.Equal(PlayerDefault.kHuntChanceClearNewSpot, m_Player.huntChance);
+        Host.Find("RewardMsgBox(Clone)");
+    }
+}
