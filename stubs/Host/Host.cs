@@ -77,6 +77,9 @@ public static class Host
             case "state":
                 PrintState();
                 return true;
+            case "spawn":
+                UnityEngine.Object.Instantiate(Resources.Load(rest));
+                break;
             case "set":
                 Environment.SetEnvironmentVariable(words[1], words.Length > 2 ? words[2] : null);
                 break;

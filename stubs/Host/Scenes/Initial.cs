@@ -14,7 +14,8 @@ public static partial class Scenes
 
         GlobalUI ui = Add<GlobalUI>("GlobalUI", go);
         ui.loadingIndicator = Prefab("LoadingIndicator", b => { });
-        ui.levelUpObj = Prefab("LevelUp", b => b.AddComponent<LevelUpUI>());
+        ui.levelUpObj = Prefab("LevelUp", b => { b.AddComponent<LevelUpUI>(); Label(b.transform, "Title", "Level up!"); });
+        Prefab("BeginnerRewards", b => { b.AddComponent<BeginnerRewardsUI>(); Label(b.transform, "Title", "Beginner rewards"); });
         ui.commonMsgBox = Box<CommonMsgBox>("CommonMsgBox", true);
         ui.commonMsgBoxWithoutClose = Box<CommonMsgBoxWithoutClose>("CommonMsgBoxWithoutClose", false);
         ui.helpMsgBox = Box<CommonMsgBox>("HelpMsgBox", true);
@@ -40,8 +41,8 @@ public static partial class Scenes
         social.defaultMsgEn = "I am drawing spells and fighting monsters!";
         social.defaultMsgCn = social.defaultMsgEn;
         Purchase purchase = Add<Purchase>("Purchase", go);
-        purchase.purchaseSuccess = Prefab("PurchaseSuccess", b => { });
-        purchase.purchaseFailed = Prefab("PurchaseFailed", b => { });
+        purchase.purchaseSuccess = Prefab("PurchaseSuccess", b => { b.AddComponent<DestroyTweenObject>(); Label(b.transform, "Title", "Purchase done"); });
+        purchase.purchaseFailed = Prefab("PurchaseFailed", b => { b.AddComponent<DestroyTweenObject>(); Label(b.transform, "Title", "Purchase failed"); });
 
         SoundManager sound = Add<SoundManager>("SoundManager");
         sound.titleBGM = Clip("Title");
