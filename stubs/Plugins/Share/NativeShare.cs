@@ -35,16 +35,17 @@ static class NativeShare
 
     static IntPtr Library()
     {
-        if (s_Library == IntPtr.Zero) {
-            foreach (string sdk in new[] { "TW", "WB" }) {
-                string s = sdk;
+        if(s_Library == IntPtr.Zero)
+        {
+            foreach(string s in new[] { "TW", "WB" })
+            {
                 s_Exports[s + "Login"] = (Call0)(() => { Report(s + "LoginBegin"); s_LoggedIn.Add(s); Report(s + "LoginSuccess"); });
                 s_Exports[s + "Logout"] = (Call0)(() => s_LoggedIn.Remove(s));
                 s_Exports[s + "DidLogin"] = (Query)(() => s_LoggedIn.Contains(s) ? 1 : 0);
             }
-            foreach (string e in new[] { "TWLoginSuccess", "TWLoginFailure", "TWLoginBegin", "WBLoginSuccess", "WBLoginFailure" }) {
-                string key = e;
-                s_Exports[key] = (Call2)((goName, methodName) => s_Receivers[key] = new[] { goName, methodName });
+            foreach(string e in new[] { "TWLoginSuccess", "TWLoginFailure", "TWLoginBegin", "WBLoginSuccess", "WBLoginFailure" })
+            {
+                s_Exports[e] = (Call2)((goName, methodName) => s_Receivers[e] = new[] { goName, methodName });
             }
             s_Exports["TWSendTweet"] = (Call1)(text => Debug.Log("[Twitter] tweet: " + text));
             s_Exports["WBSendWeibo"] = (Call1)(text => Debug.Log("[Weibo] post: " + text));
@@ -61,7 +62,8 @@ static class NativeShare
     {
         string[] r;
         GameObject go = s_Receivers.TryGetValue(e, out r) ? GameObject.Find(r[0]) : null;
-        if (go != null) {
+        if(go != null)
+        {
             go.SendMessage(r[1], string.Empty);
         }
     }
@@ -81,18 +83,22 @@ static class NativeShare
         w.Write(0L); w.Write(64L); w.Write(0L); w.Write(0);
         w.Write((short)64); w.Write((short)56); w.Write((short)3); w.Write((short)64); w.Write((short)0); w.Write((short)0);
         long size = str + names.Count + Encoding.ASCII.GetByteCount(string.Concat(names)) + 1;
-        foreach (long[] ph in new[] { new long[] { 1, 0, size, 0x1000 }, new long[] { 2, dyn, 96, 8 }, new long[] { 0x6474e551, 0, 0, 16 } }) {
+        foreach(long[] ph in new[] { new long[] { 1, 0, size, 0x1000 }, new long[] { 2, dyn, 96, 8 }, new long[] { 0x6474e551, 0, 0, 16 } })
+        {
             w.Write((int)ph[0]); w.Write(6); w.Write(ph[1]); w.Write(ph[1]); w.Write(ph[1]); w.Write(ph[2]); w.Write(ph[2]); w.Write(ph[3]);
         }
-        foreach (long[] d in new[] { new long[] { 4, hash }, new long[] { 5, str }, new long[] { 6, sym }, new long[] { 10, size - str }, new long[] { 11, 24 }, new long[] { 0, 0 } }) {
+        foreach(long[] d in new[] { new long[] { 4, hash }, new long[] { 5, str }, new long[] { 6, sym }, new long[] { 10, size - str }, new long[] { 11, 24 }, new long[] { 0, 0 } })
+        {
             w.Write(d[0]); w.Write(d[1]);
         }
         w.Write(1); w.Write(n); w.Write(n > 1 ? 1 : 0); w.Write(0);
-        for (int i = 1; i < n; i++) {
+        for(int i = 1; i < n; i++)
+        {
             w.Write(i + 1 < n ? i + 1 : 0);
         }
         w.Write(new byte[24]);
-        foreach (string name in names) {
+        foreach(string name in names)
+        {
             w.Write((int)strings.Length); w.Write((byte)0x12); w.Write((byte)0); w.Write(unchecked((short)0xfff1));
             w.Write((long)Marshal.GetFunctionPointerForDelegate(s_Exports[name])); w.Write(0L);
             strings.Write(Encoding.ASCII.GetBytes(name + "\0"));
