@@ -38,6 +38,7 @@ public class BattleRound : MonoBehaviour
     SpellDrawPanel m_Panel;
     FsmFloat m_SpellBonus;
 
+    bool m_Drawn;
     PlayerSpell m_DrawnSpell;
     float m_DrawnQuality;
     bool? m_Captured;
@@ -91,21 +92,23 @@ public class BattleRound : MonoBehaviour
 
         bool captured = false;
         for (Side turn = me; me.unit.health > 0 && ai.unit.health > 0 && !captured; turn = (turn == me ? ai : me)) {
-            if (LosesTurn(turn)) {
+            if (turn.frost > 0 || turn.stun > 0) {
+                yield return new WaitForSeconds(aiCastDelay);
+                EndLostTurn(turn);
                 continue;
             }
             GameEventMgr.Fire(GameEventType.TURN_START, "player", turn.player);
             if (turn == me) {
                 // A catchable monster low enough may be captured instead of casting; a failed
-                // capture ends the turn.
+                // capture, like a drawing that casts nothing, ends the turn.
                 if (BattleManager.type == BattleType.PVE && PetMgr.CanCatchMonster(ai.unit as MonsterBehaviour)) {
                     m_HUD.captureUI.captureCallback = delegate(bool ok) { m_Captured = ok; };
                     m_HUD.captureUI.Show(true);
                 }
-                m_DrawnSpell = null;
+                m_Drawn = false;
                 m_Captured = null;
                 m_Panel.enable = true;
-                while (m_DrawnSpell == null && m_Captured == null) {
+                while (!m_Drawn && m_Captured == null) {
                     yield return null;
                 }
                 m_Panel.enable = false;
@@ -113,7 +116,7 @@ public class BattleRound : MonoBehaviour
                     m_HUD.captureUI.Show(false);
                 }
                 captured = m_Captured == true;
-                if (m_DrawnSpell != null) {
+                if (m_Drawn && m_DrawnSpell != null) {
                     Cast(me, ai, m_DrawnSpell, m_DrawnQuality);
                 }
             } else {
@@ -147,38 +150,31 @@ public class BattleRound : MonoBehaviour
     }
 
     /// <summary>
-    /// Takes a match on the player's turn when the spell is in its queue; others are ignored.
+    /// A drawing on the player's turn casts its spell when that is in the queue, else nothing.
     /// </summary>
     void OnSpellMatch(string result, float rating)
     {
-        if (!m_Panel.enable || result == null) {
+        if (!m_Panel.enable) {
             return;
         }
         PlayerElements.Element e = m_BattleMgr.playerElements.currentElements.Find(i => i.spell.spell.id.ToString() == result);
-        if (e != null) {
-            m_DrawnQuality = rating;
-            m_DrawnSpell = e.spell;
-        }
+        m_DrawnSpell = e != null ? e.spell : null;
+        m_DrawnQuality = rating;
+        m_Drawn = true;
     }
 
     /// <summary>
-    /// A frozen or stunned side loses its turn; the effect ends with its last lost turn.
+    /// A frozen or stunned side has lost its turn; the effect ends with its last lost turn.
     /// </summary>
-    bool LosesTurn(Side side)
+    void EndLostTurn(Side side)
     {
         if (side.frost > 0) {
             if (--side.frost == 0) {
                 GameEventMgr.Fire(GameEventType.EFFECT_FROST_END, "player", side.player);
             }
-            return true;
+        } else if (--side.stun == 0) {
+            GameEventMgr.Fire(GameEventType.EFFECT_STUN_END, "player", side.player);
         }
-        if (side.stun > 0) {
-            if (--side.stun == 0) {
-                GameEventMgr.Fire(GameEventType.EFFECT_STUN_END, "player", side.player);
-            }
-            return true;
-        }
-        return false;
     }
 
     /// <summary>

@@ -47,7 +47,9 @@ public static partial class Scenes
         hud.aiHpBar = Bar(h, "AiHpBar");
         hud.monsterElement = Add<UIStateToggleBtn>("MonsterElement", h);
         hud.monsterElement.states = Enum.GetNames(typeof(Spell.Element));
+        hud.monsterElement.Hide(true);
         hud.angryPowerFull = Button(h, "AngryPowerFull");
+        hud.angryPowerFull.Hide(true);
         hud.elementsPositionsRoot = Obj("Elements", h);
         hud.elementsPositions = Slots(hud.elementsPositionsRoot.transform, 7);
         hud.elementsPositionsRoot2 = Obj("Elements2", h);
