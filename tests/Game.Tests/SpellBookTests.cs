@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using WWData;
+using Xunit;
+
+public class SpellBookTests : IDisposable
+{
+    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-book-" + Guid.NewGuid().ToString("N"));
+
+    public SpellBookTests()
+    {
+        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
+        EnginePlayer.Reset();
+    }
+
+    public void Dispose()
+    {
+        EnginePlayer.Reset();
+        Directory.Delete(m_SaveDir, true);
+    }
+
+    [Fact]
+    public void LearningASpellPaysItsGoldAndSavesItsLevel()
+    {
+        SaveGame.SaveObject(new PlayerUnitedData { nickName = "Ann", level = 5, currentPet = 2, gold = 400 }, SaveGame.playerDataPath);
+        Host.Boot();
+        Host.Execute("send GameMain OnTouchToPlay");
+        Host.Execute("load UI_MagicBook");
+        int gold = GO.Get<PlayerManager>().localPlayer.gold;
+        Host.Execute("tap Spell100");
+        Host.Execute("tap Learn");
+
+        PlayerUnitedData saved = SaveGame.LoadPlayerData();
+        Assert.Equal(gold - 300, saved.gold);
+        Assert.Equal(new List<int> { 100, 1, 200, 0, 300, 0 }, saved.spells);
+        Assert.Equal("2", Host.Find("Spell100/Level").GetComponent<SpriteText>().Text);
+    }
+}
