@@ -80,6 +80,10 @@ public static class Host
             case "spawn":
                 UnityEngine.Object.Instantiate(Resources.Load(rest));
                 break;
+            case "pause":
+            case "resume":
+                EnginePlayer.ApplicationPause(words[0] == "pause");
+                break;
             case "set":
                 Environment.SetEnvironmentVariable(words[1], words.Length > 2 ? words[2] : null);
                 break;
@@ -199,18 +203,31 @@ public static class Host
     {
         Dictionary<string, string> screen = new Dictionary<string, string>();
         foreach (SpriteText label in UnityEngine.Object.FindObjectsOfType(typeof(SpriteText))) {
-            if (!label.IsHidden() && label.Text.Length > 0) {
+            if (!label.IsHidden() && label.Text.Length > 0 && Shown(label.transform)) {
                 screen[PathOf(label.transform)] = "\"" + label.Text + "\"";
             }
         }
+        foreach (SysFontLabel label in UnityEngine.Object.FindObjectsOfType(typeof(SysFontLabel))) {
+            if (label.renderer.enabled && label.text.Trim().Length > 0 && Shown(label.transform)) {
+                screen[PathOf(label.transform)] = "\"" + label.text + "\"";
+            }
+        }
         foreach (AutoSpriteControlBase control in UnityEngine.Object.FindObjectsOfType(typeof(AutoSpriteControlBase))) {
-            if (!control.IsHidden()) {
+            if (!control.IsHidden() && Shown(control.transform)) {
                 UIButton button = control as UIButton;
                 screen[PathOf(control.transform)] = "[" + control.GetType().Name +
                     (button != null && button.controlState == UIButton.CONTROL_STATE.DISABLED ? ", disabled]" : "]");
             }
         }
         return screen;
+    }
+
+    /// <summary>
+    /// The game also hides a control by scaling it to zero.
+    /// </summary>
+    static bool Shown(Transform t)
+    {
+        return t.lossyScale.x != 0;
     }
 
     /// <summary>

@@ -97,7 +97,7 @@ public class GameServer
             return Ok("mc", code);
         }
         // Every other call names the asking player; "GiftAdd" is the operator's, not the game's.
-        string mc = (string)req["mc"];
+        string mc = (string)req["mc"] ?? string.Empty;
         if (!m_Players.ContainsKey(mc)) {
             return Err(ERR_PLAYER_NOT_FOUND);
         }

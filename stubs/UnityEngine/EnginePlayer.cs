@@ -128,6 +128,9 @@ namespace UnityEngine
             if (go != null) go.m_IsAsset = true;
         }
 
+        /// <summary>The device sends the game to the background (true) or brings it back (false).</summary>
+        public static void ApplicationPause(bool pause) { Broadcast("OnApplicationPause", pause); }
+
         public static void SetTouches(params Touch[] touches) { Input.s_Touches = touches; }
 
         public static void SetMouse(Vector3 position, bool pressed)
