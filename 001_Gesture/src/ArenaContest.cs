@@ -102,11 +102,9 @@ public class ArenaContest : MonoBehaviour
                         {
                             GO.Get<GlobalUI>().ShowMsgBox("LOC_MSG_YOU_ARE_TOO_LATE", "LOC_MSG_OK", null);
                         }
-
-                        // The new info is stored only after a success, to act as the reward
-                        // reference next time.
-                        lastArenaContestInfo = info;
                     }
+                    // The info shown is the reward reference of the next battle.
+                    lastArenaContestInfo = info;
                 }
                 else
                 {
