@@ -29,7 +29,7 @@ public class ServerTests : IDisposable
         Directory.Delete(m_SaveDir, true);
     }
 
-    static int PointAtFreePort()
+    internal static int PointAtFreePort()
     {
         TcpListener l = new TcpListener(IPAddress.Loopback, 0);
         l.Start();
@@ -79,6 +79,25 @@ public class ServerTests : IDisposable
             FramesUntil(() => rank != 0);
             Assert.Equal(1, SaveGame.LoadPlayerData().wpRank);
         } finally {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void AnOldClientShowsTheVersionBoxAtStartAndSyncsNoMore()
+    {
+        GameServer server = GameServer.Start(PointAtFreePort(), GameInfo.kClientVersion + 1);
+        try {
+            EnginePlayer.Reset();
+            SaveGame.SaveObject(new PlayerUnitedData { magicCode = "100001", level = 4, currentPet = 1 }, SaveGame.playerDataPath);
+            Host.Boot();
+            Assert.Equal("LOC_MSG_VERSION_LOW", Host.Find("CommonMsgBoxWithoutClose(Clone)/Message").GetComponent<LocalLabel>().stringKey);
+            Host.Execute("pause");
+            Host.Execute("resume");
+            Assert.False(GameUpdate.IsNeedUpdate());
+            Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(CommonMsgBoxWithoutClose)));
+        } finally {
+            GameUpdate.updatePromt = false;
             server.Stop();
         }
     }
