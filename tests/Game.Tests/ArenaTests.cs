@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using WWData;
+using Xunit;
+
+/// <summary>
+/// A saved registered player in the host's Mirror World, no server answering.
+/// </summary>
+public class ArenaTests : IDisposable
+{
+    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-arena-" + Guid.NewGuid().ToString("N"));
+    Player m_Me;
+
+    public ArenaTests()
+    {
+        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
+        ServerTests.PointAtFreePort();
+        EnginePlayer.Reset();
+        SaveGame.SaveObject(new PlayerUnitedData { magicCode = "100001", nickName = "Ann", level = 1, currentPet = 1, crystal = 20, stamina = 5 }, SaveGame.playerDataPath);
+    }
+
+    public void Dispose()
+    {
+        EnginePlayer.Reset();
+        Environment.SetEnvironmentVariable("WW_SERVER", null);
+        Directory.Delete(m_SaveDir, true);
+    }
+
+    void Enter()
+    {
+        Host.Boot();
+        Host.Execute("send GameMain OnTouchToPlay");
+        Host.Execute("load MirrorWorld");
+        m_Me = GO.Get<PlayerManager>().localPlayer;
+    }
+
+    static string BuyStamina()
+    {
+        Host.Execute("tap recoverButton");
+        string price = Host.Find("NotEnoughMsgBox(Clone)/Count").GetComponent<SpriteText>().Text;
+        Host.Execute("tap NotEnoughMsgBox(Clone)/OK");
+        return price;
+    }
+
+    [Fact]
+    public void StaminaCostsTwoCrystalsMoreEachTimeInADayAndTwoAgainTheNextDay()
+    {
+        Enter();
+        Assert.Equal(new[] { "2", "4" }, new[] { BuyStamina(), BuyStamina() });
+        Assert.Equal(new[] { 14, 7 }, new[] { m_Me.crystal, m_Me.stamina });
+
+        PersonalInfoMgr.buyStaminaTime = Utility.GetFileTime(Utility.GetCurrentTime().AddDays(-1));
+        Assert.Equal("2", BuyStamina());
+        Assert.Equal(new[] { 12, 8, 1 }, new[] { m_Me.crystal, m_Me.stamina, PersonalInfoMgr.buyStaminaCount });
+    }
+
+    [Fact]
+    public void AWonBattleMarksItsOpponentDefeatedInTheCache()
+    {
+        PersonalInfoMgr.Load();
+        SaveGame.SaveObject(new PVPPlayerCache {
+            players = new List<PlayerUnitedData> { new PlayerUnitedData { magicCode = "100002", nickName = "Bob", level = 1, currentPet = 1 },
+                                                   new PlayerUnitedData { magicCode = "100003", nickName = "Cid", level = 1, currentPet = 2 } },
+            playerBattleResults = new List<bool> { false, false }, nextRefreshTime = Utility.GetCurrentFileTime()
+        }, SaveGame.pvpPlayerCachePath);
+        Enter();
+        Host.Execute("tap Opponent2/Button");
+        Host.Execute("tap BattleVS(Clone)/challengeButton");
+        Host.Execute("wait 1");
+
+        // One hit ends it.
+        Player enemy = (Player)BattleManager.enemy;
+        enemy.health = 1;
+        enemy.resist = enemy.pet.resist = 0;
+        string[] strokes = { "draw 300,220 480,400 660,220", "draw 300,400 480,220 660,400", "draw 300,400 660,400 300,220 660,220" };
+        Host.Execute(strokes[GO.Get<BattleManager>().playerElements.currentElements[0].spell.spell.id / 100 - 1]);
+        Host.Execute("wait 5");
+
+        Assert.Equal(GameScene.kMirrorWorld, Application.loadedLevelName);
+        PVPPlayerCache cache = (PVPPlayerCache)SaveGame.LoadObject(SaveGame.pvpPlayerCachePath, typeof(PVPPlayerCache));
+        Assert.Equal(new[] { false, true }, cache.playerBattleResults);
+        Assert.False(Host.Find("Opponent2/Defeated").GetComponent<UIButton>().IsHidden());
+        Assert.Equal(4, m_Me.stamina);
+    }
+}
