@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using UnityEngine;
+using WWData;
+using Xunit;
+
+/// <summary>
+/// The host's friends screen for a saved registered player, against the server stand-in.
+/// </summary>
+public class FriendsTests : IDisposable
+{
+    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-friends-" + Guid.NewGuid().ToString("N"));
+
+    public FriendsTests()
+    {
+        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
+        EnginePlayer.Reset();
+    }
+
+    public void Dispose()
+    {
+        EnginePlayer.Reset();
+        Environment.SetEnvironmentVariable("WW_SERVER", null);
+        Directory.Delete(m_SaveDir, true);
+    }
+
+    static string Register(string name)
+    {
+        MObject player = new MObject();
+        player.PutString("name", name);
+        string code = null;
+        PlayerNetwork.CreatePlayer(player, (mc, err) => code = mc);
+        Host.Settle();
+        return code;
+    }
+
+    /// <summary>
+    /// Types the code, taps Add and closes the box; gives the box's message.
+    /// </summary>
+    static string AddFriend(string code)
+    {
+        Host.Execute("tap MagicCode");
+        Host.Execute("type " + code);
+        Host.Execute("tap Add");
+        string message = Host.Find("CommonMsgBox(Clone)/Message").GetComponent<LocalLabel>().stringKey;
+        Host.Execute("tap CommonMsgBox(Clone)/OK");
+        return message;
+    }
+
+    [Fact]
+    public void AFriendsCodeIsSentAndNoNumberOnesOwnOrAFriendsAgainAreRefused()
+    {
+        GameServer server = GameServer.Start(ServerTests.PointAtFreePort(), 0);
+        try {
+            string ann = Register("Ann"), bob = Register("Bob");
+            SaveGame.SaveObject(new PlayerUnitedData { magicCode = ann, nickName = "Ann", level = 1, currentPet = 1 }, SaveGame.playerDataPath);
+            Host.Boot();
+            Host.Execute("send GameMain OnTouchToPlay");
+            Host.Execute("load UI_Friends");
+
+            Assert.Equal("LOC_MSG_FRIEND_REQUEST_SENDED", AddFriend(bob));
+            FriendInfo[] asking = null;
+            PlayerNetwork.FriendRequestList(bob, (friends, err) => asking = friends);
+            Host.Settle();
+            Assert.Equal(ann, Assert.Single(asking).magicCode);
+
+            Assert.Equal("LOC_MSG_MAGICCODE_ERROR", AddFriend("Bob"));
+            Assert.Equal("LOC_MSG_MAGICCODE_ERROR", AddFriend(ann));
+            PlayerNetwork.FriendAdd(bob, new string[] { ann }, (ok, err) => { });
+            Host.Execute("load UI_Friends");
+            Assert.Equal("LOC_MSG_MAGICCODE_EXISTED", AddFriend(bob));
+        } finally {
+            server.Stop();
+        }
+    }
+}
