@@ -1,4 +1,5 @@
 public enum BattleUnitType
 {
-    AVATAR
+    AVATAR,
+    ENEMY
 }

@@ -71,7 +71,8 @@ namespace HutongGames.PlayMaker
                 string text;
                 if(fields != null && fields.TryGetValue(f.Name, out text))
                 {
-                    f.SetValue(action, FromText(f.FieldType, text));
+                    ObjectTypeAttribute objectType = (ObjectTypeAttribute)Attribute.GetCustomAttribute(f, typeof(ObjectTypeAttribute));
+                    f.SetValue(action, FromText(f.FieldType, text, objectType != null ? objectType.ObjectType : null));
                 }
                 else if(f.GetValue(action) == null && (typeof(NamedVariable).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(FsmOwnerDefault)))
                 {
@@ -86,8 +87,9 @@ namespace HutongGames.PlayMaker
             return fsm;
         }
 
-        // A game object is named by its path, an asset by its resource path.
-        static object FromText(Type type, string text)
+        // A game object is named by its path, an asset by its resource path (of the field's object
+        // type, if it names one).
+        static object FromText(Type type, string text, Type objectType)
         {
             if(type == typeof(string))
             {
@@ -103,7 +105,7 @@ namespace HutongGames.PlayMaker
             }
             if(typeof(UnityEngine.Object).IsAssignableFrom(type))
             {
-                return Resources.Load(text);
+                return Resources.Load(text, objectType ?? type);
             }
             if(type == typeof(FsmOwnerDefault))
             {
@@ -116,7 +118,7 @@ namespace HutongGames.PlayMaker
             {
                 object variable = Activator.CreateInstance(type);
                 PropertyInfo value = type.GetProperty("Value");
-                value.SetValue(variable, FromText(value.PropertyType, text));
+                value.SetValue(variable, FromText(value.PropertyType, text, objectType));
                 return variable;
             }
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
