@@ -1,0 +1,40 @@
+using System;
+using System.IO;
+using UnityEngine;
+using WWData;
+using Xunit;
+
+public class TutorialTests : IDisposable
+{
+    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-tutorial-" + Guid.NewGuid().ToString("N"));
+
+    public TutorialTests()
+    {
+        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
+        EnginePlayer.Reset();
+    }
+
+    public void Dispose()
+    {
+        EnginePlayer.Reset();
+        Directory.Delete(m_SaveDir, true);
+    }
+
+    [Fact]
+    public void TheTrainerBattleStartsFromItsVSScreen()
+    {
+        SaveGame.SaveObject(new PlayerUnitedData { nickName = "Ann", level = 1, currentPet = 1, stamina = PlayerDefault.kMaxStamina }, SaveGame.playerDataPath);
+        Host.Boot();
+        foreach (string line in new[] { "send GameMain OnTouchToPlay", "load Prologue", "load MirrorWorld", "action CreateOfficer", "action ShowBattleVSUI" }) {
+            Host.Execute(line);
+        }
+        Assert.Equal("50", Host.Find("BattleVS(Clone)/enemyHp").GetComponent<SpriteText>().Text);
+        Host.Execute("action BattleWithOfficer");
+
+        Player trainer = (Player)BattleManager.enemy;
+        Assert.Equal("BattleScene", Application.loadedLevelName);
+        Assert.Equal(new object[] { "Trainer", 0, (int)eBattleScene.HANG_DO, PlayerDefault.kMaxStamina },
+                     new object[] { trainer.nickName, trainer.items.Count, BattleManager.battleScene, GO.Get<PlayerManager>().localPlayer.stamina });
+        Assert.Equal("50", Host.Find("GameHUD/AiHp").GetComponent<SpriteText>().Text);
+    }
+}
