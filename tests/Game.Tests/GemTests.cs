@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using WWData;
+using Xunit;
+
+public class GemTests : IDisposable
+{
+    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-gems-" + Guid.NewGuid().ToString("N"));
+
+    public GemTests()
+    {
+        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
+        EnginePlayer.Reset();
+    }
+
+    public void Dispose()
+    {
+        EnginePlayer.Reset();
+        Directory.Delete(m_SaveDir, true);
+    }
+
+    [Fact]
+    public void FourGemsMergeIntoTheirUpgrade()
+    {
+        SaveGame.SaveObject(new PlayerUnitedData { nickName = "Ann", level = 3, currentPet = 2,
+            gems = new List<GemData> { new GemData { gemId = 1001, count = 5 } } }, SaveGame.playerDataPath);
+        Host.Boot();
+        Host.Execute("send GameMain OnTouchToPlay");
+        Host.Execute("load UI_Item");
+        for (int i = 1; i <= 4; i++) {
+            Host.Execute("drag Slot1/UI_Position_Gem/Gem_1001(Clone) Merge" + i);
+        }
+        Host.Execute("tap Synthesize");
+        Host.Execute("wait 8");
+
+        List<PlayerGem> gems = GO.Get<PlayerManager>().localPlayer.gems;
+        Assert.Equal(new[] { "1001x1", "1002x1" }, gems.ConvertAll(g => g.rawGem.id + "x" + g.count));
+    }
+}
