@@ -12,7 +12,7 @@ public static partial class Scenes
             s_GemCommand = true;
             // `gem ID [COUNT]`: gems found, as the debug panel's Add Gem gives them.
             Host.AddCommands((name, words, rest) => {
-                for (int n = words.Length > 2 ? int.Parse(words[2]) : 1; name == "gem" && n > 0; n--) {
+                for (int n = name != "gem" ? 0 : words.Length > 2 ? int.Parse(words[2]) : 1; n > 0; n--) {
                     GO.Get<GemInventoryUI>().AddGem(GO.Get<GemDatabase>().GetById(int.Parse(words[1])));
                 }
                 return name == "gem";
