@@ -1,6 +1,7 @@
 // Host (engine player stand-in): the `action` command, one PlayMaker action run as a tutorial
 // graph runs it: `action TYPE [owner=PATH] [field=value ...]`. Then, and on a bare `action`, it
-// tells which of the actions started have finished and which still wait.
+// tells which of the actions started have finished and which still wait. `destroy PATH` ends a
+// tutorial object.
 using System;
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
@@ -18,6 +19,11 @@ public static partial class Scenes
 
     static bool Action(string name, string[] words, string rest)
     {
+        if (name == "destroy") {
+            // A graph's last state destroys its own object.
+            UnityEngine.Object.Destroy(Host.Find(rest));
+            return true;
+        }
         if (name != "action") {
             return false;
         }

@@ -223,11 +223,11 @@ public static class Host
     }
 
     /// <summary>
-    /// The game also hides a control by scaling it to zero.
+    /// The game also hides a control by scaling it to zero, or by turning its renderer off.
     /// </summary>
     static bool Shown(Transform t)
     {
-        return t.lossyScale.x != 0;
+        return t.lossyScale.x != 0 && (t.renderer == null || t.renderer.enabled);
     }
 
     /// <summary>

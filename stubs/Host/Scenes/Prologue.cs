@@ -1,6 +1,6 @@
 // Host (engine player stand-in): the Prologue scene, the first tutorial (Tutorial1: the dialog,
-// the player's pet on its stand, the trainer it creates), and the prefab of the next part
-// (Tutorial2) that its graph instantiates.
+// the player's pet on its stand, the trainer it creates), and the prefabs of the later parts
+// (Tutorial2, Tutorial4) that the graphs instantiate.
 using UnityEngine;
 
 public static partial class Scenes
@@ -16,6 +16,7 @@ public static partial class Scenes
             Tutorial2 next = go.AddComponent<Tutorial2>();
             TutorialParts(next, out next.petPosition, out next.petObjects, out next.petIds);
         });
+        Prefab("Tutorial4", go => go.AddComponent<Tutorial4>().dialogText = LocalLabel(go.transform, "Dialog"));
     }
 
     /// <summary>
@@ -24,6 +25,7 @@ public static partial class Scenes
     static void TutorialParts(Tutorial tutorial, out Transform petPosition, out GameObject[] petObjects, out int[] petIds)
     {
         tutorial.dialogText = LocalLabel(tutorial.transform, "Dialog");
+        tutorial.dialogText.gameObject.AddComponent<MeshRenderer>();
         petPosition = Obj("PetPosition", tutorial.transform).transform;
         MonsterDatabase monsters = GO.Get<MonsterDatabase>();
         petIds = new int[] { 1, 2, 3 };

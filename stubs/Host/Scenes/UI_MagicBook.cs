@@ -6,7 +6,10 @@ public static partial class Scenes
     public static void UI_MagicBook()
     {
         GameObject effect = Prefab("LearnSpellEffect", go => { });
-        GameObject tutorial = Prefab("Level20Tutorial", go => Label(go.transform, "Title", "Level 20 tutorial"));
+        GameObject tutorial = Prefab("Level20Tutorial", go => {
+            Label(go.transform, "Title", "Level 20 tutorial");
+            go.AddComponent<Tutorial3>().dialogText = LocalLabel(go.transform, "Dialog");
+        });
 
         Transform book = Obj("MagicBook").transform;
         SpellUIManager ui = book.gameObject.AddComponent<SpellUIManager>();
