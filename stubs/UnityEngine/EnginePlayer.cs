@@ -52,6 +52,7 @@ namespace UnityEngine
                 if (c.ready) c.Advance();
             }
             Broadcast("LateUpdate");
+            GUILayout.BeginPass();
             Broadcast("OnGUI");
             for (int n = 0; n < s_Destroys.Count; n++) {
                 if (Time.s_Time + kEpsilon < s_Destroys[n].Value) continue;
@@ -130,6 +131,21 @@ namespace UnityEngine
 
         /// <summary>The device sends the game to the background (true) or brings it back (false).</summary>
         public static void ApplicationPause(bool pause) { Broadcast("OnApplicationPause", pause); }
+
+        /// <summary>The rows the last OnGUI pass laid out: labels as text, [fields] and &lt;buttons&gt;.</summary>
+        public static IList<string> GUIRows { get { return GUILayout.s_Rows.AsReadOnly(); } }
+
+        /// <summary>Runs a frame whose OnGUI pass presses the button named control (text null) or fills the
+        /// field after the label control; false when no control took it.</summary>
+        public static bool GUIInput(string control, string text)
+        {
+            GUILayout.s_Control = control;
+            GUILayout.s_Text = text;
+            Step();
+            bool taken = GUILayout.s_Control == null;
+            GUILayout.s_Control = GUILayout.s_Text = null;
+            return taken;
+        }
 
         public static void SetTouches(params Touch[] touches) { Input.s_Touches = touches; }
 

@@ -13,5 +13,6 @@ public static partial class Scenes
             ui.okButton = Button(b.transform, "OK");
         });
         Add<Home>("Home").dailyRewardObj = daily;
+        Add<GameDebug>("GameDebug");
     }
 }
