@@ -212,6 +212,11 @@ public static class Host
                 screen[PathOf(label.transform)] = "\"" + label.text + "\"";
             }
         }
+        foreach (AudioSource source in UnityEngine.Object.FindObjectsOfType(typeof(AudioSource))) {
+            if (source.isPlaying && source.loop) {
+                screen[PathOf(source.transform)] = "(music " + source.clip.name + ", volume " + source.volume * AudioListener.volume + ")";
+            }
+        }
         foreach (AutoSpriteControlBase control in UnityEngine.Object.FindObjectsOfType(typeof(AutoSpriteControlBase))) {
             if (!control.IsHidden() && Shown(control.transform)) {
                 UIButton button = control as UIButton;

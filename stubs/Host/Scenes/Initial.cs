@@ -49,6 +49,9 @@ public static partial class Scenes
         sound.homeBGM = Clip("Home");
         sound.mirrorWorldBGM = Clip("MirrorWorld");
         sound.mapBGM = Clip("Map");
+        sound.audio.loop = true;
+        Fade(sound, "Fade_Out_Half", 0.5f);
+        Fade(sound, "Fade_In", 1f);
 
         TitleUI title = Add<TitleUI>("Title");
         title.loadingLabel = Label(title.transform, "Loading", "Loading...");
@@ -123,6 +126,14 @@ public static partial class Scenes
         slot.icon = Icon(slot.transform, "Gold", "Crystal", "EXP");
         slot.countLabel = Label(slot.transform, "Count");
         return slot;
+    }
+
+    static void Fade(SoundManager sound, string name, float volume)
+    {
+        iTweenEvent fade = sound.gameObject.AddComponent<iTweenEvent>();
+        fade.tweenName = name;
+        fade.type = iTweenEvent.TweenType.AudioTo;
+        fade.values["volume"] = volume;
     }
 
     static AudioClip Clip(string name)

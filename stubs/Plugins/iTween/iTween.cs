@@ -40,6 +40,12 @@ public static class iTween
         Complete(target, args);
     }
 
+    public static void AudioTo(GameObject target, Hashtable args)
+    {
+        target.GetComponent<AudioSource>().volume = (float)args["volume"];
+        Complete(target, args);
+    }
+
     static void Complete(GameObject target, Hashtable args)
     {
         string method = args["oncomplete"] as string;

@@ -9,7 +9,8 @@ public class iTweenEvent : MonoBehaviour
     public enum TweenType
     {
         MoveTo,
-        ScaleTo
+        ScaleTo,
+        AudioTo
     }
 
     public string tweenName = string.Empty;
@@ -34,6 +35,10 @@ public class iTweenEvent : MonoBehaviour
         if(type == TweenType.MoveTo)
         {
             iTween.MoveTo(gameObject, args);
+        }
+        else if(type == TweenType.AudioTo)
+        {
+            iTween.AudioTo(gameObject, args);
         }
         else
         {
