@@ -1,4 +1,4 @@
-// Stand-in for the game engine's audio as plain state: AudioSource, AudioClip, AudioListener.
+// Stand-in for the game engine's audio as plain state: AudioSource, AudioClip, AudioListener; a sound heard is printed.
 namespace UnityEngine
 {
     public sealed class AudioSource : Behaviour
@@ -22,7 +22,11 @@ namespace UnityEngine
 
         public void Stop() { m_Playing = false; }
         public void Pause() { m_Playing = false; }
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
+        /// <summary>A sound heard is printed, as the host cannot play it.</summary>
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
+        {
+            if (clip != null && volume * volumeScale * AudioListener.volume > 0) EnginePlayer.Log("[Sound] " + clip.name);
+        }
     }
 
     public sealed class AudioClip : Object
