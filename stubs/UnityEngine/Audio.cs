@@ -1,4 +1,5 @@
-// Stand-in for the game engine's audio as plain state: AudioSource, AudioClip, AudioListener; a sound heard is printed.
+// Stand-in for the game engine's audio as plain state: AudioSource, AudioClip, AudioListener; a
+// sound heard is printed.
 namespace UnityEngine
 {
     public sealed class AudioSource : Behaviour
