@@ -9,6 +9,7 @@ public static partial class Scenes
     public static void BattleFight()
     {
         Obj("BattleCamera").AddComponent<Camera>().gameObject.tag = "MainCamera";
+        Add<FPS>("FPS");
 
         // The BattleManager's queue shows a chain with the effect of its element.
         PlayerElements elements = (PlayerElements)UnityEngine.Object.FindObjectOfType(typeof(PlayerElements));

@@ -1,4 +1,5 @@
-// Host (engine player stand-in): the Home scene with its daily reward screen.
+// Host (engine player stand-in): the Home scene with its daily reward screen, the debug panel, the
+// camera that turns touches into mouse events and the Mobage community button.
 using UnityEngine;
 
 public static partial class Scenes
@@ -14,5 +15,11 @@ public static partial class Scenes
         });
         Add<Home>("Home").dailyRewardObj = daily;
         Add<GameDebug>("GameDebug");
+        Camera camera = Add<Camera>("Camera");
+        camera.tag = "MainCamera";
+        camera.gameObject.AddComponent<TouchToMouse>();
+        UIButton community = Button(null, "Community");
+        community.anchor = SpriteRoot.ANCHOR_METHOD.UPPER_RIGHT;
+        community.gameObject.AddComponent<MobageButton>().guiCamera = camera;
     }
 }

@@ -57,7 +57,7 @@ public static partial class Scenes
         title.loadingLabel = Label(title.transform, "Loading", "Loading...");
         title.versionLabel = Label(title.transform, "Version");
         title.touchToPlayLabel = Label(title.transform, "TouchToPlay", "Touch to play");
-        title.settingsBoxObj = Prefab("SettingsBox", b => { });
+        title.settingsBoxObj = Prefab("SettingsBox", b => { b.AddComponent<DestroyTweenObject>(); Label(b.transform, "Title", "Settings"); });
         title.guiButtons = new UIButton[] { Button(title.transform, "Settings"), Button(title.transform, "Facebook"), Button(title.transform, "Twitter") };
         Add<GameMain>("GameMain").titleUI = title;
     }

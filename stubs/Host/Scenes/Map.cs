@@ -18,6 +18,7 @@ public static partial class Scenes
             board.closeButton = Button(go.transform, "Close");
         });
 
+        Add<AdaptableAsset>("Background").lowRes = Prefab("WorldMapLow", go => { });
         MapNavigation nav = Add<MapNavigation>("WorldMap");
         nav.archivedSpotMark = Prefab("ArchivedSpotMark", go => { });
         nav.bottomBar = Obj("BottomBar");

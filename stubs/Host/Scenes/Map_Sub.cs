@@ -16,6 +16,7 @@ public static partial class Scenes
             glass.foundMark = Label(glass.transform, "Found", "!").gameObject;
         });
 
+        Add<AdaptableAsset2>("Background").lowRes = "Maps/AreaLow";
         MapManager mapMgr = Add<MapManager>("Map");
         mapMgr.newSpotEnterObject = Prefab("SpotEnterNew", go => {
             MapSpotEnterUI ui = SpotEnterBox(go, lottery, capture, magnifier);
