@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class RegisterPlayerUI : MonoBehaviour
 {
-    public UITextField nameField;
+    public SysInputField nameField;
     public UIButton okButton;
 
     void Start()
@@ -17,7 +17,7 @@ public class RegisterPlayerUI : MonoBehaviour
     void OnTapOK(IUIObject uo)
     {
         GO.Get<GlobalUI>().ShowIndicator();
-        GameUpdate.CreatePlayerToServer(nameField.Content, delegate(string magicCode, int errCode) {
+        GameUpdate.CreatePlayerToServer(nameField.text, delegate(string magicCode, int errCode) {
             GO.Get<GlobalUI>().HideIndicator();
             if (string.IsNullOrEmpty(magicCode)) {
                 GlobalUI.ShowNetworkError(errCode);

@@ -10,7 +10,9 @@ public static partial class Scenes
     {
         GameObject register = Prefab("RegisterPlayer", b => {
             RegisterPlayerUI ui = b.AddComponent<RegisterPlayerUI>();
-            ui.nameField = Add<UITextField>("Name", b.transform);
+            ui.nameField = Add<SysInputField>("Name", b.transform);
+            ui.nameField.tapButton = ui.nameField.gameObject.AddComponent<UIButton>();
+            ui.nameField.textLabel = NameLabel(ui.nameField.transform, "Text");
             ui.okButton = Button(b.transform, "OK");
         });
         GameObject vs = Prefab("BattleVS", b => Controls(b.AddComponent<BattleVSUI>()));
