@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using WWData;
 using Xunit;
@@ -8,24 +6,14 @@ using Xunit;
 /// <summary>
 /// A saved registered player in the host's Mirror World, no server answering.
 /// </summary>
-public class ArenaTests : IDisposable
+public class ArenaTests : GameTest
 {
-    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-arena-" + Guid.NewGuid().ToString("N"));
     Player m_Me;
 
     public ArenaTests()
     {
-        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
         ServerTests.PointAtFreePort();
-        EnginePlayer.Reset();
         SaveGame.SaveObject(new PlayerUnitedData { magicCode = "100001", nickName = "Ann", level = 1, currentPet = 1, crystal = 20, stamina = 5 }, SaveGame.playerDataPath);
-    }
-
-    public void Dispose()
-    {
-        EnginePlayer.Reset();
-        Environment.SetEnvironmentVariable("WW_SERVER", null);
-        Directory.Delete(m_SaveDir, true);
     }
 
     void Enter()

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using WWData;
 using Xunit;
@@ -8,16 +7,13 @@ using Xunit;
 /// A PVP battle in the host's BattleScene between two new level-1 wizards (damage 20, armor 5,
 /// health 130), from the local player's first turn, the spell drawn as touches.
 /// </summary>
-public class BattleTests : IDisposable
+public class BattleTests : GameTest
 {
-    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-battle-" + Guid.NewGuid().ToString("N"));
     Player m_Me;
     Player m_Enemy;
 
     public BattleTests()
     {
-        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
-        EnginePlayer.Reset();
         PersonalInfoMgr.Load();
         GameObject kept = new GameObject("Kept");
         UnityEngine.Object.DontDestroyOnLoad(kept);
@@ -43,12 +39,6 @@ public class BattleTests : IDisposable
         BattleManager.enemy = m_Enemy;
         BattleManager.BattleStart(BattleType.PVP, GameScene.kMirrorWorld);
         EnginePlayer.Run(1f);
-    }
-
-    public void Dispose()
-    {
-        EnginePlayer.Reset();
-        Directory.Delete(m_SaveDir, true);
     }
 
     static void DrawSpell100()

@@ -1,27 +1,10 @@
 using System;
-using System.IO;
 using UnityEngine;
 using WWData;
 using Xunit;
 
-public class DebugTests : IDisposable
+public class DebugTests : GameTest
 {
-    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-debug-" + Guid.NewGuid().ToString("N"));
-
-    public DebugTests()
-    {
-        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
-        EnginePlayer.Reset();
-    }
-
-    public void Dispose()
-    {
-        EnginePlayer.Reset();
-        if (Directory.Exists(m_SaveDir)) {
-            Directory.Delete(m_SaveDir, true);
-        }
-    }
-
     [Fact]
     public void DebugPanelLevelAndGoldGoHomeWithTheLevelUpNotice()
     {

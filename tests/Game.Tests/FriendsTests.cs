@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using WWData;
 using Xunit;
@@ -7,23 +5,8 @@ using Xunit;
 /// <summary>
 /// The host's friends screen for a saved registered player, against the server stand-in.
 /// </summary>
-public class FriendsTests : IDisposable
+public class FriendsTests : GameTest
 {
-    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-friends-" + Guid.NewGuid().ToString("N"));
-
-    public FriendsTests()
-    {
-        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
-        EnginePlayer.Reset();
-    }
-
-    public void Dispose()
-    {
-        EnginePlayer.Reset();
-        Environment.SetEnvironmentVariable("WW_SERVER", null);
-        Directory.Delete(m_SaveDir, true);
-    }
-
     static string Register(string name)
     {
         MObject player = new MObject();

@@ -1,26 +1,10 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using WWData;
 using Xunit;
 
-public class GemTests : IDisposable
+public class GemTests : GameTest
 {
-    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-gems-" + Guid.NewGuid().ToString("N"));
-
-    public GemTests()
-    {
-        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
-        EnginePlayer.Reset();
-    }
-
-    public void Dispose()
-    {
-        EnginePlayer.Reset();
-        Directory.Delete(m_SaveDir, true);
-    }
-
     [Fact]
     public void FourGemsMergeIntoTheirUpgrade()
     {

@@ -1,26 +1,17 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using WWData;
 using Xunit;
 
-public class LevelUpTests : IDisposable
+public class LevelUpTests : GameTest
 {
-    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-levelup-" + Guid.NewGuid().ToString("N"));
     readonly Action<string> m_Log = EnginePlayer.Log;
 
-    public LevelUpTests()
-    {
-        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
-        EnginePlayer.Reset();
-    }
-
-    public void Dispose()
+    public override void Dispose()
     {
         EnginePlayer.Log = m_Log;
-        EnginePlayer.Reset();
-        Directory.Delete(m_SaveDir, true);
+        base.Dispose();
     }
 
     [Fact]

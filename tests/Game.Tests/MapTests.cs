@@ -1,29 +1,19 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using WWData;
 using Xunit;
 
-public class MapTests : IDisposable
+public class MapTests : GameTest
 {
-    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-map-" + Guid.NewGuid().ToString("N"));
     readonly Player m_Player;
 
     public MapTests()
     {
-        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
-        EnginePlayer.Reset();
         Host.Boot();
         GO.Get<PlayerManager>().CreateLocalPlayer(new PlayerUnitedData { nickName = "Ann", level = 1, currentPet = 1, gold = 500, crystal = 20, energy = 50 });
         m_Player = GO.Get<PlayerManager>().localPlayer;
         MapManager.currentArea = 0;
-    }
-
-    public void Dispose()
-    {
-        EnginePlayer.Reset();
-        Directory.Delete(m_SaveDir, true);
     }
 
     static void Run(params string[] lines)

@@ -5,21 +5,11 @@ using UnityEngine;
 using WWData;
 using Xunit;
 
-public class ModelTests : IDisposable
+public class ModelTests : GameTest
 {
-    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-model-" + Guid.NewGuid().ToString("N"));
-
     public ModelTests()
     {
-        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
-        EnginePlayer.Reset();
         PersonalInfoMgr.Load();
-    }
-
-    public void Dispose()
-    {
-        EnginePlayer.Reset();
-        Directory.Delete(m_SaveDir, true);
     }
 
     static Player NewLocalPlayer(PlayerManager pm)

@@ -1,19 +1,15 @@
 using System;
-using System.IO;
 using UnityEngine;
 using WWData;
 using Xunit;
 
-public class PurchaseTests : IDisposable
+public class PurchaseTests : GameTest
 {
-    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-purchase-" + Guid.NewGuid().ToString("N"));
     readonly Player m_Player;
     readonly GameObject m_Screen;
 
     public PurchaseTests()
     {
-        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
-        EnginePlayer.Reset();
         PersonalInfoMgr.Load();
         PlayerManager pm = TestScene.Build();
         pm.CreateLocalPlayer(new PlayerUnitedData { nickName = "Ann", level = 1, currentPet = 1, gold = 500, crystal = 20 });
@@ -27,11 +23,10 @@ public class PurchaseTests : IDisposable
         EnginePlayer.Step();
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         Mobage.BankDebit.testPaid = false;
-        EnginePlayer.Reset();
-        Directory.Delete(m_SaveDir, true);
+        base.Dispose();
     }
 
     int Count(string name)

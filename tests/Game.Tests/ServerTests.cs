@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -7,26 +6,16 @@ using UnityEngine;
 using WWData;
 using Xunit;
 
-public class ServerTests : IDisposable
+public class ServerTests : GameTest
 {
-    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-server-" + Guid.NewGuid().ToString("N"));
     readonly Player m_Me;
 
     public ServerTests()
     {
-        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
-        EnginePlayer.Reset();
         PersonalInfoMgr.Load();
         PlayerManager pm = TestScene.Build();
         pm.CreateLocalPlayer(new PlayerUnitedData { level = 4, currentPet = 1, wizardPoint = 20 });
         m_Me = pm.localPlayer;
-    }
-
-    public void Dispose()
-    {
-        EnginePlayer.Reset();
-        Environment.SetEnvironmentVariable("WW_SERVER", null);
-        Directory.Delete(m_SaveDir, true);
     }
 
     internal static int PointAtFreePort()

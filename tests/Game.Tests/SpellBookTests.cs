@@ -1,26 +1,10 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using WWData;
 using Xunit;
 
-public class SpellBookTests : IDisposable
+public class SpellBookTests : GameTest
 {
-    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-book-" + Guid.NewGuid().ToString("N"));
-
-    public SpellBookTests()
-    {
-        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
-        EnginePlayer.Reset();
-    }
-
-    public void Dispose()
-    {
-        EnginePlayer.Reset();
-        Directory.Delete(m_SaveDir, true);
-    }
-
     [Fact]
     public void LearningASpellPaysItsGoldAndSavesItsLevel()
     {

@@ -1,25 +1,9 @@
-using System;
-using System.IO;
 using UnityEngine;
 using WWData;
 using Xunit;
 
-public class StartTests : IDisposable
+public class StartTests : GameTest
 {
-    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-start-" + Guid.NewGuid().ToString("N"));
-
-    public StartTests()
-    {
-        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
-        EnginePlayer.Reset();
-    }
-
-    public void Dispose()
-    {
-        EnginePlayer.Reset();
-        Directory.Delete(m_SaveDir, true);
-    }
-
     [Fact]
     public void FirstStartCreatesThePlayerAndGivesTheDailyReward()
     {

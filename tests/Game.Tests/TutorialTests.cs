@@ -1,25 +1,9 @@
-using System;
-using System.IO;
 using UnityEngine;
 using WWData;
 using Xunit;
 
-public class TutorialTests : IDisposable
+public class TutorialTests : GameTest
 {
-    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "ww-tutorial-" + Guid.NewGuid().ToString("N"));
-
-    public TutorialTests()
-    {
-        Environment.SetEnvironmentVariable("WW_SAVE_DIR", m_SaveDir);
-        EnginePlayer.Reset();
-    }
-
-    public void Dispose()
-    {
-        EnginePlayer.Reset();
-        Directory.Delete(m_SaveDir, true);
-    }
-
     [Fact]
     public void TheTrainerBattleStartsFromItsVSScreen()
     {
