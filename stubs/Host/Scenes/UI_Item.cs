@@ -4,20 +4,8 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-    static bool s_GemCommand;
-
     public static void UI_Item()
     {
-        if (!s_GemCommand) {
-            s_GemCommand = true;
-            // `gem ID [COUNT]`: gems found, as the debug panel's Add Gem gives them.
-            Host.AddCommands((name, words, rest) => {
-                for (int n = name != "gem" ? 0 : words.Length > 2 ? int.Parse(words[2]) : 1; n > 0; n--) {
-                    GO.Get<GemInventoryUI>().AddGem(GO.Get<GemDatabase>().GetById(int.Parse(words[1])));
-                }
-                return name == "gem";
-            });
-        }
         foreach (Gem gem in GO.Get<GemDatabase>().items) {
             GameObject icon = new GameObject(gem.icon.Substring(gem.icon.LastIndexOf('/') + 1));
             EnginePlayer.RegisterResource(gem.icon, icon);
