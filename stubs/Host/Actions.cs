@@ -1,7 +1,6 @@
 // Host (engine player stand-in): the `action` command, one PlayMaker action run as a tutorial
 // graph runs it: `action TYPE [owner=PATH] [field=value ...]`. Then, and on a bare `action`, it
-// tells which of the actions started have finished and which still wait. `destroy PATH` ends a
-// tutorial object.
+// tells which of the actions started have finished and which still wait.
 using System;
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
@@ -12,21 +11,8 @@ public static partial class Scenes
     static GameObject s_ActionOwner;
     static List<FsmStateAction> s_Actions = new List<FsmStateAction>();
 
-    static Scenes()
+    public static void Action(string[] words)
     {
-        Host.AddCommands(Action);
-    }
-
-    static bool Action(string name, string[] words, string rest)
-    {
-        if (name == "destroy") {
-            // A graph's last state destroys its own object.
-            UnityEngine.Object.Destroy(Host.Find(rest));
-            return true;
-        }
-        if (name != "action") {
-            return false;
-        }
         if (words.Length > 1) {
             Dictionary<string, string> fields = new Dictionary<string, string>();
             for (int i = 2; i < words.Length; i++) {
@@ -53,6 +39,5 @@ public static partial class Scenes
                 s_Actions.Remove(action);
             }
         }
-        return true;
     }
 }

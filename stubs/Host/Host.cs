@@ -87,12 +87,18 @@ public static class Host
             case "set":
                 Environment.SetEnvironmentVariable(words[1], words.Length > 2 ? words[2] : null);
                 break;
-            default:
-                if (!Commands(words[0], words, rest)) {
-                    Print("unknown command: " + words[0]);
-                    return true;
-                }
+            case "destroy":
+                UnityEngine.Object.Destroy(Find(rest));
                 break;
+            case "action":
+                Scenes.Action(words);
+                break;
+            case "gui":
+                Gui(rest);
+                break;
+            default:
+                Print("unknown command: " + words[0]);
+                return true;
             }
         } catch (Exception e) {
             Print("error: " + e.Message);
@@ -100,17 +106,6 @@ public static class Host
         Settle();
         Report();
         return true;
-    }
-
-    /// <summary>
-    /// Commands added by the jobs that need them (see their files); true when one ran.
-    /// </summary>
-    static Func<string, string[], string, bool> Commands = (name, words, rest) => false;
-
-    public static void AddCommands(Func<string, string[], string, bool> more)
-    {
-        Func<string, string[], string, bool> before = Commands;
-        Commands = (name, words, rest) => more(name, words, rest) || before(name, words, rest);
     }
 
     public static void Print(string text)
@@ -168,6 +163,24 @@ public static class Host
             }
         }
         go.SendMessage(method, value, SendMessageOptions.RequireReceiver);
+    }
+
+    /// <summary>
+    /// The game's OnGUI panels: LABEL presses the button LABEL (ROW/LABEL: the one in the row of
+    /// label ROW), LABEL=VALUE fills the field after label LABEL, both in the next OnGUI pass;
+    /// nothing prints the rows of the last pass.
+    /// </summary>
+    static void Gui(string rest)
+    {
+        int eq = rest.IndexOf('=');
+        string control = eq < 0 ? rest : rest.Substring(0, eq);
+        if (rest.Length == 0) {
+            foreach (string row in EnginePlayer.GUIRows) {
+                Print("  " + row);
+            }
+        } else if (!EnginePlayer.GUIInput(control, eq < 0 ? null : rest.Substring(eq + 1))) {
+            Print("gui: no control " + control);
+        }
     }
 
     /// <summary>
