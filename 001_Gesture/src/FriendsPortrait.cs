@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// A player's picture: the body of the gender and the models of the worn items, the hat only when
-/// shown, as PlayerRenderer draws the player.
+/// shown.
 /// </summary>
 public class FriendsPortrait : MonoBehaviour
 {

@@ -1,36 +1,21 @@
 using UnityEngine;
 
 /// <summary>
-/// Draws a player under its object: the body of its gender and the models of the worn items, the
-/// hat only when shown.
+/// Draws a player under its object, as its portrait does, and keeps which weapon it wears.
 /// </summary>
-public class PlayerRenderer : MonoBehaviour
+public class PlayerRenderer : FriendsPortrait
 {
     Item m_Weapon;
 
     public void Render(Player player)
     {
-        foreach (Transform part in transform) {
-            Destroy(part.gameObject);
-        }
-        AddPart("Avatar_" + player.gender);
-
+        Build(player);
         m_Weapon = null;
         foreach (PlayerItem i in player.items) {
-            if (i.weared && (i.rawItem.type != Item.Type.Hat || player.showHat)) {
-                AddPart(i.rawItem.model);
-                if (i.rawItem.type >= Item.Type.Wand) {
-                    m_Weapon = i.rawItem;
-                }
+            if (i.weared && i.rawItem.type >= Item.Type.Wand) {
+                m_Weapon = i.rawItem;
             }
         }
-    }
-
-    void AddPart(string resource)
-    {
-        GameObject part = Instantiate(Resources.Load(resource, typeof(GameObject))) as GameObject;
-        part.transform.parent = transform;
-        Utility.ResetLocalTransform(part.transform);
     }
 
     /// <summary>
