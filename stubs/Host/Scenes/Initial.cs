@@ -41,8 +41,8 @@ public static partial class Scenes
         social.defaultMsgEn = "I am drawing spells and fighting monsters!";
         social.defaultMsgCn = social.defaultMsgEn;
         Purchase purchase = Add<Purchase>("Purchase", go);
-        purchase.purchaseSuccess = Prefab("PurchaseSuccess", b => { b.AddComponent<DestroyTweenObject>(); Label(b.transform, "Title", "Purchase done"); });
-        purchase.purchaseFailed = Prefab("PurchaseFailed", b => { b.AddComponent<DestroyTweenObject>(); Label(b.transform, "Title", "Purchase failed"); });
+        purchase.purchaseSuccess = Notice("PurchaseSuccess", "Purchase done");
+        purchase.purchaseFailed = Notice("PurchaseFailed", "Purchase failed");
 
         SoundManager sound = Add<SoundManager>("SoundManager");
         sound.titleBGM = Clip("Title");
@@ -57,7 +57,7 @@ public static partial class Scenes
         title.loadingLabel = Label(title.transform, "Loading", "Loading...");
         title.versionLabel = Label(title.transform, "Version");
         title.touchToPlayLabel = Label(title.transform, "TouchToPlay", "Touch to play");
-        title.settingsBoxObj = Prefab("SettingsBox", b => { b.AddComponent<DestroyTweenObject>(); Label(b.transform, "Title", "Settings"); });
+        title.settingsBoxObj = Notice("SettingsBox", "Settings");
         title.guiButtons = new UIButton[] { Button(title.transform, "Settings"), Button(title.transform, "Facebook"), Button(title.transform, "Twitter") };
         Add<GameMain>("GameMain").titleUI = title;
     }

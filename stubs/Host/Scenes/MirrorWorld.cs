@@ -86,6 +86,9 @@ public static partial class Scenes
         return go.AddComponent<SysFontLabel>();
     }
 
+    /// <summary>
+    /// A notice prefab with its title, which the game closes by DestroyMe.
+    /// </summary>
     static GameObject Notice(string name, string title)
     {
         return Prefab(name, b => { b.AddComponent<DestroyTweenObject>(); Label(b.transform, "Title", title); });
