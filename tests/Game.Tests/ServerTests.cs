@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using UnityEngine;
 using WWData;
 using Xunit;
@@ -28,16 +27,6 @@ public class ServerTests : GameTest
         return port;
     }
 
-    // Runs frames, giving the request real time, until the reply has reached its callback.
-    static void FramesUntil(Func<bool> done)
-    {
-        for (int i = 0; i < 1000 && !done(); i++) {
-            Thread.Sleep(5);
-            EnginePlayer.Step();
-        }
-        Assert.True(done());
-    }
-
     [Fact]
     public void RegistrationSavesTheMagicCodeAndSyncStoresTheRank()
     {
@@ -46,7 +35,8 @@ public class ServerTests : GameTest
             string code = null;
             GameUpdate.CreatePlayerToServer("Ann", (mc, err) => code = mc);
             Assert.Null(code);
-            FramesUntil(() => code != null);
+            Host.Settle();
+            Assert.True(code != null);
             PlayerUnitedData saved = SaveGame.LoadPlayerData();
             Assert.Equal(new[] { code, code, "Ann" }, new[] { m_Me.magicCode, saved.magicCode, saved.nickName });
 
@@ -55,17 +45,20 @@ public class ServerTests : GameTest
             other.PutInt("wizard_point", 30);
             string otherCode = null;
             PlayerNetwork.CreatePlayer(other, (mc, err) => otherCode = mc);
-            FramesUntil(() => otherCode != null);
+            Host.Settle();
+            Assert.True(otherCode != null);
             Assert.NotEqual(code, otherCode);
 
             int rank = 0;
             GameUpdate.UpateToServer((ok, wpRank, err) => rank = wpRank);
-            FramesUntil(() => rank != 0);
+            Host.Settle();
+            Assert.True(rank != 0);
             Assert.Equal(2, m_Me.wpRank);
             m_Me.wizardPoint = 40;
             rank = 0;
             GameUpdate.UpateToServer((ok, wpRank, err) => rank = wpRank);
-            FramesUntil(() => rank != 0);
+            Host.Settle();
+            Assert.True(rank != 0);
             Assert.Equal(1, SaveGame.LoadPlayerData().wpRank);
         } finally {
             server.Stop();
@@ -98,7 +91,8 @@ public class ServerTests : GameTest
         string code = null;
         int error = 0;
         GameUpdate.CreatePlayerToServer("Ann", (mc, err) => { code = mc; error = err; });
-        FramesUntil(() => error != 0);
+        Host.Settle();
+        Assert.True(error != 0);
         Assert.Equal(PlayerNetwork.ERR_CONNECT_ERROR, error);
         Assert.True(string.IsNullOrEmpty(code) && string.IsNullOrEmpty(m_Me.magicCode));
     }
