@@ -41,6 +41,7 @@ public class GemPlugSlotUI : MonoBehaviour
                 // the inventory slots, and that would take the dragged icon with it.
                 parms.dragObj.transform.parent = this.transform;
                 m_InventoryUI.RemoveGem(m_Gem.rawGem);
+                GO.Get<PlayerManager>().SavePlayerData();
                 m_GemObject.SetControlState(UIButton.CONTROL_STATE.DISABLED);
             }
             else

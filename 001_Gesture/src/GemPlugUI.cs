@@ -129,7 +129,6 @@ public class GemPlugUI : MonoBehaviour
             var effect = Instantiate(plugEffects[(int)gem.color]) as GameObject;
             effect.transform.position = gemObject.transform.position;
             
-            m_PlayerMgr.SavePlayerData();
             return true;
         }
         else

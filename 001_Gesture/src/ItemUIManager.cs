@@ -29,9 +29,8 @@ public class ItemUIManager : MonoBehaviour
         selectedItemUI = ui;
         if (m_GemPlug != null)
         {
-            // Off at once, so that the new sockets find the new GemPlugUI only.
-            m_GemPlug.SetActiveRecursively(false);
-            Destroy(m_GemPlug);
+            // Gone at once, so that GO drops it from its cache and the new sockets find the new GemPlugUI.
+            DestroyImmediate(m_GemPlug);
         }
         m_GemPlug = Instantiate(gemPlugPanel) as GameObject;
         m_GemPlug.SetActiveRecursively(true);
