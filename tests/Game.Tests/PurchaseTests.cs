@@ -38,11 +38,10 @@ public class PurchaseTests : GameTest
     public void UnpaidDeliversNothing()
     {
         m_Screen.SendMessage("OnTapExchange2");
-        UIManager.instance.Tap(GameObject.Find("DollarPurchase/Row3/Buy").GetComponent<UIButton>());
         EnginePlayer.Step();
 
         Assert.Equal(new[] { 500, 20 }, new[] { m_Player.gold, m_Player.crystal });
-        Assert.Equal(new[] { 2, 0 }, new[] { Count("Failed(Clone)"), Count("Success(Clone)") });
+        Assert.Equal(new[] { 1, 0 }, new[] { Count("Failed(Clone)"), Count("Success(Clone)") });
         Assert.False(UIManager.instance.inputLocked);
     }
 

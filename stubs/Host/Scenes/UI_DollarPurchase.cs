@@ -1,5 +1,5 @@
 // Host (engine player stand-in): the purchase scene: the balances, the balance button's place, the
-// back button and a row for each of the game's products (its exchange buttons send OnTapExchange1 to 4).
+// back button (its exchange buttons send OnTapExchange1 to 4).
 using UnityEngine;
 
 public static partial class Scenes
@@ -17,14 +17,5 @@ public static partial class Scenes
         ui.backButton = Button(ui.transform, "Back");
         ui.magicCoinRemainPos = Obj("MagicCoinRemain", ui.transform).transform;
         ui.magicCoinRemainPos.position = new Vector3(5, 4, 0);
-
-        for (int i = 0; i < MobagePurchaseUI.kProducts.Length; i++) {
-            PurchaseRowUI row = Add<PurchaseRowUI>("Row" + (i + 1), ui.transform);
-            row.buyButton = Button(row.transform, "Buy");
-            row.typeIcon = Icon(row.transform, "Gold", "Crystal");
-            row.countLabel = Label(row.transform, "Count");
-            row.mcPriceLabel = Label(row.transform, "Price");
-            row.info = MobagePurchaseUI.kProducts[i];
-        }
     }
 }
