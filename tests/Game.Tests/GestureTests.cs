@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -46,6 +47,15 @@ public class GestureTests
         Draw(300, 220, 480, 400, 560, 180);
         Assert.Equal("100", m_Spell);
         Assert.InRange(m_Quality, 0.05f, 0.95f);
+    }
+
+    [Fact]
+    public void AStraightLineMatchesNoSpell()
+    {
+        for (int a = 0; a < 8; a++) {
+            Draw(480, 320, 480 + (int)Math.Round(200 * Math.Cos(a * Math.PI / 4)), 320 + (int)Math.Round(200 * Math.Sin(a * Math.PI / 4)));
+            Assert.Null(m_Spell);
+        }
     }
 
     [Fact]

@@ -6,8 +6,8 @@ namespace Welmeren.Lab.Gesture
 	/// <summary>
 	/// Turns a stroke of screen points (y down) into directions '0' (right) to '7', clockwise by 45
 	/// degrees, and reports the registered move nearest to it. The cost of a move is its edit distance
-	/// to the stroke, where a stroke direction costs its angle to the move's direction and a skipped
-	/// move direction costs a half turn; it is scaled so that 0 is a perfect match.
+	/// to the stroke, where a stroke direction costs its angle to the move's direction and each move
+	/// direction must be drawn; it is scaled so that 0 is a perfect match.
 	/// </summary>
 	public class MouseGesture
 	{
@@ -23,6 +23,8 @@ namespace Welmeren.Lab.Gesture
 		// Fiability of a stroke whose directions are all one sector (45 degrees) off the move; a match
 		// must stay under it.
 		const int kWorstFiability = 20;
+		// A move direction must be drawn for at least 1/kShare of its even share of the stroke.
+		const int kShare = 3;
 
 		public void Init()
 		{
@@ -111,9 +113,9 @@ namespace Welmeren.Lab.Gesture
 		}
 
 		/// <summary>
-		/// Edit distance of the stroke to the move: each stroke direction starts or continues a move
-		/// direction at the cost of the angle between them; a move direction left out costs a half turn
-		/// for each stroke direction of its share. The mean angle in sectors times kWorstFiability.
+		/// Edit distance of the stroke to the move: the stroke is cut into one run per move direction,
+		/// each stroke direction costing its angle to its run's direction; a run must hold a real share
+		/// of the stroke within a sector of its direction. The mean angle in sectors times kWorstFiability.
 		/// </summary>
 		static int Cost(int[] stroke, int[] move)
 		{
@@ -122,21 +124,27 @@ namespace Welmeren.Lab.Gesture
 			if(k == 0) {
 				return int.MaxValue;
 			}
-			int skip = kSectors / 2 * n;
+			int share = Math.Max(1, n / (kShare * k));
 			int[,] d = new int[n + 1, k + 1];
 			for(int i = 1; i <= n; ++i) {
 				d[i, 0] = int.MaxValue / 2;
 			}
 			for(int j = 1; j <= k; ++j) {
-				d[0, j] = d[0, j - 1] + skip;
-			}
-			for(int i = 1; i <= n; ++i) {
-				for(int j = 1; j <= k; ++j) {
-					int angle = Angle(stroke[i - 1], move[j - 1]) * k;
-					d[i, j] = Math.Min(Math.Min(d[i - 1, j - 1], d[i - 1, j]) + angle, d[i, j - 1] + skip);
+				for(int i = 0; i <= n; ++i) {
+					// The run of stroke directions s..i-1 draws move direction j-1.
+					d[i, j] = int.MaxValue / 2;
+					int cost = 0, drawn = 0;
+					for(int s = i - 1; s >= 0; --s) {
+						int angle = Angle(stroke[s], move[j - 1]);
+						cost += angle * k;
+						drawn += angle <= 1 ? 1 : 0;
+						if(drawn >= share) {
+							d[i, j] = Math.Min(d[i, j], d[s, j - 1] + cost);
+						}
+					}
 				}
 			}
-			return (int)Math.Round((double)d[n, k] * kWorstFiability / (n * k));
+			return (int)Math.Min(int.MaxValue, Math.Round((double)d[n, k] * kWorstFiability / (n * k)));
 		}
 
 		List<GestureProperties> m_Gestures = new List<GestureProperties>();
