@@ -249,8 +249,10 @@ public class BattleRound : MonoBehaviour
                 damage += Mathf.Max(1f, (Value(e, caster.unit.damage) + ElementValue(caster.unit, element, false)) * power - Armor(target, element));
                 break;
             case SpellEffect.Type.Frost:
-                target.frost = (int)e.value1;
-                GameEventMgr.Fire(GameEventType.EFFECT_FROST_START, "player", target.player);
+                if (Utility.ProbabilityTest(e.value2)) {
+                    target.frost = (int)e.value1;
+                    GameEventMgr.Fire(GameEventType.EFFECT_FROST_START, "player", target.player);
+                }
                 break;
             case SpellEffect.Type.Stun:
                 if (Utility.ProbabilityTest(e.value2)) {

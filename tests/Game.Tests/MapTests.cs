@@ -47,6 +47,24 @@ public class MapTests : GameTest
     }
 
     [Fact]
+    public void AFrozenSideActsAgain()
+    {
+        // Spot 1's boss casts only ice; nothing is resisted.
+        UnityEngine.Random.seed = 1;
+        Run("load Map_Sub", "tap Spot1", "tap Enter/Button", "tap Boss", "tap MonsterInfo(Clone)/Close", "wait 1.5");
+        m_Player.resist = m_Player.pet.resist = 0;
+        List<PlayerElements.Element> queue = GO.Get<BattleManager>().playerElements.currentElements;
+        queue[0].spell = m_Player.spells[0];
+        Run("draw 300,220 480,400 660,220", "wait 10");
+        float health = BattleManager.enemy.health;
+        queue[0].spell = m_Player.spells[0];
+
+        Run("draw 300,220 480,400 660,220");
+
+        Assert.True(BattleManager.enemy.health < health);
+    }
+
+    [Fact]
     public void ClearingTheLastMonsterUnlocksTheNextSpotsAndSavesThem()
     {
         Run("load Map_Sub", "tap Spot1", "tap Enter/Button");
