@@ -261,7 +261,7 @@ public class BattleRound : MonoBehaviour
                 }
                 break;
             case SpellEffect.Type.Health:
-                float heal = Mathf.Min(Value(e, caster.unit.healthTotal) * power, caster.unit.healthTotal - caster.unit.health);
+                float heal = Mathf.FloorToInt(Mathf.Min(Value(e, caster.unit.healthTotal) * power, caster.unit.healthTotal - caster.unit.health));
                 caster.unit.health += heal;
                 GameEventMgr.Fire(GameEventType.HUD_HEALTH, "player", caster.player, "amount", Mathf.FloorToInt(heal));
                 break;
@@ -272,6 +272,7 @@ public class BattleRound : MonoBehaviour
             if (isCritical) {
                 damage *= kCriticalFactor;
             }
+            damage = Mathf.FloorToInt(damage);
             target.unit.health = Mathf.Max(0, target.unit.health - damage);
             GameEventMgr.Fire(GameEventType.HUD_DAMAGE, "player", target.player, "amount", Mathf.FloorToInt(damage), "critical", isCritical);
 
