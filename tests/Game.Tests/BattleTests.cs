@@ -65,8 +65,8 @@ public class BattleTests : GameTest
 
         DrawSpell100();
 
-        // Chain of two 0.2 and combo of three 0.2 on 20 damage, less the armor.
-        Assert.Equal(130 - (20 * (1.4f + PetMgr.GetPetBonus(Spell.Element.Fire)) - 5), m_Enemy.health, 3);
+        // Chain of two 0.2 and combo of three 0.2 on 20 damage, less the armor, in whole points.
+        Assert.Equal(130 - Mathf.FloorToInt(20 * (1.4f + PetMgr.GetPetBonus(Spell.Element.Fire)) - 5), m_Enemy.health);
         Assert.Equal("2", GameObject.Find("PlayerChain(Clone)/Number").GetComponent<SpriteText>().Text);
     }
 
