@@ -96,6 +96,13 @@ public class GameServer
             m_Players[code] = req;
             return Ok("mc", code);
         }
+        if (call == "GetArenaContestInfo") {
+            // The two players with the most wizard points hold the contest, whoever asks.
+            List<JsonObject> best = m_Players.Values.OrderByDescending(p => Int(p, "wizard_point")).Take(2).ToList();
+            JsonObject answer = Ok("champion", Holder(best.ElementAtOrDefault(0), "Crystal", 10));
+            answer["runnerup"] = Holder(best.ElementAtOrDefault(1), "Gold", 1000);
+            return answer;
+        }
         // Every other call names the asking player; "GiftAdd" is the operator's, not the game's.
         string mc = (string)req["mc"] ?? string.Empty;
         if (!m_Players.ContainsKey(mc)) {
@@ -157,12 +164,6 @@ public class GameServer
             m_Gifts[mc].Add(new JsonObject { ["id"] = m_NextGiftId++, ["type"] = Int(req, "type"), ["count"] = Int(req, "count"),
                                              ["create_date"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
             return Ok(null, null);
-        case "GetArenaContestInfo":
-            // The two players with the most wizard points hold the contest.
-            List<JsonObject> best = m_Players.Values.OrderByDescending(p => Int(p, "wizard_point")).Take(2).ToList();
-            JsonObject answer = Ok("champion", Holder(best.ElementAtOrDefault(0), "Crystal", 10));
-            answer["runnerup"] = Holder(best.ElementAtOrDefault(1), "Gold", 1000);
-            return answer;
         }
         return Err(404);
     }
