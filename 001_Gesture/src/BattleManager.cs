@@ -30,6 +30,11 @@ public class BattleManager : MonoBehaviour
         }
     }
 
+    public static string returnScene
+    {
+        get { return ms_ReturnScene; }
+    }
+
     PlayerElements m_PlayerElements;
     public PlayerElements playerElements
     {

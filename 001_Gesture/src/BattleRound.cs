@@ -142,7 +142,9 @@ public class BattleRound : MonoBehaviour
         // BATTLE_END reaches its handlers in the next frame, before the way back.
         yield return null;
         if (BattleManager.type == BattleType.PVP) {
-            ArenaContest.battleResult = won ? ArenaContest.BattleResult.Success : ArenaContest.BattleResult.Failure;
+            if (BattleManager.returnScene == GameScene.kMirrorWorld) {
+                ArenaContest.battleResult = won ? ArenaContest.BattleResult.Success : ArenaContest.BattleResult.Failure;
+            }
             BattleManager.BattleEnd();
         } else if (won) {
             m_BattleMgr.MapBattleEnd();
