@@ -107,6 +107,16 @@ public class PlayerNetwork : MonoBehaviour
         });
     }
 
+    /// <summary>
+    /// Takes the gift off the server's list; success means it is the player's to credit.
+    /// </summary>
+    public static void ReceivePlayerGift(string magicCode, int giftId, PlayerGiftReceiveDelegate callback)
+    {
+        MObject jsonParams = Params(magicCode);
+        jsonParams.PutInt("id", giftId);
+        Send("ReceivePlayerGift", jsonParams, (r, err) => callback(err == 0, err));
+    }
+
     public static void GetArenaContestInfo(string magicCode, int level, ArenaContestInfoDelegate callback)
     {
         MObject jsonParams = Params(magicCode);

@@ -16,6 +16,7 @@ public class GameServer
     public const int ERR_PLAYER_NOT_FOUND = 1100;
     public const int ERR_MAGICCODE = 1200;
     public const int ERR_NOT_FRIEND = 1204;
+    public const int ERR_GIFT_NOT_FOUND = 1300;
     const int kMatchCount = 5;
     const int kFirstMagicCode = 100001;
 
@@ -159,6 +160,14 @@ public class GameServer
             return Ok(null, null);
         case "GetPlayerGiftList":
             return Ok("gifts", m_Gifts.ContainsKey(mc) ? m_Gifts[mc].DeepClone() : new JsonArray());
+        case "ReceivePlayerGift":
+            // A received gift leaves the list.
+            JsonNode gift = m_Gifts.ContainsKey(mc) ? m_Gifts[mc].FirstOrDefault(g => Int(g.AsObject(), "id") == Int(req, "id")) : null;
+            if (gift == null) {
+                return Err(ERR_GIFT_NOT_FOUND);
+            }
+            m_Gifts[mc].Remove(gift);
+            return Ok(null, null);
         case "GiftAdd":
             if (!m_Gifts.ContainsKey(mc)) m_Gifts[mc] = new JsonArray();
             m_Gifts[mc].Add(new JsonObject { ["id"] = m_NextGiftId++, ["type"] = Int(req, "type"), ["count"] = Int(req, "count"),

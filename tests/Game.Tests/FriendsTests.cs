@@ -1,3 +1,5 @@
+using System;
+using System.Net.Http;
 using UnityEngine;
 using WWData;
 using Xunit;
@@ -52,6 +54,32 @@ public class FriendsTests : GameTest
             PlayerNetwork.FriendAdd(bob, new string[] { ann }, (ok, err) => { });
             Host.Execute("load UI_Friends");
             Assert.Equal("LOC_MSG_MAGICCODE_EXISTED", AddFriend(bob));
+        } finally {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void TheGiftsBoxReceivesTheGiftItListsOnce()
+    {
+        GameServer server = GameServer.Start(ServerTests.PointAtFreePort(), 0);
+        try {
+            string ann = Register("Ann");
+            SaveGame.SaveObject(new PlayerUnitedData { magicCode = ann, nickName = "Ann", level = 1, currentPet = 1 }, SaveGame.playerDataPath);
+            using (HttpClient operatorClient = new HttpClient()) {
+                operatorClient.PostAsync("http://" + Environment.GetEnvironmentVariable("WW_SERVER") + "/GiftAdd",
+                                         new StringContent("{\"mc\":\"" + ann + "\",\"type\":1,\"count\":50,\"client_version\":0}")).Wait();
+            }
+            Host.Boot();
+            Host.Execute("send GameMain OnTouchToPlay");
+            Host.Execute("load UI_Friends");
+            int gold = GO.Get<PlayerManager>().localPlayer.gold;
+            Host.Execute("send Friends OnTapGift");
+            Host.Execute("tap PlayerGifts(Clone)/Close");
+
+            Assert.Equal(gold + 50, SaveGame.LoadPlayerData().gold);
+            Host.Execute("send Friends OnTapGift");
+            Assert.Equal("LOC_MSG_NO_PRESENT", Host.Find("CommonMsgBox(Clone)/Message").GetComponent<LocalLabel>().stringKey);
         } finally {
             server.Stop();
         }
