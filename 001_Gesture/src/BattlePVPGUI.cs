@@ -73,7 +73,8 @@ public class BattlePVPGUI : MonoBehaviour
 		if (!m_PlayerMgr.playerRegistered && GO.Get<Tutorial>() == null)
 		{
 			// The registration screen is never shown while a tutorial exists.
-			GameObject.Instantiate(this.createPlayerUI);
+			GameObject register = GameObject.Instantiate(this.createPlayerUI) as GameObject;
+			register.GetComponent<RegisterPlayerUI>().showMcUI = showMcUI;
 		}
 		
 		// player choose timer start

@@ -2,12 +2,13 @@ using UnityEngine;
 
 /// <summary>
 /// Registration with the game server: OK sends the local player under the typed name and closes
-/// once a magic code comes back, or shows the network error.
+/// once a magic code comes back, showing it in the showMcUI box, or shows the network error.
 /// </summary>
 public class RegisterPlayerUI : MonoBehaviour
 {
     public SysInputField nameField;
     public UIButton okButton;
+    public GameObject showMcUI;
 
     void Start()
     {
@@ -22,6 +23,8 @@ public class RegisterPlayerUI : MonoBehaviour
             if (string.IsNullOrEmpty(magicCode)) {
                 GlobalUI.ShowNetworkError(errCode);
             } else {
+                GameObject box = Instantiate(showMcUI) as GameObject;
+                box.GetComponent<ShowMagicCodeUI>().magicCodeLb.Text = magicCode;
                 Destroy(gameObject);
             }
         });

@@ -1,5 +1,6 @@
 // Host (engine player stand-in): the Mirror World arena: the opponents' holders, the stamina and
-// cooldown buttons, the VS screen, the registration screen and the arena contest.
+// cooldown buttons, the VS screen, the registration screen with its magic code box and the arena
+// contest.
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -15,6 +16,11 @@ public static partial class Scenes
             ui.nameField.textLabel = NameLabel(ui.nameField.transform, "Text");
             ui.okButton = Button(b.transform, "OK");
         });
+        GameObject showMc = Box<ShowMagicCodeUI>("ShowMagicCode", true);
+        ShowMagicCodeUI mc = showMc.GetComponent<ShowMagicCodeUI>();
+        Label(mc.transform, "Title", "Your magic code");
+        mc.magicCodeLb = Label(mc.transform, "MagicCode");
+        mc.okLabel.stringKey = "LOC_MSG_OK";
         GameObject vs = Prefab("BattleVS", b => Controls(b.AddComponent<BattleVSUI>()));
 
         GameObject arena = Obj("Arena");
@@ -27,6 +33,7 @@ public static partial class Scenes
         gui.clearCDCosts.transform.SetParent(gui.clearCDButton.transform, false);
         gui.clearCDCountdown = Add<CountdownLabel>("Countdown", gui.clearCDButton.transform);
         gui.createPlayerUI = register;
+        gui.showMcUI = showMc;
         gui.vsUIObject = vs;
         gui.payToRecoverObject = GO.Get<GlobalUI>().notEnoughMsgBox;
         gui.battleCooldownObject = Notice("BattleCooldown", "Wait for the cooldown");
