@@ -21,6 +21,7 @@ public class CreatePlayerUI : MonoBehaviour
     void Create(PlayerGender gender)
     {
         PlayerUnitedData data = new PlayerUnitedData();
+        data.magicCode = string.Empty;
         data.gender = gender;
         data.level = 1;
         data.currentPet = petId;
