@@ -32,6 +32,20 @@ public class ArenaTests : GameTest
         return price;
     }
 
+    static void ChallengeAndWin()
+    {
+        Host.Execute("tap BattleVS(Clone)/challengeButton");
+        Host.Execute("wait 1");
+
+        // One hit ends it.
+        Player enemy = (Player)BattleManager.enemy;
+        enemy.health = 1;
+        enemy.resist = enemy.pet.resist = 0;
+        string[] strokes = { "draw 300,220 480,400 660,220", "draw 300,400 480,220 660,400", "draw 300,400 660,400 300,220 660,220" };
+        Host.Execute(strokes[GO.Get<BattleManager>().playerElements.currentElements[0].spell.spell.id / 100 - 1]);
+        Host.Execute("wait 5");
+    }
+
     [Fact]
     public void StaminaCostsTwoCrystalsMoreEachTimeInADayAndTwoAgainTheNextDay()
     {
@@ -55,21 +69,34 @@ public class ArenaTests : GameTest
         }, SaveGame.pvpPlayerCachePath);
         Enter();
         Host.Execute("tap Opponent2/Button");
-        Host.Execute("tap BattleVS(Clone)/challengeButton");
-        Host.Execute("wait 1");
-
-        // One hit ends it.
-        Player enemy = (Player)BattleManager.enemy;
-        enemy.health = 1;
-        enemy.resist = enemy.pet.resist = 0;
-        string[] strokes = { "draw 300,220 480,400 660,220", "draw 300,400 480,220 660,400", "draw 300,400 660,400 300,220 660,220" };
-        Host.Execute(strokes[GO.Get<BattleManager>().playerElements.currentElements[0].spell.spell.id / 100 - 1]);
-        Host.Execute("wait 5");
+        ChallengeAndWin();
 
         Assert.Equal(GameScene.kMirrorWorld, Application.loadedLevelName);
         PVPPlayerCache cache = (PVPPlayerCache)SaveGame.LoadObject(SaveGame.pvpPlayerCachePath, typeof(PVPPlayerCache));
         Assert.Equal(new[] { false, true }, cache.playerBattleResults);
         Assert.False(Host.Find("Opponent2/Defeated").GetComponent<UIButton>().IsHidden());
         Assert.Equal(4, m_Me.stamina);
+    }
+
+    [Fact]
+    public void AChampionsFirstWinAfterRegisteringPaysThePrizeShownBeforeRegistering()
+    {
+        GameServer server = GameServer.Start(ServerTests.PointAtFreePort(), 0);
+        try {
+            FriendsTests.Register("Bob");
+            SaveGame.SaveObject(new PlayerUnitedData { level = 1, currentPet = 1, wizardPoint = 50, stamina = 5 }, SaveGame.playerDataPath);
+            Enter();
+            Host.Execute("tap RegisterPlayer(Clone)/Name");
+            Host.Execute("type Ann");
+            Host.Execute("tap RegisterPlayer(Clone)/OK");
+            Host.Execute("tap freeRefreshButton");
+            Host.Execute("tap Opponent1/Button");
+            ChallengeAndWin();
+
+            Assert.Equal("LOC_MSG_YOU_ARE_CHAMPION", Host.Find("RewardMsgBox(Clone)/Message").GetComponent<LocalLabel>().stringKey);
+            Assert.Equal(10, SaveGame.LoadPlayerData().crystal);
+        } finally {
+            server.Stop();
+        }
     }
 }

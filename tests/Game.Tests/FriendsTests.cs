@@ -9,10 +9,12 @@ using Xunit;
 /// </summary>
 public class FriendsTests : GameTest
 {
-    static string Register(string name)
+    internal static string Register(string name)
     {
         MObject player = new MObject();
         player.PutString("name", name);
+        player.PutInt("level", 1);
+        player.PutInt("current_pet", 1);
         string code = null;
         PlayerNetwork.CreatePlayer(player, (mc, err) => code = mc);
         Host.Settle();
