@@ -42,7 +42,8 @@ public class ArenaTests : GameTest
         enemy.health = 1;
         enemy.resist = enemy.pet.resist = 0;
         string[] strokes = { "draw 300,220 480,400 660,220", "draw 300,400 480,220 660,400", "draw 300,400 660,400 300,220 660,220" };
-        Host.Execute(strokes[GO.Get<BattleManager>().playerElements.currentElements[0].spell.spell.id / 100 - 1]);
+        // The queue may hold the wild spell 404, drawn by no stroke here.
+        Host.Execute(strokes[GO.Get<BattleManager>().playerElements.currentElements.Find(e => e.spell.spell.id <= 300).spell.spell.id / 100 - 1]);
         Host.Execute("wait 5");
     }
 
