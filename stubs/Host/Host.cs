@@ -131,9 +131,16 @@ public static class Host
         return found;
     }
 
+    /// <summary>
+    /// The control at path, if it is on screen.
+    /// </summary>
     static IUIObject Control(string path)
     {
-        foreach (Component c in Find(path).GetComponents<Component>()) {
+        GameObject go = Find(path);
+        if (!Shown(go.transform)) {
+            throw new ArgumentException("nothing on screen at " + path);
+        }
+        foreach (Component c in go.GetComponents<Component>()) {
             if (c is IUIObject) {
                 return (IUIObject)c;
             }
@@ -216,7 +223,7 @@ public static class Host
     {
         Dictionary<string, string> screen = new Dictionary<string, string>();
         foreach (SpriteText label in UnityEngine.Object.FindObjectsOfType(typeof(SpriteText))) {
-            if (!label.IsHidden() && label.Text.Length > 0 && Shown(label.transform)) {
+            if (label.Text.Length > 0 && Shown(label.transform)) {
                 screen[PathOf(label.transform)] = "\"" + label.Text + "\"";
             }
         }
@@ -231,9 +238,10 @@ public static class Host
             }
         }
         foreach (AutoSpriteControlBase control in UnityEngine.Object.FindObjectsOfType(typeof(AutoSpriteControlBase))) {
-            if (!control.IsHidden() && Shown(control.transform)) {
+            if (Shown(control.transform)) {
                 UIButton button = control as UIButton;
-                screen[PathOf(control.transform)] = "[" + control.GetType().Name +
+                SpriteText face = control.GetComponent<SpriteText>();
+                screen[PathOf(control.transform)] = (face != null && face.Text.Length > 0 ? "\"" + face.Text + "\" [" : "[") + control.GetType().Name +
                     (button != null && button.controlState == UIButton.CONTROL_STATE.DISABLED ? ", disabled]" : "]");
             }
         }
@@ -241,11 +249,19 @@ public static class Host
     }
 
     /// <summary>
-    /// The game also hides a control by scaling it to zero, or by turning its renderer off.
+    /// The game hides a control by hiding a sprite or text of its object (a button's face may be its
+    /// label), by scaling it to zero, by turning its renderer off, or by a tween moving it off the
+    /// screen (the scenes lay the UI out within a screen's size of the origin).
     /// </summary>
     static bool Shown(Transform t)
     {
-        return t.lossyScale.x != 0 && (t.renderer == null || t.renderer.enabled);
+        foreach (Component c in t.GetComponents<Component>()) {
+            if (c is SpriteRoot ? ((SpriteRoot)c).IsHidden() : c is SpriteText && ((SpriteText)c).IsHidden()) {
+                return false;
+            }
+        }
+        return t.lossyScale.x != 0 && (t.renderer == null || t.renderer.enabled)
+            && Math.Abs(t.position.x) < UnityEngine.Screen.width && Math.Abs(t.position.y) < UnityEngine.Screen.height;
     }
 
     /// <summary>

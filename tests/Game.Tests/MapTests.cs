@@ -79,4 +79,22 @@ public class MapTests : GameTest
         Assert.Equal(PlayerDefault.kHuntChanceClearNewSpot, m_Player.huntChance);
         Host.Find("RewardMsgBox(Clone)");
     }
+
+    [Fact]
+    public void ACaptureTakesOneTapAndItsButtonLeaves()
+    {
+        Run("load Map_Sub", "tap Spot1", "tap Enter/Button", "tap Slot0", "tap MonsterInfo(Clone)/Close", "wait 1.5");
+        GO.Get<BattleManager>().playerElements.currentElements[0].spell = m_Player.spells[0];
+        Run("draw 300,220 480,400 660,220");
+        // Weak on the next turn, the monster is offered for capture; from this seed two rolls would catch it.
+        BattleManager.enemy.health = 1;
+        Run("wait 2");
+        int pets = PetMgr.GetPetCount(1);
+        UnityEngine.Random.seed = 5;
+        Run("tap GameHUD/Capture/Capture", "tap GameHUD/Capture/Capture");
+
+        Assert.Equal(pets + 1, PetMgr.GetPetCount(1));
+        // The pets are static: the next test starts without this one.
+        PetMgr.RemovePet(1);
+    }
 }

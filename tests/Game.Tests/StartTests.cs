@@ -35,4 +35,18 @@ public class StartTests : GameTest
         Assert.Equal(new object[] { "Ann", 3, 40, 2 }, new object[] { me.nickName, me.level, me.gold, me.pet.id });
         Assert.Null(GO.Get<DailyRewardUI>());
     }
+
+    [Fact]
+    public void TouchToPlayTakesTapsOnceSignInShowsIt()
+    {
+        Host.Execute("set WW_SIGNIN error");
+        Host.Boot();
+        Host.Execute("tap Title/TouchToPlay");
+        Assert.Equal("Initial", Application.loadedLevelName);
+
+        Host.Execute("set WW_SIGNIN");
+        Host.Execute("tap CommonMsgBoxWithoutClose(Clone)/OK");
+        Host.Execute("tap Title/TouchToPlay");
+        Assert.Equal("UI_CreatePlayer", Application.loadedLevelName);
+    }
 }

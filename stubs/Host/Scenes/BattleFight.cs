@@ -90,12 +90,19 @@ public static partial class Scenes
             hud.lootingUI.gemPositions[i] = Obj("Gem" + i, l).transform;
         }
 
+        l.position = Offscreen;
+        Move(l.gameObject, "MoveIn", Vector3.zero);
+        Move(l.gameObject, "MoveOut", Offscreen);
+
         hud.captureUI = Add<CaptureUI>("Capture", h);
         Transform c = hud.captureUI.transform;
         hud.captureUI.normalCaptureBtn = Button(c, "Capture");
         hud.captureUI.capturePercent = Label(c, "Percent");
         hud.captureUI.toolTip = Label(c, "ToolTip", "Tap to capture the weakened monster");
         hud.captureUI.toolTip.Hide(true);
+        c.position = Offscreen;
+        Move(c.gameObject, "MoveIn", Vector3.zero);
+        Move(c.gameObject, "MoveOut", Offscreen);
 
         GameObject magic = Obj("Script_Magic");
         PlayMakerFSM fsm = magic.AddComponent<PlayMakerFSM>();

@@ -14,7 +14,13 @@ public static partial class Scenes
 
         GlobalUI ui = Add<GlobalUI>("GlobalUI", go);
         ui.loadingIndicator = Prefab("LoadingIndicator", b => { });
-        ui.levelUpObj = Prefab("LevelUp", b => { b.AddComponent<LevelUpUI>(); Label(b.transform, "Title", "Level up!"); });
+        ui.levelUpObj = Prefab("LevelUp", b => {
+            LevelUpUI levelUp = b.AddComponent<LevelUpUI>();
+            Label(b.transform, "Title", "Level up!");
+            foreach (string share in new string[] { "Facebook", "Twitter", "Weibo", "Close" }) {
+                Calls(Button(b.transform, share), levelUp, "OnTap" + share);
+            }
+        });
         Prefab("BeginnerRewards", b => { b.AddComponent<BeginnerRewardsUI>(); Label(b.transform, "Title", "Beginner rewards"); });
         ui.commonMsgBox = Box<CommonMsgBox>("CommonMsgBox", true);
         ui.commonMsgBoxWithoutClose = Box<CommonMsgBoxWithoutClose>("CommonMsgBoxWithoutClose", false);
@@ -58,8 +64,12 @@ public static partial class Scenes
         title.versionLabel = Label(title.transform, "Version");
         title.touchToPlayLabel = Label(title.transform, "TouchToPlay", "Touch to play");
         title.settingsBoxObj = Notice("SettingsBox", "Settings");
-        title.guiButtons = new UIButton[] { Button(title.transform, "Settings"), Button(title.transform, "Facebook"), Button(title.transform, "Twitter") };
-        Add<GameMain>("GameMain").titleUI = title;
+        title.guiButtons = new UIButton[] { Calls(Button(title.transform, "Settings"), title, "OnTapSettings"),
+            Calls(Button(title.transform, "Facebook"), title, "OnTapFacebook"), Calls(Button(title.transform, "Twitter"), title, "OnTapTwitter") };
+        GameMain main = Add<GameMain>("GameMain");
+        main.titleUI = title;
+        // The label is the touch-to-play button's face, shown with it.
+        Calls(title.touchToPlayLabel.gameObject.AddComponent<UIButton>(), main, "OnTouchToPlay");
     }
 
     /// <summary>
@@ -133,7 +143,7 @@ public static partial class Scenes
         iTweenEvent fade = sound.gameObject.AddComponent<iTweenEvent>();
         fade.tweenName = name;
         fade.type = iTweenEvent.TweenType.AudioTo;
-        fade.values["volume"] = volume;
+        fade.volume = volume;
     }
 
     static AudioClip Clip(string name)

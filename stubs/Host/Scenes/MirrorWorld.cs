@@ -21,7 +21,7 @@ public static partial class Scenes
         Label(mc.transform, "Title", "Your magic code");
         mc.magicCodeLb = Label(mc.transform, "MagicCode");
         mc.okLabel.stringKey = "LOC_MSG_OK";
-        GameObject vs = Prefab("BattleVS", b => Controls(b.AddComponent<BattleVSUI>()));
+        GameObject vs = Prefab("BattleVS", b => { Controls(b.AddComponent<BattleVSUI>()); Move(b, "Move_Out", Offscreen); });
 
         GameObject arena = Obj("Arena");
         BattlePVPGUI gui = arena.AddComponent<BattlePVPGUI>();
@@ -94,11 +94,11 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// A notice prefab with its title, which the game closes by DestroyMe.
+    /// A notice prefab with its title and its close button, which calls DestroyMe.
     /// </summary>
     static GameObject Notice(string name, string title)
     {
-        return Prefab(name, b => { b.AddComponent<DestroyTweenObject>(); Label(b.transform, "Title", title); });
+        return Prefab(name, b => { Calls(Button(b.transform, "Close"), b.AddComponent<DestroyTweenObject>(), "DestroyMe"); Label(b.transform, "Title", title); });
     }
 
     static UIStateToggleBtn RewardIcon(Transform parent, string name)

@@ -57,6 +57,31 @@ public static partial class Scenes
     }
 
     /// <summary>
+    /// Has the button's tap call method by name on script.
+    /// </summary>
+    public static UIButton Calls(UIButton button, MonoBehaviour script, string method)
+    {
+        button.scriptWithMethodToInvoke = script;
+        button.methodToInvoke = method;
+        return button;
+    }
+
+    /// <summary>
+    /// Where a tween moves a control off the screen.
+    /// </summary>
+    static readonly Vector3 Offscreen = new Vector3(0, -Screen.height, 0);
+
+    /// <summary>
+    /// A tween event by name moving the object to position.
+    /// </summary>
+    static void Move(GameObject go, string name, Vector3 position)
+    {
+        iTweenEvent move = go.AddComponent<iTweenEvent>();
+        move.tweenName = name;
+        move.to = position;
+    }
+
+    /// <summary>
     /// A prefab: an asset outside the scene, built once and kept across loads, that the game
     /// instantiates.
     /// </summary>

@@ -1,5 +1,5 @@
 // Host (engine player stand-in): the purchase scene: the balances, the balance button's place, the
-// back button (its exchange buttons send OnTapExchange1 to 4).
+// back button and the four exchange buttons (OnTapExchange1 to 4).
 using UnityEngine;
 
 public static partial class Scenes
@@ -17,5 +17,8 @@ public static partial class Scenes
         ui.backButton = Button(ui.transform, "Back");
         ui.magicCoinRemainPos = Obj("MagicCoinRemain", ui.transform).transform;
         ui.magicCoinRemainPos.position = new Vector3(5, 4, 0);
+        for (int i = 1; i <= 4; i++) {
+            Calls(Button(ui.transform, "Exchange" + i), ui, "OnTapExchange" + i);
+        }
     }
 }

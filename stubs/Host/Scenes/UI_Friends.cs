@@ -24,6 +24,7 @@ public static partial class Scenes
         ui.friendRequestObj = requests;
         ui.giftListObj = gifts;
         ui.returnHomeButton = Button(ui.transform, "Home");
+        Calls(Button(ui.transform, "Gift"), ui, "OnTapGift");
         ui.friendsUI = Obj("Panel", ui.transform);
         Transform panel = ui.friendsUI.transform;
         ui.friendsList = Add<UIScrollList>("List", panel);

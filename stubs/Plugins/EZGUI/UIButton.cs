@@ -1,5 +1,6 @@
 // Stand-in for EZ GUI's UIButton: a press makes it active, its release normal again, and its
-// invoking event (a tap by default) calls its value-changed delegate.
+// invoking event (a tap by default) invokes methodToInvoke by name on scriptWithMethodToInvoke
+// and calls its value-changed delegate.
 using UnityEngine;
 
 public class UIButton : AutoSpriteControlBase
@@ -17,6 +18,8 @@ public class UIButton : AutoSpriteControlBase
     public bool repeat;
     // A button used as a picture only takes no input.
     public bool forImage;
+    public MonoBehaviour scriptWithMethodToInvoke;
+    public string methodToInvoke = "";
 
     CONTROL_STATE m_ctrlState = CONTROL_STATE.NORMAL;
 
@@ -49,9 +52,16 @@ public class UIButton : AutoSpriteControlBase
 
         base.OnInput(ref ptr);
 
-        if(ptr.evt == whenToInvoke && changeDelegate != null)
+        if(ptr.evt == whenToInvoke)
         {
-            changeDelegate(this);
+            if(scriptWithMethodToInvoke != null)
+            {
+                scriptWithMethodToInvoke.Invoke(methodToInvoke, delay);
+            }
+            if(changeDelegate != null)
+            {
+                changeDelegate(this);
+            }
         }
     }
 

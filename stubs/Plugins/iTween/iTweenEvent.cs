@@ -1,7 +1,5 @@
 // Stand-in for iTweenEvent: a named tween kept on an object and played by name; playing it runs
 // its iTween call, which lands at once.
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class iTweenEvent : MonoBehaviour
@@ -15,7 +13,10 @@ public class iTweenEvent : MonoBehaviour
 
     public string tweenName = string.Empty;
     public TweenType type;
-    public Dictionary<string, object> values = new Dictionary<string, object>();
+    // The end value, serialized so that a prefab's copies keep it: the position or scale, or the
+    // volume of an AudioTo.
+    public Vector3 to;
+    public float volume;
 
     public static iTweenEvent GetEvent(GameObject obj, string tweenName)
     {
@@ -31,18 +32,17 @@ public class iTweenEvent : MonoBehaviour
 
     public void Play()
     {
-        Hashtable args = new Hashtable(values);
         if(type == TweenType.MoveTo)
         {
-            iTween.MoveTo(gameObject, args);
+            iTween.MoveTo(gameObject, iTween.Hash("position", to));
         }
         else if(type == TweenType.AudioTo)
         {
-            iTween.AudioTo(gameObject, args);
+            iTween.AudioTo(gameObject, iTween.Hash("volume", volume));
         }
         else
         {
-            iTween.ScaleTo(gameObject, args);
+            iTween.ScaleTo(gameObject, iTween.Hash("scale", to));
         }
     }
 }
