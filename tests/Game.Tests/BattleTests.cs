@@ -98,4 +98,11 @@ public class BattleTests : GameTest
         Assert.Equal(new[] { 30, 20, 20, 1, 1 }, new[] { m_Me.exp, m_Me.gold, m_Me.wizardPoint, m_Me.victoryBattleCount, m_Me.totalBattleCount });
         Assert.Equal(GameScene.kMirrorWorld, Application.loadedLevelName);
     }
+
+    [Fact]
+    public void TheFightPlaysItsMusic()
+    {
+        AudioSource music = GameObject.Find("BattleScene_HangDo(Clone)/Bgm").GetComponent<AudioSource>();
+        Assert.True(music.isPlaying && music.loop);
+    }
 }

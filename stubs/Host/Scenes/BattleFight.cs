@@ -34,10 +34,10 @@ public static partial class Scenes
         unit.enemy.smallMonsterHpbar = Obj("SmallMonsterHpbar", e);
         unit.enemyBar = Obj("EnemyBar", u).transform;
         unit.bossBattleTxt = Prefab("BossBattleText", go => Label(go.transform, "Text", "BOSS BATTLE"));
-        unit.bossBattleBgm = Prefab("BossBattleBgm", go => go.AddComponent<AudioSource>());
+        unit.bossBattleBgm = Prefab("BossBattleBgm", go => Music(go, "BossBattle"));
         // One scene for each eBattleScene, in its order.
         unit.scenes = new string[] { "Prefabs/BattleScene_HangDo" };
-        Prefab("BattleScene_HangDo", go => Add<AudioSource>("Bgm", go.transform));
+        Prefab("BattleScene_HangDo", go => Music(Obj("Bgm", go.transform), "HangDo"));
 
         GameHUD hud = Add<GameHUD>("GameHUD");
         Transform h = hud.transform;

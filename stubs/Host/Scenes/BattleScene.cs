@@ -27,7 +27,7 @@ public static partial class Scenes
             BattleSelectUI ui = go.AddComponent<BattleSelectUI>();
             ui.spotCamera = Add<Camera>("SpotCamera", go.transform);
             ui.barCamera = Add<Camera>("BarCamera", go.transform);
-            ui.bgm = go.AddComponent<AudioSource>();
+            ui.bgm = Music(go, "Spot");
             ui.background = Button(go.transform, "Background");
             ui.quitSpotButton = Button(go.transform, "Quit");
             ui.modelPosition = Obj("Model", go.transform).transform;

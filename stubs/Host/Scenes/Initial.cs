@@ -146,6 +146,17 @@ public static partial class Scenes
         fade.volume = volume;
     }
 
+    /// <summary>
+    /// A music player looping its placeholder clip.
+    /// </summary>
+    static AudioSource Music(GameObject go, string clip)
+    {
+        AudioSource source = go.AddComponent<AudioSource>();
+        source.clip = Clip(clip);
+        source.loop = true;
+        return source;
+    }
+
     static AudioClip Clip(string name)
     {
         return (AudioClip)Resources.Load("Sounds/" + name, typeof(AudioClip));
