@@ -9,6 +9,8 @@ namespace UnityEngine
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public bool mute { get; set; }
+        /// <summary>A source of an instantiated prefab that plays as it comes (the host's scenes set it).</summary>
+        public bool playOnAwake { get; set; }
         bool m_Playing;
         double m_End;
 

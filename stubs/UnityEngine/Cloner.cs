@@ -34,6 +34,7 @@ namespace UnityEngine
             foreach (GameObject go in root.Hierarchy()) {
                 foreach (Component c in go.m_Components.ToArray()) {
                     if (c is MonoBehaviour) ((MonoBehaviour)c).Activate();
+                    else if (c is AudioSource && ((AudioSource)c).playOnAwake && go.activeInHierarchy) ((AudioSource)c).Play();
                 }
             }
             return map[original];

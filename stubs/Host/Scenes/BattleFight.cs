@@ -34,7 +34,7 @@ public static partial class Scenes
         unit.enemy.smallMonsterHpbar = Obj("SmallMonsterHpbar", e);
         unit.enemyBar = Obj("EnemyBar", u).transform;
         unit.bossBattleTxt = Prefab("BossBattleText", go => Label(go.transform, "Text", "BOSS BATTLE"));
-        unit.bossBattleBgm = Prefab("BossBattleBgm", go => Music(go, "BossBattle"));
+        unit.bossBattleBgm = Prefab("BossBattleBgm", go => Music(go, "BossBattle").playOnAwake = true);
         // One scene for each eBattleScene, in its order.
         unit.scenes = new string[] { "Prefabs/BattleScene_HangDo" };
         Prefab("BattleScene_HangDo", go => Music(Obj("Bgm", go.transform), "HangDo"));
