@@ -19,7 +19,7 @@ public class ArenaTests : GameTest
     void Enter()
     {
         Host.Boot();
-        Host.Execute("send GameMain OnTouchToPlay");
+        Host.Execute("tap Title/TouchToPlay");
         Host.Execute("load MirrorWorld");
         m_Me = GO.Get<PlayerManager>().localPlayer;
     }

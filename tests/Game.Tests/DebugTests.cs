@@ -10,7 +10,7 @@ public class DebugTests : GameTest
     {
         SaveGame.SaveObject(new PlayerUnitedData { nickName = "Ann", level = 2, currentPet = 1, gold = 40 }, SaveGame.playerDataPath);
         Host.Boot();
-        Host.Execute("send GameMain OnTouchToPlay");
+        Host.Execute("tap Title/TouchToPlay");
         Host.Execute("gui Level=4");
         Host.Execute("gui Gold=500");
         Assert.Contains("Gold: [500]", EnginePlayer.GUIRows);

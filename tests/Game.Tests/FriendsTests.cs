@@ -42,7 +42,7 @@ public class FriendsTests : GameTest
             string ann = Register("Ann"), bob = Register("Bob");
             SaveGame.SaveObject(new PlayerUnitedData { magicCode = ann, nickName = "Ann", level = 1, currentPet = 1 }, SaveGame.playerDataPath);
             Host.Boot();
-            Host.Execute("send GameMain OnTouchToPlay");
+            Host.Execute("tap Title/TouchToPlay");
             Host.Execute("load UI_Friends");
 
             Assert.Equal("LOC_MSG_FRIEND_REQUEST_SENDED", AddFriend(bob));
@@ -73,14 +73,14 @@ public class FriendsTests : GameTest
                                          new StringContent("{\"mc\":\"" + ann + "\",\"type\":1,\"count\":50,\"client_version\":0}")).Wait();
             }
             Host.Boot();
-            Host.Execute("send GameMain OnTouchToPlay");
+            Host.Execute("tap Title/TouchToPlay");
             Host.Execute("load UI_Friends");
             int gold = GO.Get<PlayerManager>().localPlayer.gold;
-            Host.Execute("send Friends OnTapGift");
+            Host.Execute("tap Gift");
             Host.Execute("tap PlayerGifts(Clone)/Close");
 
             Assert.Equal(gold + 50, SaveGame.LoadPlayerData().gold);
-            Host.Execute("send Friends OnTapGift");
+            Host.Execute("tap Gift");
             Assert.Equal("LOC_MSG_NO_PRESENT", Host.Find("CommonMsgBox(Clone)/Message").GetComponent<LocalLabel>().stringKey);
         } finally {
             server.Stop();

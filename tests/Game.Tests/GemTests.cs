@@ -11,7 +11,7 @@ public class GemTests : GameTest
         SaveGame.SaveObject(new PlayerUnitedData { nickName = "Ann", level = 3, currentPet = 2,
             gems = new List<GemData> { new GemData { gemId = 1001, count = 5 } } }, SaveGame.playerDataPath);
         Host.Boot();
-        Host.Execute("send GameMain OnTouchToPlay");
+        Host.Execute("tap Title/TouchToPlay");
         Host.Execute("load UI_Item");
         for (int i = 1; i <= 4; i++) {
             Host.Execute("drag Slot1/UI_Position_Gem/Gem_1001(Clone) Merge" + i);
@@ -29,7 +29,7 @@ public class GemTests : GameTest
         SaveGame.SaveObject(new PlayerUnitedData { nickName = "Ann", level = 3, currentPet = 2,
             gems = new List<GemData> { new GemData { gemId = 1001, count = 1 } } }, SaveGame.playerDataPath);
         Host.Boot();
-        Host.Execute("send GameMain OnTouchToPlay");
+        Host.Execute("tap Title/TouchToPlay");
         Host.Execute("load UI_Item");
         Host.Execute("tap Item2");
         Host.Execute("tap Item1");

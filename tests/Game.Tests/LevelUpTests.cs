@@ -21,14 +21,14 @@ public class LevelUpTests : GameTest
         PersonalInfoMgr.continuousDays = 1;
         SaveGame.SaveObject(new PlayerUnitedData { nickName = "Ann", level = 1, currentPet = 1, gold = 40, energy = 3 }, SaveGame.playerDataPath);
         Host.Boot();
-        Host.Execute("send GameMain OnTouchToPlay");
+        Host.Execute("tap Title/TouchToPlay");
         List<string> log = new List<string>();
         EnginePlayer.Log = log.Add;
 
         GO.Get<PlayerManager>().AddLocalPlayerExp(150);
         GO.Get<GlobalUI>().CheckLevelUp();
         Host.Settle();
-        Host.Execute("send LevelUp(Clone) OnTapTwitter");
+        Host.Execute("tap LevelUp(Clone)/Twitter");
 
         PlayerUnitedData saved = SaveGame.LoadPlayerData();
         Assert.Contains("[Twitter] tweet: " + GO.Get<SocialNetwork>().defaultMsgEn, log);

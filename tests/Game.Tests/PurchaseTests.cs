@@ -37,7 +37,7 @@ public class PurchaseTests : GameTest
     [Fact]
     public void UnpaidDeliversNothing()
     {
-        m_Screen.SendMessage("OnTapExchange2");
+        Host.Execute("tap Exchange2");
         EnginePlayer.Step();
 
         Assert.Equal(new[] { 500, 20 }, new[] { m_Player.gold, m_Player.crystal });
@@ -49,8 +49,8 @@ public class PurchaseTests : GameTest
     public void PaidDeliversTheProductsCount()
     {
         Mobage.BankDebit.testPaid = true;
-        m_Screen.SendMessage("OnTapExchange2");
-        m_Screen.SendMessage("OnTapExchange3");
+        Host.Execute("tap Exchange2");
+        Host.Execute("tap Exchange3");
         EnginePlayer.Step();
 
         Assert.Equal(new[] { 3500, 220, 220 }, new[] { m_Player.gold, m_Player.crystal, SaveGame.LoadPlayerData().crystal });

@@ -10,7 +10,7 @@ public class SpellBookTests : GameTest
     {
         SaveGame.SaveObject(new PlayerUnitedData { nickName = "Ann", level = 5, currentPet = 2, gold = 400 }, SaveGame.playerDataPath);
         Host.Boot();
-        Host.Execute("send GameMain OnTouchToPlay");
+        Host.Execute("tap Title/TouchToPlay");
         Host.Execute("load UI_MagicBook");
         int gold = GO.Get<PlayerManager>().localPlayer.gold;
         Host.Execute("tap Spell100");

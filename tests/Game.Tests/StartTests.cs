@@ -9,7 +9,7 @@ public class StartTests : GameTest
     {
         Host.Boot();
         Assert.False(GO.Get<TitleUI>().touchToPlayLabel.IsHidden());
-        Host.Execute("send GameMain OnTouchToPlay");
+        Host.Execute("tap Title/TouchToPlay");
         Assert.Equal("UI_CreatePlayer", Application.loadedLevelName);
         Host.Execute("tap Female");
 
@@ -28,7 +28,7 @@ public class StartTests : GameTest
         SaveGame.SaveObject(new PlayerUnitedData { nickName = "Ann", level = 3, currentPet = 2, gold = 40 }, SaveGame.playerDataPath);
 
         Host.Boot();
-        Host.Execute("send GameMain OnTouchToPlay");
+        Host.Execute("tap Title/TouchToPlay");
 
         Player me = GO.Get<PlayerManager>().localPlayer;
         Assert.Equal("Home", Application.loadedLevelName);

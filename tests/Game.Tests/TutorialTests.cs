@@ -9,7 +9,7 @@ public class TutorialTests : GameTest
     {
         SaveGame.SaveObject(new PlayerUnitedData { nickName = "Ann", level = 1, currentPet = 1, stamina = PlayerDefault.kMaxStamina }, SaveGame.playerDataPath);
         Host.Boot();
-        foreach (string line in new[] { "send GameMain OnTouchToPlay", "load Prologue", "load MirrorWorld", "action CreateOfficer", "action ShowBattleVSUI" }) {
+        foreach (string line in new[] { "tap Title/TouchToPlay", "load Prologue", "load MirrorWorld", "action CreateOfficer", "action ShowBattleVSUI" }) {
             Host.Execute(line);
         }
         Assert.Equal("50", Host.Find("BattleVS(Clone)/enemyHp").GetComponent<SpriteText>().Text);
