@@ -263,9 +263,9 @@ public class BattleRound : MonoBehaviour
                 }
                 break;
             case SpellEffect.Type.Health:
-                float heal = Mathf.FloorToInt(Mathf.Min(Value(e, caster.unit.healthTotal) * power, caster.unit.healthTotal - caster.unit.health));
+                int heal = Mathf.FloorToInt(Mathf.Min(Value(e, caster.unit.healthTotal) * power, caster.unit.healthTotal - caster.unit.health));
                 caster.unit.health += heal;
-                GameEventMgr.Fire(GameEventType.HUD_HEALTH, "player", caster.player, "amount", Mathf.FloorToInt(heal));
+                GameEventMgr.Fire(GameEventType.HUD_HEALTH, "player", caster.player, "amount", heal);
                 break;
             }
         }
@@ -276,7 +276,7 @@ public class BattleRound : MonoBehaviour
             }
             damage = Mathf.FloorToInt(damage);
             target.unit.health = Mathf.Max(0, target.unit.health - damage);
-            GameEventMgr.Fire(GameEventType.HUD_DAMAGE, "player", target.player, "amount", Mathf.FloorToInt(damage), "critical", isCritical);
+            GameEventMgr.Fire(GameEventType.HUD_DAMAGE, "player", target.player, "amount", (int)damage, "critical", isCritical);
 
             bool full = target.rage >= kRagePowerFull;
             target.rage += damage / target.unit.healthTotal;
