@@ -142,7 +142,7 @@ public class BattleRound : MonoBehaviour
         // BATTLE_END reaches its handlers in the next frame, before the way back.
         yield return null;
         if (BattleManager.type == BattleType.PVP) {
-            if (BattleManager.returnScene == GameScene.kMirrorWorld) {
+            if (BattleManager.returnScene == GameScene.kMirrorWorld && m_PlayerMgr.playerRegistered) {
                 ArenaContest.battleResult = won ? ArenaContest.BattleResult.Success : ArenaContest.BattleResult.Failure;
             }
             BattleManager.BattleEnd();

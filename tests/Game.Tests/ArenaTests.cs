@@ -36,11 +36,19 @@ public class ArenaTests : GameTest
     {
         Host.Execute("tap BattleVS(Clone)/challengeButton");
         Host.Execute("wait 1");
+        Win();
+    }
 
+    static void Win()
+    {
         // One hit ends it.
         Player enemy = (Player)BattleManager.enemy;
         enemy.health = 1;
-        enemy.resist = enemy.pet.resist = 0;
+        enemy.resist = 0;
+        // The tutorial's trainer has no pet.
+        if (enemy.pet != null) {
+            enemy.pet.resist = 0;
+        }
         string[] strokes = { "draw 300,220 480,400 660,220", "draw 300,400 480,220 660,400", "draw 300,400 660,400 300,220 660,220" };
         // The queue may hold the wild spell 404, drawn by no stroke here.
         Host.Execute(strokes[GO.Get<BattleManager>().playerElements.currentElements.Find(e => e.spell.spell.id <= 300).spell.spell.id / 100 - 1]);
@@ -77,6 +85,27 @@ public class ArenaTests : GameTest
         Assert.Equal(new[] { false, true }, cache.playerBattleResults);
         Assert.False(Host.Find("Opponent2/Defeated").GetComponent<UIButton>().IsHidden());
         Assert.Equal(4, m_Me.stamina);
+    }
+
+    [Fact]
+    public void AnUnregisteredPlayersWonArenaBattleIsNoContestResult()
+    {
+        GameServer server = GameServer.Start(ServerTests.PointAtFreePort(), 0);
+        try {
+            SaveGame.SaveObject(new PlayerUnitedData { nickName = "Ann", level = 1, currentPet = 1, stamina = 5 }, SaveGame.playerDataPath);
+            Host.Boot();
+            foreach (string line in new[] { "tap Title/TouchToPlay", "load Prologue", "load MirrorWorld", "action CreateOfficer", "action ShowBattleVSUI", "action BattleWithOfficer", "wait 1" }) {
+                Host.Execute(line);
+            }
+            Win();
+            Host.Settle();
+
+            Assert.Equal(GameScene.kMirrorWorld, Application.loadedLevelName);
+            Assert.Null(GameObject.Find("RewardMsgBox(Clone)") ?? GameObject.Find("CommonMsgBox(Clone)"));
+            Assert.Equal(0, SaveGame.LoadPlayerData().crystal);
+        } finally {
+            server.Stop();
+        }
     }
 
     [Fact]
