@@ -260,16 +260,16 @@ public class PlayerNetwork : MonoBehaviour
     }
 
     /// <summary>
-    /// An empty place has an empty magic code and no player.
+    /// An empty place has an empty magic code and no player, and carries its prize as a held one does.
     /// </summary>
     private static ArenaContestInfo.Holder ToHolder(JsonElement h)
     {
         ArenaContestInfo.Holder holder = new ArenaContestInfo.Holder();
         holder.magicCode = Str(h, "mc");
+        holder.rewardType = (RewardItem.Type)Enum.Parse(typeof(RewardItem.Type), Str(h, "reward_type"));
+        holder.rewardAmount = Int(h, "reward_amount");
         if (holder.magicCode.Length > 0) {
             holder.continousWin = Int(h, "continous_win");
-            holder.rewardType = (RewardItem.Type)Enum.Parse(typeof(RewardItem.Type), Str(h, "reward_type"));
-            holder.rewardAmount = Int(h, "reward_amount");
             holder.playerData = ToPlayerData(h.GetProperty("player"));
         }
         return holder;

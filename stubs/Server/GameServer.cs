@@ -203,7 +203,7 @@ public class GameServer
     JsonObject Holder(JsonObject p, string rewardType, int rewardAmount)
     {
         if (p == null) {
-            return new JsonObject { ["mc"] = "" };
+            return new JsonObject { ["mc"] = "", ["reward_type"] = rewardType, ["reward_amount"] = rewardAmount };
         }
         return new JsonObject { ["mc"] = (string)p["mc"], ["continous_win"] = Int(p, "continous_win"),
                                 ["reward_type"] = rewardType, ["reward_amount"] = rewardAmount, ["player"] = Out(p) };
