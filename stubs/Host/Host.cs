@@ -69,7 +69,7 @@ public static class Host
                 Draw(words.Skip(1).ToArray());
                 break;
             case "drag":
-                UIManager.instance.Drag(Control(words[1]), Find(words[2]));
+                UIManager.instance.Drag(Control(words[1]), OnScreen(words[2]));
                 break;
             case "type":
                 EnginePlayer.Keyboard.text = rest;
@@ -132,14 +132,23 @@ public static class Host
     }
 
     /// <summary>
-    /// The control at path, if it is on screen.
+    /// The object at path, if it is on screen.
     /// </summary>
-    static IUIObject Control(string path)
+    static GameObject OnScreen(string path)
     {
         GameObject go = Find(path);
         if (!Shown(go.transform)) {
             throw new ArgumentException("nothing on screen at " + path);
         }
+        return go;
+    }
+
+    /// <summary>
+    /// The control at path, if it is on screen.
+    /// </summary>
+    static IUIObject Control(string path)
+    {
+        GameObject go = OnScreen(path);
         foreach (Component c in go.GetComponents<Component>()) {
             if (c is IUIObject) {
                 return (IUIObject)c;
