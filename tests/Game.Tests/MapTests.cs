@@ -49,18 +49,23 @@ public class MapTests : GameTest
     [Fact]
     public void AFrozenSideActsAgain()
     {
-        // Spot 1's boss casts only ice; nothing is resisted.
-        UnityEngine.Random.seed = 1;
+        // Spot 1's boss casts only ice; nothing is resisted; from this seed its first cast freezes.
+        UnityEngine.Random.seed = 7;
+        bool frozen = false;
+        EventHandler frost = e => { frozen |= e.type == GameEventType.EFFECT_FROST_START && (bool)e.param["player"]; return true; };
+        GameEventMgr.RegisterHandler(frost);
         Run("load Map_Sub", "tap Spot1", "tap Enter/Button", "tap Boss", "tap MonsterInfo(Clone)/Close", "wait 1.5");
         m_Player.resist = m_Player.pet.resist = 0;
         List<PlayerElements.Element> queue = GO.Get<BattleManager>().playerElements.currentElements;
         queue[0].spell = m_Player.spells[0];
         Run("draw 300,220 480,400 660,220", "wait 10");
+        GameEventMgr.RemoveHandler(frost);
         float health = BattleManager.enemy.health;
         queue[0].spell = m_Player.spells[0];
 
         Run("draw 300,220 480,400 660,220");
 
+        Assert.True(frozen);
         Assert.True(BattleManager.enemy.health < health);
     }
 
