@@ -148,8 +148,7 @@ public static class Host
     /// </summary>
     static IUIObject Control(string path)
     {
-        GameObject go = OnScreen(path);
-        foreach (Component c in go.GetComponents<Component>()) {
+        foreach (Component c in OnScreen(path).GetComponents<Component>()) {
             if (c is IUIObject) {
                 return (IUIObject)c;
             }
