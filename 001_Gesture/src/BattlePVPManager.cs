@@ -156,8 +156,8 @@ public class BattlePVPManager : MonoBehaviour
                     break;
                 }
             }
-            battlingPlayerMc = null;
         }
+        battlingPlayerMc = null;
             
         PresentPlayers();
 	}

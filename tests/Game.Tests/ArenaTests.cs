@@ -42,7 +42,7 @@ public class ArenaTests : GameTest
     static void Win()
     {
         // One hit ends it.
-        Player enemy = (Player)BattleManager.enemy;
+        Creature enemy = BattleManager.enemy;
         enemy.health = 1;
         enemy.resist = 0;
         // The tutorial's trainer has no pet.
@@ -85,6 +85,35 @@ public class ArenaTests : GameTest
         Assert.Equal(new[] { false, true }, cache.playerBattleResults);
         Assert.False(Host.Find("Opponent2/Defeated").GetComponent<UIButton>().IsHidden());
         Assert.Equal(4, m_Me.stamina);
+    }
+
+    [Fact]
+    public void ALostOpponentIsNotMarkedDefeatedByALaterWinElsewhere()
+    {
+        SaveGame.SaveObject(new PVPPlayerCache {
+            players = new List<PlayerUnitedData> { new PlayerUnitedData { magicCode = "100002", nickName = "Bob", level = 1, currentPet = 1 } },
+            playerBattleResults = new List<bool> { false }, nextRefreshTime = Utility.GetCurrentFileTime()
+        }, SaveGame.pvpPlayerCachePath);
+        Enter();
+        Host.Execute("tap Opponent1/Button");
+        Host.Execute("tap BattleVS(Clone)/challengeButton");
+        Host.Execute("wait 1");
+        m_Me.health = 1;
+        m_Me.resist = m_Me.pet.resist = 0;
+        // A stroke of no spell loses the turn, and Bob's cast ends it.
+        Host.Execute("draw 100,100 110,100");
+        Host.Execute("wait 5");
+        Assert.Equal(GameScene.kMirrorWorld, Application.loadedLevelName);
+        m_Me.energy = 5;
+        MapManager.currentArea = 0;
+        foreach (string line in new[] { "load Map_Sub", "tap Spot1", "tap Enter/Button", "tap Slot0", "tap MonsterInfo(Clone)/Close", "wait 1.5" }) {
+            Host.Execute(line);
+        }
+        Win();
+        Host.Execute("load MirrorWorld");
+
+        Assert.True(BattleManager.lastBattleWin);
+        Assert.True(Host.Find("Opponent1/Defeated").GetComponent<UIButton>().IsHidden());
     }
 
     [Fact]
