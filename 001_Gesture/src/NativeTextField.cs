@@ -31,6 +31,15 @@ public class NativeTextField : MonoBehaviour
 		CreateControl();
 	}
 	
+	void OnEnable()
+	{
+		// Start creates the first control; a field enabled again gets back the one OnDisable
+		// destroyed.
+		if(m_Name != 0 && !m_Created) {
+			CreateControl();
+		}
+	}
+	
 	void OnDisable()
 	{
 		if(m_Created) {
@@ -52,8 +61,7 @@ public class NativeTextField : MonoBehaviour
 		// Each control gets a unique id from a shared static counter. The native side addresses
 		// the control by that id.
 		m_Name = m_IntGenerator = m_IntGenerator + 1;
-		// The computed m_Rect is not passed on; the size sent is fixed.
-		editTextClass.CallStatic("createEditText", m_Name, 0, 0, 200, 50);
+		editTextClass.CallStatic("createEditText", m_Name, (int)m_Rect.x, (int)m_Rect.y, (int)m_Rect.width, (int)m_Rect.height);
 		m_Created = true;
 	}
 	
