@@ -42,9 +42,8 @@ public class BattleRewards {
 		
 		if (player.level > enemy.level) {
 			exp = Mathf.FloorToInt(exp / Mathf.Pow(player.level - enemy.level, 0.5f));
-		} else {
-			exp = Mathf.FloorToInt(exp * (win ? PlayerDefault.kPVPWinExpGainFactor : PlayerDefault.kPVPLoseExpGainFactor));
 		}
+		exp = Mathf.FloorToInt(exp * (win ? PlayerDefault.kPVPWinExpGainFactor : PlayerDefault.kPVPLoseExpGainFactor));
 		
 		exp += Mathf.FloorToInt(exp * player.expBonus);
 		

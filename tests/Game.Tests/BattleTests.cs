@@ -100,6 +100,15 @@ public class BattleTests : GameTest
     }
 
     [Fact]
+    public void AWizardAboveTheEnemysLevelStillEarnsLessExpForALoss()
+    {
+        m_Me.level = 5;
+
+        // 20 exp of a level-1 opponent over the square root of the gap of 4, then 1.5 or 0.5.
+        Assert.Equal(new[] { 15, 5 }, new[] { BattleRewards.GetPVPExpReward(m_Enemy, true), BattleRewards.GetPVPExpReward(m_Enemy, false) });
+    }
+
+    [Fact]
     public void TheFightPlaysItsMusic()
     {
         AudioSource music = GameObject.Find("BattleScene_HangDo(Clone)/Bgm").GetComponent<AudioSource>();
