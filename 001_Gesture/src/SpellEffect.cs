@@ -26,11 +26,11 @@ public class SpellEffect : System.IComparable<SpellEffect>
     }
 
     /// <summary>
-    /// Indexed by Type ordinal to give the sort order: RealDamage ranks 3 and Critical 0. The table
-    /// has eight entries while Type has nine, so CompareTo on None would index past the end.
+    /// Indexed by Type ordinal to give the sort order: RealDamage ranks 3 and Critical 0, and None,
+    /// which does nothing, ranks last with Health.
     /// </summary>
     public readonly static int[] kCompareTable = {
-        3, 4, 1, 2, 0, 5, 6, 100
+        3, 4, 1, 2, 0, 5, 6, 100, 100
     };
 
     public Type type = Type.None;

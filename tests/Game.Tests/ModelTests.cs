@@ -159,6 +159,25 @@ public class ModelTests : GameTest
     }
 
     [Fact]
+    public void AWizardOfTwoSpellsGetsTheFewestSlots()
+    {
+        Player me = NewLocalPlayer(TestScene.Build());
+        me.spells.RemoveAt(2);
+
+        Assert.Equal(5, PlayerElements.CalcTotalElementsCount(me));
+    }
+
+    [Fact]
+    public void AnEffectOfNoTypeSortsLast()
+    {
+        List<SpellEffect> effects = new List<SpellEffect> { new SpellEffect(), new SpellEffect { type = SpellEffect.Type.Critical } };
+
+        effects.Sort();
+
+        Assert.Equal(new[] { SpellEffect.Type.Critical, SpellEffect.Type.None }, effects.ConvertAll(e => e.type));
+    }
+
+    [Fact]
     public void AnUnreadableSaveLoadsAsNone()
     {
         File.WriteAllText(SaveGame.playerDataPath, "garbage");
