@@ -48,8 +48,9 @@ public class SoundManager : MonoBehaviour
             
 
         // Compared by clip name, so moving between scenes that share a clip, such as Home to
-        // UI_Item, keeps the music playing instead of restarting it.
-        if(m_Audio.clip == null || m_Audio.clip.name != clip.name) {
+        // UI_Item, keeps the music playing instead of restarting it. A scene of no group has no
+        // clip, and the music stops.
+        if(m_Audio.clip == null || clip == null || m_Audio.clip.name != clip.name) {
             m_Audio.clip = clip;
             m_Audio.Play();
         }        

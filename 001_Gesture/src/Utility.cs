@@ -61,13 +61,19 @@ public class Utility
             e.Play();
     }
 
+    // The lists hidden last; the search finds no inactive object, so showing them again uses these.
+    static UnityEngine.Object[] s_HiddenScrollLists = new UnityEngine.Object[0];
+
     // Set the visibility of the scroll lists. Used for modal dialog functions.
     public static void SetScrollListActive(bool active)
     {
-        UnityEngine.Object[] lists = GameObject.FindObjectsOfType(typeof(UIScrollList));
+        UnityEngine.Object[] lists = active ? s_HiddenScrollLists : GameObject.FindObjectsOfType(typeof(UIScrollList));
+        if (!active)
+            s_HiddenScrollLists = lists;
         foreach (UIScrollList l in lists)
         {
-            l.gameObject.SetActiveRecursively(active);
+            if (l != null)
+                l.gameObject.SetActiveRecursively(active);
         }
     }
 
@@ -117,7 +123,10 @@ public class Utility
         UnityEngine.Object[] sounds = UnityEngine.Object.FindObjectsOfType(typeof(AudioSource));
         foreach (AudioSource source in sounds)
         {
-            // Enabling restarts every source from the start, including ones that were not playing.
+            if (System.Array.IndexOf(ignoreObjects, source) >= 0 || System.Array.IndexOf(ignoreObjects, source.gameObject) >= 0)
+                continue;
+            // Enabling restarts every other source from the start, including ones that were not
+            // playing.
             if (enable)
                 source.Play();
             else

@@ -49,4 +49,32 @@ public class StartTests : GameTest
         Host.Execute("tap Title/TouchToPlay");
         Assert.Equal("UI_CreatePlayer", Application.loadedLevelName);
     }
+
+    [Fact]
+    public void ASceneOfNoMusicStopsTheMusic()
+    {
+        SaveGame.SaveObject(new PlayerUnitedData { nickName = "Ann", level = 1, currentPet = 1 }, SaveGame.playerDataPath);
+        Host.Boot();
+        Host.Execute("tap Title/TouchToPlay");
+        Host.Execute("load Prologue");
+        GameEventMgr.Fire(GameEventType.PLAY_BGM);
+        Host.Execute("wait 0.1");
+
+        Assert.False(GO.Get<SoundManager>().audio.isPlaying);
+    }
+
+    [Fact]
+    public void ScrollListsHiddenWhileLoadingShowAgain()
+    {
+        SaveGame.SaveObject(new PlayerUnitedData { nickName = "Ann", level = 1, currentPet = 1 }, SaveGame.playerDataPath);
+        Host.Boot();
+        Host.Execute("tap Title/TouchToPlay");
+        Host.Execute("load UI_Item");
+        GameObject list = GO.Get<UIScrollList>().gameObject;
+
+        Utility.SetScrollListActive(false);
+        Utility.SetScrollListActive(true);
+
+        Assert.True(list.activeInHierarchy);
+    }
 }
