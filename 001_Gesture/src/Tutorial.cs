@@ -6,7 +6,13 @@ public class Tutorial : ModelUI
 
     public virtual void Start()
     {
-        // Survives scene loads, so a single instance persists across scenes.
+        // Survives scene loads; a tutorial left from an earlier scene gives way to this one, so a
+        // single instance persists across scenes.
+        foreach (Tutorial other in FindObjectsOfType(typeof(Tutorial)))
+        {
+            if (other != this)
+                Destroy(other.gameObject);
+        }
         DontDestroyOnLoad(gameObject);
     }
     

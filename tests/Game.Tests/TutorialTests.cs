@@ -21,4 +21,16 @@ public class TutorialTests : GameTest
                      new object[] { trainer.nickName, trainer.items.Count, BattleManager.battleScene, GO.Get<PlayerManager>().localPlayer.stamina });
         Assert.Equal("50", Host.Find("GameHUD/AiHp").GetComponent<SpriteText>().Text);
     }
+
+    [Fact]
+    public void ALaterTutorialTakesTheEarliersPlace()
+    {
+        SaveGame.SaveObject(new PlayerUnitedData { nickName = "Ann", level = 1, currentPet = 1 }, SaveGame.playerDataPath);
+        Host.Boot();
+        foreach (string line in new[] { "tap Title/TouchToPlay", "load Prologue", "spawn Prefabs/Tutorial2", "wait 0.1" }) {
+            Host.Execute(line);
+        }
+
+        Assert.IsType<Tutorial2>(Assert.Single(Object.FindObjectsOfType(typeof(Tutorial))));
+    }
 }
