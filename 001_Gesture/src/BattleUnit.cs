@@ -64,6 +64,10 @@ public class BattleUnit : MonoBehaviour
         if (me.pet != null) {
             me.pet.transform.parent = null;
         }
+        
+        if (BattleManager.enemy.pet != null) {
+            BattleManager.enemy.pet.transform.parent = null;
+        }
     }
     
     void RandomScene() {

@@ -51,9 +51,9 @@ public class GameDebug : MonoBehaviour
 
         GUILayout.BeginHorizontal();
             GUILayout.Label("Health:");
-            // Convert.ToInt32 throws on non-numeric text, so typing a letter in these fields
+            // The conversions throw on non-numeric text, so typing a letter in these fields
             // raises an exception during OnGUI.
-            m_PlayerMgr.localPlayer.health = System.Convert.ToInt32(GUILayout.TextField(m_PlayerMgr.localPlayer.health.ToString(), GUILayout.Width(50)));
+            m_PlayerMgr.localPlayer.health = System.Convert.ToSingle(GUILayout.TextField(m_PlayerMgr.localPlayer.health.ToString(), GUILayout.Width(50)));
             GUILayout.Label("/" + (int)m_PlayerMgr.localPlayer.healthTotal);
 		GUILayout.EndHorizontal();
 

@@ -151,19 +151,19 @@ public class GemSynthesizeUI : MonoBehaviour
         // Each colour has its own success effect. Any other colour shows none.
         if(upgradeGem.color == Gem.Color.Blue)
         {
-            Instantiate(successEffectBlue);
+            effect = Instantiate(successEffectBlue);
         }
         if (upgradeGem.color == Gem.Color.Purple)
         {
-            Instantiate(successEffectPurple);
+            effect = Instantiate(successEffectPurple);
         }
         if (upgradeGem.color == Gem.Color.Red)
         {
-            Instantiate(successEffectRed);
+            effect = Instantiate(successEffectRed);
         }
         if (upgradeGem.color == Gem.Color.White)
         {
-            Instantiate(successEffectWhite);
+            effect = Instantiate(successEffectWhite);
         }
 
 		GameObject gemObject = Instantiate(Resources.Load(upgradeGem.icon, typeof(GameObject))) as GameObject;

@@ -26,9 +26,9 @@ public class PlayAudioClip : FsmStateAction {
 		AS.pitch = pitch.Value;
 		AS.PlayOneShot(clip);
 
-		// Each entry makes its own temporary AudioSource, removed after clip.length seconds, so
-		// overlapping plays never share one.
-		Object.Destroy(go, clip.length);
+		// Each entry makes its own temporary AudioSource, removed once the clip has played at its
+		// pitch, so overlapping plays never share one.
+		Object.Destroy(go, clip.length / pitch.Value);
 
 		Finish();
 	}

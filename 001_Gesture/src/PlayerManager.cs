@@ -129,7 +129,7 @@ public class PlayerManager : MonoBehaviour
         // Shorter saved lists are padded with zeros so indexing by item stays in range; longer
         // lists are kept.
         if (player.specialItemCounts.Count < SpecialItem.totalCount) {
-            for (int i = player.specialItemCounts.Count; i <= SpecialItem.totalCount; i++) {
+            for (int i = player.specialItemCounts.Count; i < SpecialItem.totalCount; i++) {
                 player.specialItemCounts.Add(0);
             }
         }

@@ -129,6 +129,7 @@ public class SocialNetwork : MonoBehaviour
         {
             m_PendingCallback = callback;
             m_PendingType = type;
+            m_PendingContent.Clear();
             m_PendingContent.AddRange(msg);
             Login(type);
         }
