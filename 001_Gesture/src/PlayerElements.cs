@@ -101,14 +101,15 @@ public class PlayerElements : MonoBehaviour
 
     /// <summary>
     /// Each row is {lowest spell count, slot count}. The row whose range [row[0], next row[0])
-    /// holds the active plus passive spell count wins, and fewer spells than the first row's count
-    /// take the first row. Example: 7 spells fall in [6, 8) and get 7 slots, and 4 or fewer get 5.
+    /// holds the active plus passive spell count wins; the rows rise, so the first row whose next
+    /// row's count is above it is that row, and fewer spells than the first row's count take the
+    /// first row. Example: 7 spells fall in [6, 8) and get 7 slots, and 4 or fewer get 5.
     /// </summary>
     public static int CalcTotalElementsCount(Player p)
     {
         int count = p.spells.Count + p.passiveSpells.Count;
         for (int i = 0; i < kElementsCount.GetLength(0) - 1; i++) {
-            if ((i == 0 || count >= kElementsCount[i, 0]) && count < kElementsCount[i + 1, 0]) {
+            if (count < kElementsCount[i + 1, 0]) {
                 return kElementsCount[i, 1];
             }
         }
