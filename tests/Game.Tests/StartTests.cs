@@ -50,12 +50,20 @@ public class StartTests : GameTest
         Assert.Equal("UI_CreatePlayer", Application.loadedLevelName);
     }
 
-    [Fact]
-    public void ASceneOfNoMusicStopsTheMusic()
+    /// <summary>
+    /// A saved player past the title.
+    /// </summary>
+    static void StartSaved()
     {
         SaveGame.SaveObject(new PlayerUnitedData { nickName = "Ann", level = 1, currentPet = 1 }, SaveGame.playerDataPath);
         Host.Boot();
         Host.Execute("tap Title/TouchToPlay");
+    }
+
+    [Fact]
+    public void ASceneOfNoMusicStopsTheMusic()
+    {
+        StartSaved();
         Host.Execute("load Prologue");
         GameEventMgr.Fire(GameEventType.PLAY_BGM);
         Host.Execute("wait 0.1");
@@ -66,9 +74,7 @@ public class StartTests : GameTest
     [Fact]
     public void ScrollListsHiddenWhileLoadingShowAgain()
     {
-        SaveGame.SaveObject(new PlayerUnitedData { nickName = "Ann", level = 1, currentPet = 1 }, SaveGame.playerDataPath);
-        Host.Boot();
-        Host.Execute("tap Title/TouchToPlay");
+        StartSaved();
         Host.Execute("load UI_Item");
         GameObject list = GO.Get<UIScrollList>().gameObject;
 
