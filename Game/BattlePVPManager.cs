@@ -70,7 +70,7 @@ public class BattlePVPManager : MonoBehaviour
     /// Stamina is only deducted when the server returns at least one player; an empty or null reply
     /// shows the error instead.
     /// </summary>
-    public void RefreshPlayerFromeServer(int staminaCosumed) {
+    public void RefreshPlayerFromeServer(int staminaConsumed) {
         PlayerNetwork.MatchPlayer(m_PlayerMgr.localPlayer.level, 
                                    m_PlayerMgr.localPlayer.magicCode, 
                                    delegate(PlayerUnitedData[] playersData, int errCode) {
@@ -81,7 +81,7 @@ public class BattlePVPManager : MonoBehaviour
                 m_PVPPlayersData.nextRefreshTime = Utility.GetFileTime(nextRefreshTime);
                 gameObject.SendMessage("NextFreeRefreshTime", m_PVPPlayersData.nextRefreshTime, SendMessageOptions.DontRequireReceiver);
                 
-                m_PlayerMgr.localPlayer.stamina -= staminaCosumed;
+                m_PlayerMgr.localPlayer.stamina -= staminaConsumed;
                 m_PlayerMgr.SavePlayerData();
                 GameEventMgr.Fire(GameEventType.GUI_PLAYER_INFO_UPDATE);
                 
@@ -126,15 +126,15 @@ public class BattlePVPManager : MonoBehaviour
 	// Use this for initialization
 	void Start () {
         m_PlayerMgr = GO.Get<PlayerManager>();
-        foreach (Transform player in playerHolders) {
+        foreach (Transform holder in playerHolders) {
             PVPPlayer pvpPlayer = new PVPPlayer();
-            pvpPlayer.transform = player;
-            pvpPlayer.name = player.Find("UI_Label_LV/PlayerNameLabel").GetComponent<SysFontLabel>();
-            pvpPlayer.level = player.Find("UI_Label_LV").GetComponent<SpriteText>();
-            pvpPlayer.rank = player.Find("UI_Label_LV/UI_Label_RankNum").GetComponent<SpriteText>();
-            pvpPlayer.button = player.Find("Button").GetComponent<UIButton>();
-            pvpPlayer.defeatFlag = player.Find("Defeated").GetComponent<UIButton>();
-            pvpPlayer.selectFlag = player.Find("Selected");
+            pvpPlayer.transform = holder;
+            pvpPlayer.name = holder.Find("UI_Label_LV/PlayerNameLabel").GetComponent<SysFontLabel>();
+            pvpPlayer.level = holder.Find("UI_Label_LV").GetComponent<SpriteText>();
+            pvpPlayer.rank = holder.Find("UI_Label_LV/UI_Label_RankNum").GetComponent<SpriteText>();
+            pvpPlayer.button = holder.Find("Button").GetComponent<UIButton>();
+            pvpPlayer.defeatFlag = holder.Find("Defeated").GetComponent<UIButton>();
+            pvpPlayer.selectFlag = holder.Find("Selected");
             pvpPlayer.playerPos = pvpPlayer.transform.Find("Player");
             pvpPlayer.petPos = pvpPlayer.transform.Find("Pet");
             // Null clears the slot's UI state before the cache is loaded.

@@ -212,20 +212,20 @@ public class BattleSelectUI : MonoBehaviour
 	
 	private void RandomModel()
 	{
-		GameObject obj = null;
+		GameObject model = null;
 		// A valid battleScene picks its model, and any other value picks at random. modelObjectRes
 		// must not be empty.
 		if (BattleManager.battleScene >= 0 && BattleManager.battleScene < modelObjectRes.Length)
 		{
-			obj = Instantiate(Resources.Load(modelObjectRes[BattleManager.battleScene])) as GameObject;
+			model = Instantiate(Resources.Load(modelObjectRes[BattleManager.battleScene])) as GameObject;
 		}
 		else
 		{
-			obj = Instantiate(Resources.Load(modelObjectRes[UnityEngine.Random.Range(0, modelObjectRes.Length)])) as GameObject;
+			model = Instantiate(Resources.Load(modelObjectRes[UnityEngine.Random.Range(0, modelObjectRes.Length)])) as GameObject;
 		}
 		
-		obj.transform.parent = modelPosition;
-		Utility.ResetLocalTransform(obj.transform);
+		model.transform.parent = modelPosition;
+		Utility.ResetLocalTransform(model.transform);
 	}
 
 	private void InitButtonState()
