@@ -87,7 +87,7 @@ public class BattlePVPGUI : MonoBehaviour
 			freeRefreshButton.gameObject.SetActiveRecursively(false);
 			clearCDButton.gameObject.SetActiveRecursively(true);
 			clearCDCountdown.showHours = false;		// disable hours format
-			clearCDCountdown.Begin(remainSeconds, BattleCDAvailable, UpdateCleanCDCosts);
+			clearCDCountdown.Begin(remainSeconds, BattleCDAvailable, UpdateClearCDCosts);
 		}
 		else
 		{
@@ -106,7 +106,7 @@ public class BattlePVPGUI : MonoBehaviour
 		return 600 - Mathf.FloorToInt((float)diff.TotalSeconds);
 	}
 	
-	private void UpdateCleanCDCosts(int remainSeconds)
+	private void UpdateClearCDCosts(int remainSeconds)
 	{
 		// One crystal per started minute: 470 s gives 7 + 1 = 8 crystals, 59 s gives 1, and 600 s
 		// gives 11.

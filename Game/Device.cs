@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Device
 {
-	static UnityEngine.AndroidJavaClass AdroidDeviceClass = null;
+	static UnityEngine.AndroidJavaClass AndroidDeviceClass = null;
 	
 	static bool m_Inited = false;
 	
@@ -17,15 +17,15 @@ public class Device
 	}
 	public static void CheckClass()
 	{
-		if(AdroidDeviceClass == null) {
-			AdroidDeviceClass = new UnityEngine.AndroidJavaClass("com.quatanex.wow.AndroidDevice");
+		if(AndroidDeviceClass == null) {
+			AndroidDeviceClass = new UnityEngine.AndroidJavaClass("com.quatanex.wow.AndroidDevice");
 		}
 	}
 	
 	public static void Init()
 	{
 		CheckClass();
-		AdroidDeviceClass.CallStatic("init");
+		AndroidDeviceClass.CallStatic("init");
 		m_Inited = true;
 	}
 	
@@ -36,7 +36,7 @@ public class Device
 		get {
 			CheckClass();
 			CheckInit();
-			return AdroidDeviceClass.CallStatic<string>("getUDID");
+			return AndroidDeviceClass.CallStatic<string>("getUDID");
 		}
 	}
 	
@@ -44,7 +44,7 @@ public class Device
 		get {
 			CheckClass();
 			CheckInit();
-			return AdroidDeviceClass.CallStatic<string>("getLanguage");
+			return AndroidDeviceClass.CallStatic<string>("getLanguage");
 		}
 	}
 }
