@@ -230,7 +230,7 @@ public class BattlePVPGUI : MonoBehaviour
 		freeRefreshButton.SetControlState(UIButton.CONTROL_STATE.NORMAL);
 	}
 
-	// player chosen from QuickList
+	// player chosen from an opponent slot
     public void OnTapPlayer(IUIObject uo)
     {
         UIButton button = uo as UIButton;
@@ -270,7 +270,7 @@ public class BattlePVPGUI : MonoBehaviour
 	{
 		if (m_PlayerMgr.localPlayer.stamina >= PlayerDefault.kRefreshPVPPlayerStamina)
 		{
-			// stamina consume at PopulateQuickListFromServer
+			// stamina is consumed in RefreshPlayerFromeServer once players arrive
 			pvpManager.RefreshPlayerFromeServer(PlayerDefault.kRefreshPVPPlayerStamina);
 		}
 		else
