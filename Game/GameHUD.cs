@@ -150,14 +150,14 @@ public class GameHUD : MonoBehaviour
         if (evt.type == GameEventType.HUD_DAMAGE) {
             // Here "player" chooses the player's damage prefab over the AI's; the critical pop-up
             // follows the same choice.
-            bool playDamage = (bool)evt.param["player"];
+            bool playerHit = (bool)evt.param["player"];
             int amount = Convert.ToInt32(evt.param["amount"]);
 
-            DamageEffect de = new DamageEffect() { effect = playDamage ? playerDamage : aiDamage, number = "-" + amount.ToString() };
+            DamageEffect de = new DamageEffect() { effect = playerHit ? playerDamage : aiDamage, number = "-" + amount.ToString() };
             m_DamageEffects.Enqueue(de);
 
             if ((bool)evt.param["critical"]) {
-                GameObject go = ((playDamage ? m_IsEnglish ? playerCriticalEN : playerCriticalCN : m_IsEnglish ? aiCriticalEN : aiCriticalCN));
+                GameObject go = ((playerHit ? m_IsEnglish ? playerCriticalEN : playerCriticalCN : m_IsEnglish ? aiCriticalEN : aiCriticalCN));
                 Destroy(Instantiate(go), kEffectLiveTime);
             }
 

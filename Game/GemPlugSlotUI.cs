@@ -29,12 +29,12 @@ public class GemPlugSlotUI : MonoBehaviour
         if (parms.evt == EZDragDropEvent.Dropped)
         {
             PlayerGem gem = parms.dragObj.Data as PlayerGem;
-            UIButton obj = parms.dragObj as UIButton;
+            UIButton button = parms.dragObj as UIButton;
             // The gem leaves the inventory only after PluginGem has accepted it.
-            if (m_GemPlugUI.PluginGem(gem.rawGem, obj.gameObject, slotIndex))
+            if (m_GemPlugUI.PluginGem(gem.rawGem, button.gameObject, slotIndex))
             {
                 m_Gem = gem;
-                m_GemObject = obj;
+                m_GemObject = button;
 
                 parms.dragObj.DropHandled = true;
                 // Reparenting must come before RemoveGem. The page reload destroys every child of

@@ -105,7 +105,7 @@ public class GemPlugUI : MonoBehaviour
                 PersistValue.SetBool("SHOW_PLUG_GEM_TUTORIAL", true);
 
                 GameObject o = Instantiate(Resources.Load(tutorialRes, typeof(GameObject))) as GameObject;
-                o.transform.Find("UI_Button_Trigger").GetComponent<UIButton>().SetValueChangedDelegate(delegate(IUIObject IUIObject)
+                o.transform.Find("UI_Button_Trigger").GetComponent<UIButton>().SetValueChangedDelegate(delegate(IUIObject uo)
                 {
                     Destroy(o);
                 });

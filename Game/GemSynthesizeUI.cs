@@ -99,7 +99,7 @@ public class GemSynthesizeUI : MonoBehaviour
                 PersistValue.SetBool("SHOW_SYNTHESIZE_GEM_TUTORIAL", true);
 
                 GameObject o = Instantiate(Resources.Load(tutorialRes, typeof(GameObject))) as GameObject;
-                o.transform.Find("UI_Button_Trigger").GetComponent<UIButton>().SetValueChangedDelegate(delegate(IUIObject IUIObject)
+                o.transform.Find("UI_Button_Trigger").GetComponent<UIButton>().SetValueChangedDelegate(delegate(IUIObject uo)
                 {
                     Destroy(o);
                 });
@@ -192,8 +192,8 @@ public class GemSynthesizeUI : MonoBehaviour
         PlayerManager pm = GO.Get<PlayerManager>();
 
         // Plugged gems go back to the player before the save, so leaving never loses them.
-        GemSlotUI[] slot = this.GetComponentsInChildren<GemSlotUI>();
-        foreach (var item in slot)
+        GemSlotUI[] slotUIs = this.GetComponentsInChildren<GemSlotUI>();
+        foreach (var item in slotUIs)
         {
             item.SendMessage("ReturnGemToPlayer", pm.localPlayer);
         }

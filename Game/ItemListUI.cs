@@ -9,9 +9,9 @@ public class ItemListUI : MonoBehaviour
 
     private void Awake()
     {
-        UIScrollList componentInChildren = base.GetComponentInChildren<UIScrollList>();
-        componentInChildren.sortDelegate = new UIScrollListSortDelegate(this.SortItems);
-        componentInChildren.completeStartDelegate = delegate {
+        UIScrollList scrollList = base.GetComponentInChildren<UIScrollList>();
+        scrollList.sortDelegate = new UIScrollListSortDelegate(this.SortItems);
+        scrollList.completeStartDelegate = delegate {
             GO.Get<GlobalUI>().HideIndicator();
         };
     }
@@ -22,15 +22,15 @@ public class ItemListUI : MonoBehaviour
     /// </summary>
     private int SortItems(GameObject o1, GameObject o2)
     {
-        ItemUI componentInChildren = o1.GetComponentInChildren<ItemUI>();
-        ItemUI itemUI = o2.GetComponentInChildren<ItemUI>();
-        if (componentInChildren.item.level != itemUI.item.level)
+        ItemUI itemUI1 = o1.GetComponentInChildren<ItemUI>();
+        ItemUI itemUI2 = o2.GetComponentInChildren<ItemUI>();
+        if (itemUI1.item.level != itemUI2.item.level)
         {
-            return componentInChildren.item.level.CompareTo(itemUI.item.level);
+            return itemUI1.item.level.CompareTo(itemUI2.item.level);
         }
         // Ranks are compared by their integer values.
-        int rank = (int)componentInChildren.item.rank;
-        int num = (int)itemUI.item.rank;
+        int rank = (int)itemUI1.item.rank;
+        int num = (int)itemUI2.item.rank;
         return rank.CompareTo(num);
     }
 }
