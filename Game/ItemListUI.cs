@@ -28,9 +28,6 @@ public class ItemListUI : MonoBehaviour
         {
             return itemUI1.item.level.CompareTo(itemUI2.item.level);
         }
-        // Ranks are compared by their integer values.
-        int rank = (int)itemUI1.item.rank;
-        int num = (int)itemUI2.item.rank;
-        return rank.CompareTo(num);
+        return itemUI1.item.rank.CompareTo(itemUI2.item.rank);
     }
 }
