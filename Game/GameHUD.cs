@@ -248,7 +248,7 @@ public class GameHUD : MonoBehaviour
             if (block)
                 m_PlayerMgr.localPlayer.pet.PlayBlockForPlayerAnim();
             else
-                BattleManager.enemy.pet.PlayerBlockForAIAnim();
+                BattleManager.enemy.pet.PlayBlockForAIAnim();
         }
 
         // Battle State

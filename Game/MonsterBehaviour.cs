@@ -63,7 +63,7 @@ public class MonsterBehaviour : Creature
         PlayAnim("BlockForPlayer");
     }
 
-    public void PlayerBlockForAIAnim()
+    public void PlayBlockForAIAnim()
     {
         PlayAnim("BlockForAI");
     }
