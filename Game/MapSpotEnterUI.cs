@@ -272,8 +272,8 @@ public class MapSpotEnterUI : ModelUI {
             // Found leads into capture. Not found still grants the hunt rewards at once.
             if (mgfUI.founded) {
                 mgfUI.completeDelegate = () => {
-                    GameObject go1 = Instantiate(huntObject) as GameObject;
-                    MapCapturePet huntUI = go1.GetComponent<MapCapturePet>();
+                    GameObject huntGo = Instantiate(huntObject) as GameObject;
+                    MapCapturePet huntUI = huntGo.GetComponent<MapCapturePet>();
                     huntUI.spot = spot;
                     huntUI.completeDelegate = () => {
                         GO.Get<SoundManager>().FadeIn();

@@ -66,8 +66,8 @@ public class MiniGame
             if (targets.Count > 0)
             {
                 MiniGameData data = targets[0];
-                DateTime time1 = Utility.ToDateTime(data.lastSpawnTime);
-                TimeSpan span = Utility.GetCurrentTime().Subtract(time1);
+                DateTime lastSpawnTime = Utility.ToDateTime(data.lastSpawnTime);
+                TimeSpan span = Utility.GetCurrentTime().Subtract(lastSpawnTime);
                 float interval = gameId == kPickBookGame ? kSpawnBookInterval : kSpawnVisitRewardInterval;
                 if (span.TotalSeconds < interval)
                 {

@@ -9,7 +9,7 @@ public class NativeTextField : MonoBehaviour
 	Rect m_Rect;
 	bool m_Created = false;
 	int m_FontSize = 0;
-	int m_Name = 0;
+	int m_ControlId = 0;
 	static int m_IntGenerator = 0;
 	
 	UnityEngine.AndroidJavaClass EditTextClass = null;
@@ -35,7 +35,7 @@ public class NativeTextField : MonoBehaviour
 	{
 		// Start creates the first control; a field enabled again gets back the one OnDisable
 		// destroyed.
-		if(m_Name != 0 && !m_Created) {
+		if(m_ControlId != 0 && !m_Created) {
 			CreateControl();
 		}
 	}
@@ -60,21 +60,21 @@ public class NativeTextField : MonoBehaviour
 	{
 		// Each control gets a unique id from a shared static counter. The native side addresses
 		// the control by that id.
-		m_Name = m_IntGenerator = m_IntGenerator + 1;
-		editTextClass.CallStatic("createEditText", m_Name, (int)m_Rect.x, (int)m_Rect.y, (int)m_Rect.width, (int)m_Rect.height);
+		m_ControlId = m_IntGenerator = m_IntGenerator + 1;
+		editTextClass.CallStatic("createEditText", m_ControlId, (int)m_Rect.x, (int)m_Rect.y, (int)m_Rect.width, (int)m_Rect.height);
 		m_Created = true;
 	}
 	
 	public void DestroyControl() 
 	{
-		editTextClass.CallStatic("destroyEditText", m_Name);
+		editTextClass.CallStatic("destroyEditText", m_ControlId);
 		m_Created = false;
 	}
 	
 	public string text {
 		get {
 			// Calls the native control even after it has been destroyed.
-			return editTextClass.CallStatic<string>("textOfEditText", m_Name);
+			return editTextClass.CallStatic<string>("textOfEditText", m_ControlId);
 		}
 	}
 }

@@ -20,11 +20,11 @@ public class PlayAudioClip : FsmStateAction {
 		AudioClip clip = this.clip.Value as AudioClip;
 
 		GameObject go = new GameObject("PlayAudioClip(Clone)");
-		var AS = go.AddComponent<AudioSource>();
+		var audioSource = go.AddComponent<AudioSource>();
 
-		AS.volume = volume.Value;
-		AS.pitch = pitch.Value;
-		AS.PlayOneShot(clip);
+		audioSource.volume = volume.Value;
+		audioSource.pitch = pitch.Value;
+		audioSource.PlayOneShot(clip);
 
 		// Each entry makes its own temporary AudioSource, removed once the clip has played at its
 		// pitch, so overlapping plays never share one.

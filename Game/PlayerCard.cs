@@ -136,7 +136,7 @@ public class PlayerCard : MonoBehaviour
 		// Index by how many matching cards are held. For example, three matching cards give 0.5,
 		// and zero or one give no bonus. A hand holds at most six cards, so the index stays within
 		// the table.
-		var bouns = kBounsByCardCount[findCards.Count];
+		var bonus = kBounsByCardCount[findCards.Count];
 
 		foreach (var card in findCards)
 		{
@@ -149,7 +149,7 @@ public class PlayerCard : MonoBehaviour
 			cards.Remove(card);
 		}
 
-		return bouns;
+		return bonus;
 	}
 
 	/// <summary>
