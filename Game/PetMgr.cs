@@ -107,9 +107,7 @@ public class PetMgr {
     }
 
     public static int GetTotalPetCount() {
-        int total = ms_Pets.Count;
-
-        return total;
+        return ms_Pets.Count;
     }
 
     /// <summary>

@@ -83,7 +83,7 @@ public class PlayerCard : MonoBehaviour
 
 				if (player.type == CreatureType.PLAYER)
 				{
-					card.icon = (GameObject)GameObject.Instantiate((Object)spell.spell.icon);
+					card.icon = (GameObject)GameObject.Instantiate(spell.spell.icon);
 					// If every slot is taken, the card is still held but its icon is not placed in
 					// a slot.
 					PushCardToSlot(card);

@@ -210,8 +210,7 @@ public class PlayerManager : MonoBehaviour
 
     public MonsterBehaviour CreatePet(int id, int level, int boostLevel)
     {
-        MonsterBehaviour guy = CreateMonster(id, level, true, boostLevel);
-        return guy;
+        return CreateMonster(id, level, true, boostLevel);
     }
 
     #endregion
