@@ -21,7 +21,7 @@ public class PetMgr {
     /// level.
     /// </summary>
     public static readonly PetBoostInfo[] kBoostInfo = new [] {
-        new PetBoostInfo {/* Same as NoBoost */ dmgBonus = new float[5] },
+        new PetBoostInfo {/* No boost */ dmgBonus = new float[5] },
         new PetBoostInfo {evoFruitCount = 1, dmgBonus = new []{0.2f, 0.22f, 0.24f, 0.27f, 0.3f}, crcBonus = 0.01f, resistBonus = 0.01f},
         new PetBoostInfo {evoFruitCount = 1, dmgBonus = new []{0.3f, 0.34f, 0.38f, 0.44f, 0.5f}, crcBonus = 0.02f, resistBonus = 0.02f},
         new PetBoostInfo {evoFruitCount = 1, dmgBonus = new []{0.4f, 0.46f, 0.52f, 0.61f, 0.7f}, crcBonus = 0.03f, resistBonus = 0.03f },

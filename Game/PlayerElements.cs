@@ -20,19 +20,18 @@ public class PlayerElements : MonoBehaviour
 
     // counts
     #region Element count table
-    // spells <= 3 have 5 elements
-    // spells <= 5 have 6 elements
-    // spells <= 6 have 7 elements
-    // spells <= 8 have 8 elements
-    // spells <= 10 have 9 elements
-    // spells <= 13 have 10 elements
-    // spells <= 17 have 12 elements
-    // spells <= 22 have 14 elements
-    // spells > 22 have 14 elements too, however depends on level, card spells maybe.
+    // fewer than 5 spells have 5 elements
+    // 5 spells have 6 elements
+    // 6 or 7 spells have 7 elements
+    // 8 or 9 spells have 8 elements
+    // 10 to 12 spells have 9 elements
+    // 13 to 16 spells have 10 elements
+    // 17 to 21 spells have 12 elements
+    // 22 to 99 spells have 14 elements
     public static readonly int [,] kElementsCount = new int [,] {
         {3, 5}, {5, 6}, {6, 7}, {8, 8},
         {10, 9}, {13, 10}, {17, 12}, {22, 14},
-        {100, 100} // add a more that limit
+        {100, 100} // only the upper bound of the row before; its slot count is never used
     };
     #endregion
 
