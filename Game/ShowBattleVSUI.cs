@@ -15,16 +15,16 @@ public class ShowBattleVSUI : FsmStateAction
 	{
 		Tutorial1 tutorial1 = GO.Get<Tutorial1>();
 		BattlePVPGUI bgui = GO.Get<BattlePVPGUI>();
-		EqiupTemporayItem(tutorial1.battleDirector, 29);
-		EqiupTemporayItem(tutorial1.battleDirector, 92);
-		EqiupTemporayItem(tutorial1.battleDirector, 7);
+		EquipTemporaryItem(tutorial1.battleDirector, 29);
+		EquipTemporaryItem(tutorial1.battleDirector, 92);
+		EquipTemporaryItem(tutorial1.battleDirector, 7);
 		// Chosen only after all three items are equipped, so the opponent already carries them.
 		bgui.ChoosePlayer(tutorial1.battleDirector);
 
 		Finish ();
 	}
 
-	private void EqiupTemporayItem (Player player, int id) {
+	private void EquipTemporaryItem (Player player, int id) {
 		ItemDatabase itemDatabase = GO.Get<ItemDatabase> ();
 		PlayerItem newItem = new PlayerItem { rawItem = itemDatabase.GetById(id) };
 		// Added before equipping, because EquipItem receives only the item id.
