@@ -60,7 +60,7 @@ public class GameMain : MonoBehaviour
 
     private void FinishStartup() 
     {
-        titleUI.GameLanuched();
+        titleUI.GameLaunched();
         GO.Get<GlobalUI>().HideIndicator();
 
         // if the installed version < client version, save the client version.

@@ -41,7 +41,7 @@ public class TitleUI : MonoBehaviour
 		}
 	}
 
-	public void GameLanuched()
+	public void GameLaunched()
 	{
 		MobageInit();
 		MobageLogin();
