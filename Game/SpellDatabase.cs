@@ -53,18 +53,18 @@ public class SpellDatabase : MonoBehaviour
             Logger.Log("Spells list didn't stored as pairs", LogLevel.ERROR);
             return string.Empty;
         }
-        StringBuilder temp = new StringBuilder();
+        StringBuilder builder = new StringBuilder();
         for(int i = 0; i < spellList.Count / 2; ++i) {
-            temp.Append(spellList[2 * i]);
-            temp.Append(":");
-            temp.Append(spellList[2 * i + 1]);
-            temp.Append(",");
+            builder.Append(spellList[2 * i]);
+            builder.Append(":");
+            builder.Append(spellList[2 * i + 1]);
+            builder.Append(",");
         }
         // Drops the trailing comma; the length check keeps an empty list from removing anything.
-        if(temp.Length > 0) {
-            temp.Remove(temp.Length - 1, 1);
+        if(builder.Length > 0) {
+            builder.Remove(builder.Length - 1, 1);
         }
-        return temp.ToString();
+        return builder.ToString();
     }
 
     /// <summary>

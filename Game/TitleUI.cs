@@ -12,10 +12,10 @@ public class TitleUI : MonoBehaviour
 	{
 		// The version is packed as digits. For example, 123 gives v1.2.3 and 1052 gives v10.5.2.
 		// The minor and micro parts take one digit each.
-		int big = GameInfo.kClientVersion / 100;
-		int small = (GameInfo.kClientVersion - big * 100) / 10;
-		int micro = GameInfo.kClientVersion - big * 100 - small * 10;
-		versionLabel.Text = string.Format("v{0}.{1}.{2}", big, small, micro);
+		int major = GameInfo.kClientVersion / 100;
+		int minor = (GameInfo.kClientVersion - major * 100) / 10;
+		int micro = GameInfo.kClientVersion - major * 100 - minor * 10;
+		versionLabel.Text = string.Format("v{0}.{1}.{2}", major, minor, micro);
 
 		GameEventMgr.Fire(GameEventType.PLAY_BGM);
 

@@ -55,11 +55,11 @@ public class UIBtnWWW : UIButton
             return;
         }
 
-        UIBtnWWW thisT = (UIBtnWWW)s;
+        UIBtnWWW other = (UIBtnWWW)s;
 
         if((flags & ControlCopyFlags.Settings) == ControlCopyFlags.Settings)
         {
-            URL = thisT.URL;
+            URL = other.URL;
         }
     }
     

@@ -20,12 +20,12 @@ public class Utility
         // never exceeds the roll.
         if (items != null && items.Count > 0)
         {
-            float v0 = UnityEngine.Random.Range(0.0f, 1.0f);
-            float v1 = 0.0f;
+            float roll = UnityEngine.Random.Range(0.0f, 1.0f);
+            float total = 0.0f;
             for (int i = 0; i < items.Count; i++)
             {
-                v1 += items[i].probability;
-                if (v0 < v1)
+                total += items[i].probability;
+                if (roll < total)
                 {
                     return items[i];
                 }
@@ -39,8 +39,8 @@ public class Utility
         percent = Mathf.Clamp01(percent);
         // Input is a fraction clamped to 0..1, kept to one decimal of percent: 0.12345 -> 123 ->
         // 12.3 -> "12.3".
-        int i  = Mathf.RoundToInt(percent * 1000.0f);
-        percent = ((float)i) / 10.0f;
+        int tenths  = Mathf.RoundToInt(percent * 1000.0f);
+        percent = ((float)tenths) / 10.0f;
         return string.Format("{0:F1}", percent);
     }
 
