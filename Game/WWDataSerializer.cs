@@ -637,7 +637,7 @@ public sealed class WWDataSerializer : TypeModel
 				SubItemToken token = ProtoReader.StartSubItem(source);
 				// The nested read builds or fills the PlayerData, and it replaces obj. Base fields
 				// 1 to 13 that follow in the stream are then set on this PlayerData instance.
-				WWData.PlayerBaseData tmp = Read((WWData.PlayerData)(obj as WWData.PlayerData), source);
+				WWData.PlayerBaseData tmp = Read(obj as WWData.PlayerData, source);
 				ProtoReader.EndSubItem(token, source);
 				obj = tmp;
 				break;
