@@ -39,7 +39,7 @@ public class WWPlugin
 
     public static string systemModel { get { return "Unity Editor"; } }
     public static string systemName { get { return Application.platform.ToString(); } }
-	public static string systemVersion { get { return Application.unityVersion.ToString(); } }
+	public static string systemVersion { get { return Application.unityVersion; } }
 
 	//////////////////////////
 	///	IOS messages
