@@ -54,9 +54,9 @@ public static class WWEncrypt
     {
         try
         {
-            byte[] str = UTF8Encoding.UTF8.GetBytes(data);
-            byte[] str2 = WWEncrypt.Encrypt(str);
-            return Convert.ToBase64String(str2);
+            byte[] plain = UTF8Encoding.UTF8.GetBytes(data);
+            byte[] encrypted = WWEncrypt.Encrypt(plain);
+            return Convert.ToBase64String(encrypted);
         }
         catch (Exception e)
         {
@@ -70,9 +70,9 @@ public static class WWEncrypt
     {
         try
         {
-            byte[] str = Convert.FromBase64String(data);
-            byte[] str2 = WWEncrypt.Decrypt(str);
-            return UTF8Encoding.UTF8.GetString(str2);
+            byte[] encrypted = Convert.FromBase64String(data);
+            byte[] plain = WWEncrypt.Decrypt(encrypted);
+            return UTF8Encoding.UTF8.GetString(plain);
         }
         catch (Exception e)
         {
