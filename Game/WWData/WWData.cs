@@ -250,8 +250,6 @@ namespace WWData
 			nickName = other.nickName;
 			level = other.level;
 
-			equippedItems = other.equippedItems;
-
 			currentPet = other.currentPet;
 
 			petBoostLevel = other.petBoostLevel;
