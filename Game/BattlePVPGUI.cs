@@ -270,8 +270,8 @@ public class BattlePVPGUI : MonoBehaviour
 	{
 		if (m_PlayerMgr.localPlayer.stamina >= PlayerDefault.kRefreshPVPPlayerStamina)
 		{
-			// stamina is consumed in RefreshPlayerFromeServer once players arrive
-			pvpManager.RefreshPlayerFromeServer(PlayerDefault.kRefreshPVPPlayerStamina);
+			// stamina is consumed in RefreshPlayerFromServer once players arrive
+			pvpManager.RefreshPlayerFromServer(PlayerDefault.kRefreshPVPPlayerStamina);
 		}
 		else
 		{

@@ -70,7 +70,7 @@ public class BattlePVPManager : MonoBehaviour
     /// Stamina is only deducted when the server returns at least one player; an empty or null reply
     /// shows the error instead.
     /// </summary>
-    public void RefreshPlayerFromeServer(int staminaConsumed) {
+    public void RefreshPlayerFromServer(int staminaConsumed) {
         PlayerNetwork.MatchPlayer(m_PlayerMgr.localPlayer.level, 
                                    m_PlayerMgr.localPlayer.magicCode, 
                                    delegate(PlayerUnitedData[] playersData, int errCode) {

@@ -69,7 +69,7 @@ public class FriendsUI : MonoBehaviour {
 					delegate(bool ok) {
 						Application.OpenURL(GameInfo.kAppStoreUrl);
 					}, false);
-					GameUpdate.updatePromt = true;
+					GameUpdate.updatePrompt = true;
 				}
 				else if (friends != null && friends.Length > 0) {
 					// Pending requests open the request screen instead, and the friend list is not

@@ -43,7 +43,7 @@ public class GameMain : MonoBehaviour
             
             if (GameUpdate.IsNeedUpdate()) {
                 // do update first.
-                GameUpdate.UpateToServer(delegate(bool success, int wpRank, int errCode) {
+                GameUpdate.UpdateToServer(delegate(bool success, int wpRank, int errCode) {
                     // Runs whether the sync succeeded or failed, because the result is ignored
                     // here.
                     FinishStartup();

@@ -7,7 +7,7 @@ public class GameUpdate
     /// Set once the server reports the client too old. After that, IsNeedUpdate stays false for the
     /// rest of the session, so no further syncs are tried.
     /// </summary>
-    public static bool updatePromt = false;
+    public static bool updatePrompt = false;
 
     /// <summary>
     /// True only for a registered player whose last successful sync is at least
@@ -15,7 +15,7 @@ public class GameUpdate
     /// </summary>
     public static bool IsNeedUpdate() 
     {
-        if (updatePromt == false && GO.Get<PlayerManager>().playerRegistered) 
+        if (updatePrompt == false && GO.Get<PlayerManager>().playerRegistered) 
         {
             DateTime lastUpdate = Utility.ToDateTime(PersonalInfoMgr.lastUpdateTime);
         
@@ -32,7 +32,7 @@ public class GameUpdate
     /// <summary>
     /// Only one request is tracked, so calling again before the reply replaces the stored callback.
     /// </summary>
-    public static void UpateToServer(UpdatePlayerDelegate callback)
+    public static void UpdateToServer(UpdatePlayerDelegate callback)
     {
         m_UpdateCallback = callback;
         Player me = GO.Get<PlayerManager>().localPlayer;
@@ -84,7 +84,7 @@ public class GameUpdate
                                                           (ok)=>{
                                                               UnityEngine.Application.OpenURL(GameInfo.kAppStoreUrl);
                                                           }, false);
-                updatePromt = true;
+                updatePrompt = true;
             }
         }
 
@@ -116,7 +116,7 @@ public class GameUpdate
         jsonParams.PutInt("pet_evo_level", me.pet.boostLevel);
         jsonParams.PutObject("item_list", PlayerItem.GetJsonObject(me.items));
         jsonParams.PutString("spell_list", SpellDatabase.BuildString(me.spells));
-        // Battle counts go as strings here but as ints in UpateToServer.
+        // Battle counts go as strings here but as ints in UpdateToServer.
         jsonParams.PutString("victory_battle_count", me.victoryBattleCount.ToString());
         jsonParams.PutString("total_battle_count", me.totalBattleCount.ToString());
         jsonParams.PutString("udid", Device.udid);

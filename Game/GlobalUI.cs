@@ -133,7 +133,7 @@ public class GlobalUI : MonoBehaviour {
             }, false);
             
             // Set as soon as the box is shown, whether or not the player taps.
-            GameUpdate.updatePromt = true;
+            GameUpdate.updatePrompt = true;
         }
         else {
             GO.Get<GlobalUI>().ShowMsgBox("LOC_MSG_NETWORK_ERROR", "LOC_MSG_OK");

@@ -84,7 +84,7 @@ public class MapSpotEnterUI : ModelUI {
         }
 
         if (exporeRowUI != null) {
-            exporeRowUI.button.SetValueChangedDelegate(OnTapExporeRow);
+            exporeRowUI.button.SetValueChangedDelegate(OnTapExploreRow);
         }
         
         if (huntRowUI != null) {
@@ -215,7 +215,7 @@ public class MapSpotEnterUI : ModelUI {
         });
     }
 
-    void OnTapExporeRow(IUIObject uo) {
+    void OnTapExploreRow(IUIObject uo) {
         GlobalUI gUI = GO.Get<GlobalUI>();
         
         if (m_PlayerMgr.localPlayer.PayEnergy(exporeRowUI.energy)) {

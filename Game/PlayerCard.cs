@@ -17,7 +17,7 @@ public class PlayerCard : MonoBehaviour
 	/// <summary>
 	/// 卡牌使用加成(按卡牌数量).
 	/// </summary>
-	public static readonly float[] kBounsByCardCount = new float[] {
+	public static readonly float[] kBonusByCardCount = new float[] {
 		0.0f,
 		0.0f,
 		0.2f,
@@ -136,7 +136,7 @@ public class PlayerCard : MonoBehaviour
 		// Index by how many matching cards are held. For example, three matching cards give 0.5,
 		// and zero or one give no bonus. A hand holds at most six cards, so the index stays within
 		// the table.
-		var bonus = kBounsByCardCount[findCards.Count];
+		var bonus = kBonusByCardCount[findCards.Count];
 
 		foreach (var card in findCards)
 		{

@@ -11,12 +11,12 @@ public class PlayerElements : MonoBehaviour
     public GameObject[] chainEffects;
 
     private Player m_Player;
-    private bool m_ElementsInitialed = false;
+    private bool m_ElementsInitialized = false;
     private List<Element> m_CurrentElements = new List<Element>();
     private List<Element> m_NextElements = new List<Element>();
-    private int m_TotalElments = 0;
+    private int m_TotalElements = 0;
     private bool m_IsLocalPlayer = false;
-    private List<PlayerSpell> m_SpecailSpells, m_NonSpecailSpells;
+    private List<PlayerSpell> m_SpecialSpells, m_NonSpecialSpells;
 
     // counts
     #region Element count table
@@ -40,7 +40,7 @@ public class PlayerElements : MonoBehaviour
     /// <summary>
     /// Indexed by the number of matching tiles anywhere in the queue, clamped to 6.
     /// </summary>
-    public static readonly float [] kBounsByComboCount = new float [] {
+    public static readonly float [] kBonusByComboCount = new float [] {
         0, 0, 0.1f, 0.2f,   // 0, 1, 2, 3,
         0.5f, 0.9f, 1.5f    // 4, 5, 6
     };
@@ -48,7 +48,7 @@ public class PlayerElements : MonoBehaviour
     /// <summary>
     /// Indexed by the longest adjacent run, clamped to 6, so a run of 1 earns nothing.
     /// </summary>
-    public static readonly float [] kBounsByChainCount = new float [] {
+    public static readonly float [] kBonusByChainCount = new float [] {
         0, 0, 0.2f, 0.5f,   // 0, 1, 2 ,3
         1f, 2f, 3f          // 4, 5, 6
     };
@@ -84,18 +84,18 @@ public class PlayerElements : MonoBehaviour
         {
             m_Player = value;
             m_IsLocalPlayer = (m_Player.type == CreatureType.PLAYER);
-            m_TotalElments =  CalcTotalElementsCount(m_Player);
+            m_TotalElements =  CalcTotalElementsCount(m_Player);
 
             // split spell into 2 lists for easier find and summon special spell.
-            m_SpecailSpells = m_Player.spells.FindAll(i => i.spell.element == Spell.Element.Special);
-            m_NonSpecailSpells = m_Player.spells.FindAll(i => i.spell.element != Spell.Element.Special);
+            m_SpecialSpells = m_Player.spells.FindAll(i => i.spell.element == Spell.Element.Special);
+            m_NonSpecialSpells = m_Player.spells.FindAll(i => i.spell.element != Spell.Element.Special);
         }
     }
 
     public List<Element> currentElements { get { return m_CurrentElements; } }
     public List<Element> nextElements { get { return m_NextElements; } }
-    public int totalElement { get { return m_TotalElments; } }
-    public bool initialed { get { return m_ElementsInitialed; } }
+    public int totalElement { get { return m_TotalElements; } }
+    public bool initialed { get { return m_ElementsInitialized; } }
 
 
     /// <summary>
@@ -160,7 +160,7 @@ public class PlayerElements : MonoBehaviour
                     currentElements.Add(RandomOneElement(m_IsLocalPlayer));
                 }
             }
-            m_ElementsInitialed = true;
+            m_ElementsInitialized = true;
         }
 
         if (GO.Get<Tutorial>() != null) {
@@ -190,7 +190,7 @@ public class PlayerElements : MonoBehaviour
         }
 
         foreach(var spell in spells) {
-            var chain = FindLongstChain(spell);
+            var chain = FindLongestChain(spell);
             if (chain.Count > 1) {
                 foreach(var e in chain) {
                     Utility.FireAllTweenEvent(e.icon, true);
@@ -204,7 +204,7 @@ public class PlayerElements : MonoBehaviour
     /// run. Returns an empty list when the spell is absent. The list is a separate copy, so it
     /// stays valid when tiles are removed.
     /// </summary>
-    private List<Element> FindLongstChain(Spell spell)
+    private List<Element> FindLongestChain(Spell spell)
     {
         var maxChain = new List<Element>();
         var chain = new List<Element>();
@@ -249,15 +249,15 @@ public class PlayerElements : MonoBehaviour
         var combo = currentElements.FindAll(i => i.spell.spell.id == spell.id);
 
         // Find longest chain
-        var chain = FindLongstChain(spell);
+        var chain = FindLongestChain(spell);
 
         // Calculate chain bonus
-        result.chain = Mathf.Clamp(chain.Count, 0, kBounsByChainCount.Length - 1);
-        result.bonus += kBounsByChainCount[result.chain];
+        result.chain = Mathf.Clamp(chain.Count, 0, kBonusByChainCount.Length - 1);
+        result.bonus += kBonusByChainCount[result.chain];
 
         // Calculate combo bonus
-        result.combo = Mathf.Clamp(combo.Count, 0, kBounsByComboCount.Length - 1);
-        result.bonus += kBounsByComboCount[result.combo];
+        result.combo = Mathf.Clamp(combo.Count, 0, kBonusByComboCount.Length - 1);
+        result.bonus += kBonusByComboCount[result.combo];
 
         if (chain.Count > 1) {
             result.combo = 0;
@@ -302,7 +302,7 @@ public class PlayerElements : MonoBehaviour
 
         currentElements.Clear();
         nextElements.Clear();
-        m_ElementsInitialed = false;
+        m_ElementsInitialized = false;
     }
 
     /// <summary>
@@ -339,12 +339,12 @@ public class PlayerElements : MonoBehaviour
         if (rand <= 0.015f) {
             return new PlayerSpell() { spell = GO.Get<SpellDatabase>().GetById(404) };
         }
-        if (m_SpecailSpells.Count > 0 && rand <= 0.07f) {
+        if (m_SpecialSpells.Count > 0 && rand <= 0.07f) {
             // Integer Random.Range excludes the upper bound, so the index stays in range.
-            return m_SpecailSpells[Random.Range(0, m_SpecailSpells.Count)];
+            return m_SpecialSpells[Random.Range(0, m_SpecialSpells.Count)];
         }
         else {
-            return m_NonSpecailSpells[Random.Range(0, m_NonSpecailSpells.Count)];
+            return m_NonSpecialSpells[Random.Range(0, m_NonSpecialSpells.Count)];
         }
     }
 }

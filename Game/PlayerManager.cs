@@ -400,7 +400,7 @@ public class PlayerManager : MonoBehaviour
 
                 // check resource update / subscription
                 if (BattleManager.isBattling == false && GameUpdate.IsNeedUpdate()) {
-                    GameUpdate.UpateToServer(null);
+                    GameUpdate.UpdateToServer(null);
                 }
                 
                 if (Home.Exists()) {

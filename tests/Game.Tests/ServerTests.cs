@@ -50,13 +50,13 @@ public class ServerTests : GameTest
             Assert.NotEqual(code, otherCode);
 
             int rank = 0;
-            GameUpdate.UpateToServer((ok, wpRank, err) => rank = wpRank);
+            GameUpdate.UpdateToServer((ok, wpRank, err) => rank = wpRank);
             Host.Settle();
             Assert.True(rank != 0);
             Assert.Equal(2, m_Me.wpRank);
             m_Me.wizardPoint = 40;
             rank = 0;
-            GameUpdate.UpateToServer((ok, wpRank, err) => rank = wpRank);
+            GameUpdate.UpdateToServer((ok, wpRank, err) => rank = wpRank);
             Host.Settle();
             Assert.True(rank != 0);
             Assert.Equal(1, SaveGame.LoadPlayerData().wpRank);
@@ -79,7 +79,7 @@ public class ServerTests : GameTest
             Assert.False(GameUpdate.IsNeedUpdate());
             Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(CommonMsgBoxWithoutClose)));
         } finally {
-            GameUpdate.updatePromt = false;
+            GameUpdate.updatePrompt = false;
             server.Stop();
         }
     }
